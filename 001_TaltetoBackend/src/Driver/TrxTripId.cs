@@ -1,0 +1,13 @@
+namespace Talteto.Backend.Driver
+{
+    using System = global::System;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("NJsonSchema", "10.0.23.0 (Newtonsoft.Json v11.0.0.0)")]
+    public class TrxTripId
+    {
+        [Newtonsoft.Json.JsonPropertyAttribute("trxTripId", Required=Newtonsoft.Json.Required.Default, NullValueHandling=Newtonsoft.Json.NullValueHandling.Ignore)]
+        public long? TrxTripId1 { get; set; }
+    
+    }
+}

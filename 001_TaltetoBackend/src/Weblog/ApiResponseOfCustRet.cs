@@ -1,0 +1,30 @@
+namespace Talteto.Backend.Weblog
+{
+    using System = global::System;
+
+#pragma warning disable // Disable all warnings
+
+    [global::System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "10.0.23.0 (Newtonsoft.Json v11.0.0.0)")]
+    public partial class ApiResponseOfCustRet
+    {
+        /// <summary>
+        /// Envelope for a customer return. ApiReturnObject is null whenever the response leaves it
+        /// out.
+        /// </summary>
+        [global::Newtonsoft.Json.JsonProperty("apiReturnInfo", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public ApiReturnInfo ApiReturnInfo { get; set; }
+
+        [global::Newtonsoft.Json.JsonProperty("apiReturnObject", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public CustRet ApiReturnObject { get; set; }
+
+        /// <summary>
+        /// The values are untyped JSON tokens, so callers convert them before use.
+        /// </summary>
+        [global::Newtonsoft.Json.JsonProperty("apiApplicationObjectList", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public global::System.Collections.Generic.Dictionary<string, object> ApiApplicationObjectList { get; set; }
+
+
+    }
+
+
+}

@@ -1,0 +1,42 @@
+using System = global::System;
+
+namespace Talteto.Backend.Weblog
+{
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "10.0.23.0 (Newtonsoft.Json v11.0.0.0)")]
+    public partial class DeliDelayEvent
+    {
+        [Newtonsoft.Json.JsonProperty("delayEventId", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public long? DelayEventId { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("delayMinutes", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public long? DelayMinutes { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("delayCreatedByUser", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string DelayCreatedByUser { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("delayLastModifiedAt", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public System.DateTime? DelayLastModifiedAt { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("delayEnteredInApp", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string DelayEnteredInApp { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("delayInitiatedForThisStop", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public bool? DelayInitiatedForThisStop { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("delayReason", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public DelayReason DelayReason { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("deliId", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string DeliId { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("deliKey", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string DeliKey { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("deliDate", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public System.DateTime? DeliDate { get; set; }
+
+        public DeliDelayEvent()
+        {
+        }
+    }
+}

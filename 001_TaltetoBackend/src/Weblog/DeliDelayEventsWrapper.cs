@@ -1,0 +1,15 @@
+using System = global::System;
+
+namespace Talteto.Backend.Weblog
+{
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "10.0.23.0 (Newtonsoft.Json v11.0.0.0)")]
+    public partial class DeliDelayEventsWrapper
+    {
+        [Newtonsoft.Json.JsonProperty("delayEvents", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public System.Collections.ObjectModel.ObservableCollection<DeliDelayEvent> DelayEvents { get; set; }
+
+        public DeliDelayEventsWrapper()
+        {
+        }
+    }
+}

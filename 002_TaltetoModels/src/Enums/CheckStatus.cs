@@ -1,0 +1,13 @@
+namespace Talteto.Models.Enums
+{
+	public enum CheckStatus
+	{
+		/// <summary>
+		/// Default is 0.
+		/// </summary>
+		Default,
+		Done,
+		Locked,
+		NeedsClaim
+	}
+}

@@ -1,0 +1,15 @@
+namespace Talteto.Models.Enums
+{
+	public enum ClaimsSortOption
+	{
+		/// <summary>
+		/// First member, so ClaimId is the default sort.
+		/// </summary>
+		ClaimId,
+		Status,
+		Invoice,
+		Quantity,
+		ProductName,
+		ClaimReason
+	}
+}

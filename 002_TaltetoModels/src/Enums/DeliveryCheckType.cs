@@ -1,0 +1,12 @@
+namespace Talteto.Models.Enums
+{
+	public enum DeliveryCheckType
+	{
+		/// <summary>
+		/// Issue is 0 and so the default.
+		/// </summary>
+		Issue,
+		Check,
+		Done
+	}
+}

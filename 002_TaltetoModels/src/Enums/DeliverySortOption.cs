@@ -1,0 +1,15 @@
+namespace Talteto.Models.Enums
+{
+	public enum DeliverySortOption
+	{
+		/// <summary>
+		/// Default is 0.
+		/// </summary>
+		Default,
+		TemperatureZone,
+		ProductId,
+		ProductName,
+        Ordered,
+        Received
+    }
+}

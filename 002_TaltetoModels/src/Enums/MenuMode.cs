@@ -1,0 +1,11 @@
+namespace Talteto.Models.Enums
+{
+    public enum MenuMode
+    {
+        /// <summary>
+        /// None is 0.
+        /// </summary>
+        None,
+        MainMenu
+    }
+}

@@ -1,0 +1,13 @@
+namespace Talteto.Models.Enums
+{
+    public enum OrderDeliveryGroup
+    {
+        /// <summary>
+        /// OpenOrder is 0 and so the default.
+        /// </summary>
+        OpenOrder,
+        Ordered,
+        InDelivery,
+        Delivered
+    }
+}

@@ -1,0 +1,15 @@
+namespace Talteto.Models.Enums
+{
+    public enum ProductCatalogSortOption
+    {
+        /// <summary>
+        /// Default is 0.
+        /// </summary>
+        Default,
+        ProductId,
+        ProductName,
+        TempZone,
+        MaterialGroup,
+        Unit,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Talteto.Models.Enums
+{
+    public enum QuantityChangeType
+    {
+        /// <summary>
+        /// Increase is 0 and so the default.
+        /// </summary>
+        Increase,
+        Decrease
+    }
+}

@@ -1,0 +1,27 @@
+namespace Talteto.Models.Restaurant.Deliveries
+{
+    public class SU
+    {
+        public string SuKey { get; set; }
+
+        public string DisplaySuKey { get; set; }
+
+        public string LongDescr { get; set; }
+
+        public string SuUOMKey { get; set; }
+
+        public string IndUOMKey { get; set; }
+
+        public double? Ind2SUConv { get; set; }
+
+        public string DistTempGrpKey { get; set; }
+
+        public double? PricePerSU { get; set; }
+
+        public string CurrencyKey { get; set; }
+
+        public string SortKey { get; set; }
+
+        public double? WeightPerSU { get; set; }
+    }
+}

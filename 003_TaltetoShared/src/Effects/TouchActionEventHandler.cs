@@ -1,0 +1,7 @@
+namespace Talteto.Shared.Effects
+{
+	/// <summary>
+	/// Signature that subscribers must match to receive touch actions.
+	/// </summary>
+	public delegate void TouchActionEventHandler(object sender, TouchActionEventArgs args);
+}

@@ -1,0 +1,65 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ElroVo.Controls.Cells.DeliveryCheck
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class DeliveryCheckLineView : ContentView
+    {
+
+        /// <summary>
+        /// Typed as the concrete Command rather than ICommand, so only Command instances can be
+        /// assigned here.
+        /// </summary>
+        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(Command), typeof(DeliveryCheckCell));
+        public static readonly BindableProperty SecondCommandProperty = BindableProperty.Create(nameof(SecondCommand), typeof(Command), typeof(DeliveryCheckCell));
+        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(DeliveryCheckCell));
+
+
+        public Command Command
+        {
+            get { return (Command)GetValue(CommandProperty); }
+            set
+            {
+                // Skips SetValue and the extra notification when the value is unchanged. Bindings
+                // write through SetValue directly, so this guard only runs when code assigns the
+                // property.
+                if (Equals(Command, value))
+                    return;
+
+                SetValue(CommandProperty, value);
+                OnPropertyChanged(nameof(Command));
+            }
+        }
+        public Command SecondCommand
+        {
+            get { return (Command)GetValue(SecondCommandProperty); }
+            set
+            {
+                if (Equals(SecondCommand, value))
+                    return;
+
+                SetValue(SecondCommandProperty, value);
+                OnPropertyChanged(nameof(SecondCommand));
+            }
+        }
+        public object CommandParameter
+        {
+            get { return GetValue(CommandParameterProperty); }
+            set
+            {
+                if (Equals(CommandParameter, value))
+                    return;
+
+                SetValue(CommandParameterProperty, value);
+                OnPropertyChanged(nameof(CommandParameter));
+            }
+        }
+
+        public DeliveryCheckLineView()
+        {
+            // Builds the compiled XAML children; they are not available before this call.
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Talteto.Shared.Pages;
+using Talteto.Shared.Services.Analytics;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ElroVo.Pages.Restaurant
+{
+    public partial class DeliveryDetailPage : BasePage
+    {
+        public DeliveryDetailPage()
+        {
+            InitializeComponent();
+            // Event name follows the class name, so renaming changes analytics.
+            _analyticsService.LogEvent(nameof(DeliveryDetailPage));
+
+        }
+    }
+}

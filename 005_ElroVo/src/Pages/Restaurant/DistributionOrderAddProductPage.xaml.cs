@@ -1,0 +1,22 @@
+using Talteto.Shared.Pages;
+using ElroVo.ViewModel.Restaurant;
+using Talteto.Shared.Controls;
+using ElroVo.ViewModel.Account;
+using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration;
+using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+
+namespace ElroVo.Pages.Restaurant
+{
+    public partial class DistributionOrderAddProductPage : BasePage
+    {
+        public DistributionOrderAddProductPage()
+        {
+            InitializeComponent();
+
+            // Logged once per page instance, from the constructor, not each time the page
+            // reappears.
+            _analyticsService.LogEvent("DistributionOrderAddProductPage");
+        }
+    }
+}

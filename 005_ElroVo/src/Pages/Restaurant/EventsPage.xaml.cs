@@ -1,0 +1,34 @@
+using Xamarin.Forms;
+using System;
+using ElroVo.PageModels.Restaurant;
+using Talteto.Shared.Pages;
+
+namespace ElroVo.Pages.Restaurant
+{
+    public partial class EventsPage : BasePage
+    {
+        public EventsPage()
+        {
+            InitializeComponent();
+            // Runs once per page instance, not on each appearance.
+            _analyticsService.LogEvent("EventsPage");
+        }
+        
+        public async void TodaySelected(object sender, EventArgs e)
+        {
+            // Requires an EventsPageModel BindingContext, or this throws; the strip and picker
+            // change only after the reload completes.
+            await (BindingContext as EventsPageModel).ResetDate(DateTime.Now.Date);
+            calendar.DateSelected = DateTime.Now.Date;
+            startDatePicker.Date = DateTime.Now.Date;
+        }
+
+        public async void DateSelected(object sender, DateChangedEventArgs e)
+        {
+           
+            await (BindingContext as EventsPageModel).ResetDate(e.NewDate);
+            calendar.DateSelected = e.NewDate;
+            startDatePicker.Date = e.NewDate;
+        }
+    }
+}

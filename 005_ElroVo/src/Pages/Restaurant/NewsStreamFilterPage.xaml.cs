@@ -1,0 +1,16 @@
+using Talteto.Shared.Pages;
+
+namespace ElroVo.Pages.Restaurant
+{
+    public partial class NewsStreamFilterPage : BasePage
+    {
+        /// <summary>
+        /// Page has no code-behind logic; toggles and search bind via BindingContext.
+        /// </summary>
+        public NewsStreamFilterPage()
+        {
+            // Must run first so the XAML bindings exist.
+            InitializeComponent();
+        }
+    }
+}

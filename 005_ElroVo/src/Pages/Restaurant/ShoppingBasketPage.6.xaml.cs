@@ -1,0 +1,15 @@
+using Talteto.Models.Restaurant.ShoppingBasket;
+using Talteto.Shared.Interfaces.Popup;
+using Talteto.Shared.Pages;
+using ElroVo.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
+using Xamarin.Forms.Xaml;
+
+namespace ElroVo.Pages.Restaurant
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class ShoppingBasketPage : BasePage
+	{
+	}
+}

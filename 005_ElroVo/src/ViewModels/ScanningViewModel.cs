@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using Talteto.Models.Shared.Scanning;
+
+namespace ElroVo.ViewModels
+{
+    /// <summary>
+    /// Barcodes starts null and must be assigned before use.
+    /// </summary>
+    public class ScanningViewModel
+    {
+        public List<ScannedBarcodeItem> Barcodes { get; set; }
+    }
+}
