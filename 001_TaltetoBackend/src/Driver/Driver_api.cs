@@ -170,10 +170,10 @@ namespace Talteto.Backend.Driver {
         public CustomerReturnRequestDto CustRetReqs { get; set; }
         
         [Newtonsoft.Json.JsonPropertyAttribute("delayEvents", Required=Newtonsoft.Json.Required.Default, NullValueHandling=Newtonsoft.Json.NullValueHandling.Ignore)]
-        public System.Collections.ObjectModel.ObservableCollection<DelayEvent> DelayEvents { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<Weblog.DelayEvent> DelayEvents { get; set; }
         
         [Newtonsoft.Json.JsonPropertyAttribute("punctualityRange", Required=Newtonsoft.Json.Required.Default, NullValueHandling=Newtonsoft.Json.NullValueHandling.Ignore)]
-        public PunctualityRange PunctualityRange { get; set; }
+        public Weblog.PunctualityRange PunctualityRange { get; set; }
         
         [Newtonsoft.Json.JsonPropertyAttribute("distTripStopId", Required=Newtonsoft.Json.Required.Default, NullValueHandling=Newtonsoft.Json.NullValueHandling.Ignore)]
         public long? DistTripStopId { get; set; }

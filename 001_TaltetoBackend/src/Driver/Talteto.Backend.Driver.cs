@@ -33,7 +33,7 @@ namespace Talteto.Backend.Driver
         public System.Collections.ObjectModel.ObservableCollection<TripDelayEventWrapper> TripStops { get; set; }
     
         [Newtonsoft.Json.JsonPropertyAttribute("delayEvent", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
-        public DelayEvent DelayEvent { get; set; }
+        public Weblog.DelayEvent DelayEvent { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("NJsonSchema", "10.0.23.0 (Newtonsoft.Json v11.0.0.0)")]

@@ -1,7 +1,7 @@
-using System = global::System;
 
 namespace Talteto.Backend.Weblog
 {
+    using System = global::System;
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "10.0.23.0 (Newtonsoft.Json v11.0.0.0)")]
     public partial class DeliViewCustDisplayGrp
     {
