@@ -8,6 +8,12 @@ namespace Talteto.Models.Driver
         New,
         Syncing,
         Complete,
-        Failed
+        Failed,
+        // Names the periodic and the plain sync service use for the same states.
+        Pending = New,
+        Unsynced = New,
+        InProgress = Syncing,
+        Success = Complete,
+        Fail = Failed
     }
 }

@@ -29,7 +29,15 @@ namespace Talteto.Models.Driver
             TrxTripTask,
             DistTripStop,
             TrxStop,
-            TrxStopTask
+            TrxStopTask,
+            LocationEquipment,
+            LocationEquipmentModel,
+            Promotion,
+            PromotionDetail,
+            RetReq,
+            // Numbered names the callers use.
+            _2 = TrxTripTask,
+            _5 = TrxStopTask
         }
     }
 }

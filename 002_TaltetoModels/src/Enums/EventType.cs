@@ -10,6 +10,17 @@ namespace Talteto.Models.Enums
 		LOCALEVENT,
 		PROMOPARTICIPANT,
 		OTHER,
-		OPTINVENTORYDAY
+		OPTINVENTORYDAY,
+		// Kinds the calendar page tells apart that have no member above.
+		OpenOnly,
+		OpenClose,
+		NotTime,
+		// Other names the callers use for the same types.
+		CustOrder = ORDERMOMENT,
+		Order = ORDERMOMENT,
+		Deliver = DELIVERYMOMENT,
+		Delivery = DELIVERYMOMENT,
+		Local = LOCALEVENT,
+		Inventory = OPTINVENTORYDAY
 	}
 }

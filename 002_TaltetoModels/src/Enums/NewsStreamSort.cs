@@ -3,9 +3,10 @@ namespace Talteto.Models.Enums
     public enum NewsStreamSort
     {
         /// <summary>
-        /// ByDate is the default.
+        /// RECEIVED_DATE is the default. The name is sent to the server as the sort.
         /// </summary>
-        ByDate,
-        BySeverity
+        RECEIVED_DATE,
+        BySeverity,
+        AssignBeginDate
     }
 }

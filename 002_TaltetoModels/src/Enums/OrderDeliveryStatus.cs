@@ -7,6 +7,14 @@ namespace Talteto.Models.Enums
         /// </summary>
         None,
         CustomerOrder,
-        DistributionOrder
+        DistributionOrder,
+        // Other names the callers use for the same kinds of order line.
+        restOrder = CustomerOrder,
+        ActualDelivery = CustomerOrder,
+        Required = CustomerOrder,
+        PUT = CustomerOrder,
+        distOrder = DistributionOrder,
+        DistributionDelivery = DistributionOrder,
+        Planned = DistributionOrder
     }
 }

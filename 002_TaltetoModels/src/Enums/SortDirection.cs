@@ -7,6 +7,14 @@ namespace Talteto.Models.Enums
 		/// </summary>
 		Ascending,
 		Descending,
-        None
+        None,
+        // Other spellings the callers use for the same directions.
+        ASC = Ascending,
+        Asc = Ascending,
+        Up = Ascending,
+        DESC = Descending,
+        Desc = Descending,
+        NONE = None,
+        Unsorted = None
 	}
 }

@@ -9,6 +9,13 @@ namespace Talteto.Models.Enums
 		Succeeded,
 		PartiallySucceeded,
 		Error,
-        SavedOffline
+        SavedOffline,
+        // Other names the callers use for the same statuses.
+        CompletedSuccesfully = Succeeded,
+        Success = Succeeded,
+        Created = Succeeded,
+        CompletedWithErrors = PartiallySucceeded,
+        PartialSuccess = PartiallySucceeded,
+        Failed = Error
 	}
 }

@@ -11,6 +11,14 @@ namespace Talteto.Models.Enums
 		Started,
 		Pausable,
 		Paused,
-		Completed
+		Completed,
+		// The trip itself has not been started yet.
+		TripNotStarted,
+		// Names the local operations service uses for the same states.
+		StopNotArrived = Startable,
+		StopInCoiteNoSave = NotStartable,
+		StopArrived = Started,
+		StopPaused = Paused,
+		StopClosed = Completed
 	}
 }

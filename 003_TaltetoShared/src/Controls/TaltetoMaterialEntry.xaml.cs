@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using PhoneNumbers;
 using Plugin.GoogleAnalytics;
-using Xamarin.CommunityToolkit.Markup;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
@@ -13,7 +12,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Talteto.Shared.Controls
 {
-    [XamlFilePath("Controls/TaltetoMaterialEntry.xaml")]
     public partial class TaltetoMaterialEntry : ContentView
     {
         /// <summary>

@@ -11,7 +11,6 @@ using MonkeyCache.FileStore;
 using Talteto.Models.Shared.Contexts;
 using Talteto.Shared.Extensions;
 using System.Globalization;
-using Xamarin.CommunityToolkit.Helpers;
 
 namespace Talteto.Shared.Handlers
 {

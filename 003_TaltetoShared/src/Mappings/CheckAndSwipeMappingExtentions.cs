@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Talteto.Backend.Weblog;
+using CheckAndSwipeHeader = Talteto.Models.Restaurant.Deliveries.CheckAndSwipeHeader;
 
 namespace Talteto.Shared.Mappings
 {

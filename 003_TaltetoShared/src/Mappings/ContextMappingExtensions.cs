@@ -1,6 +1,7 @@
 using Talteto.Backend.Context;
 using Talteto.Models.Shared.Contexts;
 using System;
+using ContextData = Talteto.Models.Shared.Contexts.ContextData;
 
 namespace Talteto.Shared.Mappings
 {

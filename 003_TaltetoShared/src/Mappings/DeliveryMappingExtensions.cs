@@ -13,6 +13,7 @@ using Note = Talteto.Models.Restaurant.Deliveries.Note;
 using NoteImage = Talteto.Models.Restaurant.Deliveries.NoteImage;
 using QIPConfiguration = Talteto.Models.Restaurant.Deliveries.QIPConfiguration;
 using QIPInfo = Talteto.Models.Restaurant.Deliveries.QIPInfo;
+using PromoReturnDto = Talteto.Backend.Driver.PromoReturnDto;
 
 namespace Talteto.Shared.Mappings
 {

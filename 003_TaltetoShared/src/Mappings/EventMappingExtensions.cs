@@ -1,3 +1,4 @@
+using System.Linq;
 using BackendInterface = Talteto.Backend.Weblog;
 using ModelsInterface = Talteto.Models.Restaurant.Events;
 
@@ -147,5 +148,38 @@ namespace Talteto.Shared.Mappings
             };
         }
 
+        /// <summary>
+        /// The event type string is read by name (ORDERMOMENT, DELIVERYMOMENT ...); an unknown
+        /// type becomes OTHER. The orders, trips and local events come from the loosely typed
+        /// BusinessObjects map under the keys custords, custtrips and localevents.
+        /// </summary>
+        public static System.Collections.Generic.List<ModelsInterface.BusinessEvent> ToBusinessEventList(this BackendInterface.BusinessEventList list)
+        {
+            var events = new System.Collections.Generic.List<ModelsInterface.BusinessEvent>();
+            foreach (var ev in list.BusiEvents?.BusiEvent ?? new System.Collections.ObjectModel.ObservableCollection<BackendInterface.BusinessEvent>())
+            {
+                events.Add(new ModelsInterface.BusinessEvent
+                {
+                    Dates = new ModelsInterface.DateModel { StartDate = ev.StartDate, EndDate = ev.EndDate },
+                    EventDate = ev.EventDate,
+                    Type = System.Enum.TryParse(ev.EventType, true, out Talteto.Models.Enums.EventType type) ? type : Talteto.Models.Enums.EventType.OTHER,
+                    ShortDescription = ev.ShortDescr,
+                    Custords = BusinessObjects<ModelsInterface.EventCustOrder>(ev, "custords"),
+                    Custtrips = BusinessObjects<ModelsInterface.CustTrip>(ev, "custtrips"),
+                    Localevents = BusinessObjects<ModelsInterface.LocalEvent>(ev, "localevents"),
+                    UserGenerated = ev.UserGen,
+                    DateGenerated = ev.DateGen
+                });
+            }
+            return events;
+        }
+
+        static System.Collections.Generic.List<T> BusinessObjects<T>(BackendInterface.BusinessEvent ev, string key)
+        {
+            var value = ev.BusinessObjects?.FirstOrDefault(x => string.Equals(x.Key, key, System.StringComparison.OrdinalIgnoreCase)).Value;
+            return value == null
+                ? new System.Collections.Generic.List<T>()
+                : Newtonsoft.Json.Linq.JToken.FromObject(value).ToObject<System.Collections.Generic.List<T>>();
+        }
     }
 }

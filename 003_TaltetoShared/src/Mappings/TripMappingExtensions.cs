@@ -3,6 +3,12 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Talteto.Backend.Driver;
 using Talteto.Models.Driver;
+using DistTrip = Talteto.Models.Driver.DistTrip;
+using Trip = Talteto.Backend.Driver.Trip;
+using Truck = Talteto.Backend.Driver.Truck;
+using Trailer = Talteto.Backend.Driver.Trailer;
+using TripStop = Talteto.Backend.Driver.TripStop;
+using ReturnableAsset = Talteto.Backend.Driver.ReturnableAsset;
 
 namespace Talteto.Shared.Mappings
 {

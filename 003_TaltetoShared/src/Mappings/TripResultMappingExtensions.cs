@@ -6,13 +6,17 @@ using System.Linq;
 using Talteto.Backend.Driver;
 using Talteto.Models.Driver;
 using Microsoft.AppCenter.Crashes;
-using Backend = Talteto.Backend.Driver;
-using Models = Talteto.Models.Driver;
+using DistTrip = Talteto.Models.Driver.DistTrip;
+using DistTripId = Talteto.Backend.Driver.DistTripId;
+using PromoReturn = Talteto.Backend.Driver.PromoReturn;
 
 #endregion
 
 namespace Talteto.Shared.Mappings
 {
+    using Backend = Talteto.Backend.Driver;
+    using Models = Talteto.Models.Driver;
+
     /// <summary>
     /// Extension methods that copy the app's trip and stop models into the backend driver types
     /// sent to the server. Each method builds new backend objects and never changes its input.

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using FormsToolkit;
 using FreshMvvm;
-using Talteto.Shared.Events;
 using Talteto.Shared.Extensions;
 using Talteto.Shared.Interfaces;
 using Talteto.Shared.PageModels;
@@ -9,7 +8,7 @@ using Talteto.Shared.Services.Interfaces;
 using Talteto.Shared.Services.Shared.Interfaces;
 using Xamarin.Forms;
 using PlatformSpecifics = Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page;
-using Xamarin.CommunityToolkit.Extensions;
+using PlatformConfiguration = Xamarin.Forms.PlatformConfiguration;
 
 namespace Talteto.Shared.Pages
 {

@@ -8,6 +8,8 @@ using Talteto.Models.Restaurant.Deliveries;
 using Talteto.Shared.Mappings;
 using Talteto.Shared.Services.Interfaces;
 using MonkeyCache.FileStore;
+using CheckAndSwipeData = Talteto.Models.Restaurant.Deliveries.CheckAndSwipeData;
+using CheckAndSwipeHeader = Talteto.Backend.Weblog.CheckAndSwipeHeader;
 
 namespace Talteto.Shared.Services
 {

@@ -1,5 +1,4 @@
 using Talteto.Backend.Weblog;
-using Talteto.Models.Base;
 using Talteto.Models.Restaurant.Events;
 using Talteto.Shared.Helpers;
 using Talteto.Shared.Mappings;
@@ -13,9 +12,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Xamarin.CommunityToolkit.Helpers;
 using Xamarin.Forms;
 using LocalEventView = Talteto.Models.Restaurant.Events.LocalEventView;
+using BusinessEvent = Talteto.Models.Restaurant.Events.BusinessEvent;
 
 namespace Talteto.Shared.Services
 {

@@ -10,7 +10,6 @@ using MonkeyCache.FileStore;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Xamarin.CommunityToolkit.Helpers;
 
 namespace Talteto.Shared.Services
 {

@@ -1,4 +1,3 @@
-using Talteto.Models.Database;
 using Talteto.Shared.Services.Interfaces;
 using Plugin.GoogleAnalytics;
 using Xamarin.Essentials;

@@ -13,7 +13,7 @@ namespace Talteto.Shared.Controls.Overlays
 
             // Not awaited, so the constructor returns before playback; anything thrown while
             // delaying or playing reaches OnException.
-            Utils.SafeFireAndForget(PlayAnimation(), OnException);
+            MvvmHelpers.Utils.SafeFireAndForget(PlayAnimation(), OnException);
         }
 
         void OnException(Exception obj)

@@ -8,6 +8,7 @@ using Talteto.Shared.Services.Driver.Interfaces;
 using Talteto.Shared.Services.Interfaces;
 using Talteto.Shared.Services.Shared.Interfaces;
 using MonkeyCache.FileStore;
+using TripStop = Talteto.Models.Driver.TripStop;
 
 namespace Talteto.Shared.Services.Driver
 {

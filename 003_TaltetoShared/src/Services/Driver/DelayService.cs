@@ -8,6 +8,8 @@ using Talteto.Shared.Services.Driver.Interfaces;
 using Talteto.Shared.Services.Interfaces;
 using Talteto.Shared.Services.Shared.Interfaces;
 using MonkeyCache.FileStore;
+using DelayRequest = Talteto.Models.Driver.DelayRequest;
+using TripDelayEventWrapper = Talteto.Models.Driver.TripDelayEventWrapper;
 
 namespace Talteto.Shared.Services.Driver
 {

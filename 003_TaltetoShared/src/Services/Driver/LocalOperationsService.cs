@@ -100,7 +100,7 @@ namespace Talteto.Shared.Services.Driver
             var task = _allocationTripService.GetAllocatedTrip()?.Trip?.TrxTripTasks?.FirstOrDefault(x => x.TrxCfgTaskKey == taskKey);
 
             if (task == null)
-                return TrxStateKey.OPEN;
+                return StateKeys.StateOpen;
 
             return task.DisplayStateKey;
         }
@@ -190,20 +190,20 @@ namespace Talteto.Shared.Services.Driver
 
             if(allocated != null)
             {
-                var task = allocated.Trip?.TrxTripTasks?.FirstOrDefault(x => x.TrxCfgTaskKey == TrxCfgTaskKey.STOP_TRIP);
+                var task = allocated.Trip?.TrxTripTasks?.FirstOrDefault(x => x.TrxCfgTaskKey == DriverTaskKeys.Trip_StopTrip);
 
                 if (task != null)
                 {
-                    task.Response.StateKey = TrxStateKey.CLOSED;
-                    task.DisplayStateKey = TrxStateKey.CLOSED;
+                    task.Response.StateKey = StateKeys.StateClosed;
+                    task.DisplayStateKey = StateKeys.StateClosed;
                     task.Response.ActReturnDate = DateTime.UtcNow;
 
-                    var questGroup = allocated.Trip?.TrxTripTasks?.FirstOrDefault(x => x.TrxCfgTaskKey == TrxCfgTaskKey.STOP_TRIP_QUEST);
+                    var questGroup = allocated.Trip?.TrxTripTasks?.FirstOrDefault(x => x.TrxCfgTaskKey == DriverTaskKeys.Trip_TripEndQuestions);
 
                     if (questGroup?.Response?.TrxQuests?.Any() == true)
                     {
-                        questGroup.Response.StateKey = TrxStateKey.CLOSED;
-                        questGroup.DisplayStateKey = TrxStateKey.CLOSED;
+                        questGroup.Response.StateKey = StateKeys.StateClosed;
+                        questGroup.DisplayStateKey = StateKeys.StateClosed;
                     }
 
                     _allocationTripService.SetAllocatedTrip(allocated);
@@ -611,7 +611,7 @@ namespace Talteto.Shared.Services.Driver
                     var registeredBags = stop.DistTripStop.CustRetReqs.ChiledAidBags;
                     // custRetReqId stays null when the barcode isn't one of the stop's registered
                     // bags. The same barcode can be scanned more than once.
-                    int? custRetReqId = registeredBags.FirstOrDefault(x => x.ScannedKey == barcode)?.CustRetReqId;
+                    long? custRetReqId = registeredBags.FirstOrDefault(x => x.ScannedKey == barcode)?.CustRetReqId;
 
                     ScannedItem item = new ScannedItem()
                     {
@@ -1534,11 +1534,11 @@ namespace Talteto.Shared.Services.Driver
 
             if (allocated != null)
             {
-                var startTask = allocated.Trip?.TrxTripTasks?.FirstOrDefault(x=>x.TrxCfgTaskKey == TrxCfgTaskKey.START_TRIP);
+                var startTask = allocated.Trip?.TrxTripTasks?.FirstOrDefault(x=>x.TrxCfgTaskKey == DriverTaskKeys.Trip_StartTrip);
 
                 // Counts as not started only when a start task exists and its display state is
                 // OPEN. A trip without a start task passes this check.
-                if(startTask != null && startTask.DisplayStateKey == TrxStateKey.OPEN)
+                if(startTask != null && startTask.DisplayStateKey == StateKeys.StateOpen)
                 {
                     return TripStopState.TripNotStarted;
                 }
@@ -1552,15 +1552,15 @@ namespace Talteto.Shared.Services.Driver
                     return TripStopState.StopPaused;
                 }
 
-                var startStopTask = tripStop.GetTripStopTaskState(TrxCfgTaskKey.START_TRIPSTOP);
-                var departStopTask = tripStop.GetTripStopTaskState(TrxCfgTaskKey.DEPART);
+                var startStopTask = tripStop.GetTripStopTaskState(DriverTaskKeys.TripStop_StartTripStop);
+                var departStopTask = tripStop.GetTripStopTaskState(DriverTaskKeys.TripStop_Depart);
 
                 // Arrived means the start task is closed and the depart task is not.
-                if(departStopTask != TrxStateKey.CLOSED && startStopTask != null && startStopTask == TrxStateKey.CLOSED)
+                if(departStopTask != StateKeys.StateClosed && startStopTask != null && startStopTask == StateKeys.StateClosed)
                 {
                     return TripStopState.StopArrived;
                 }
-                else if(departStopTask == TrxStateKey.CLOSED)
+                else if(departStopTask == StateKeys.StateClosed)
                 {
                     return TripStopState.StopClosed;
                 }
@@ -1579,10 +1579,10 @@ namespace Talteto.Shared.Services.Driver
                         continue;
                     }
 
-                    var startStopTaskOther = stops.GetTripStopTaskState(TrxCfgTaskKey.START_TRIPSTOP);
-                    var departStopTaskOther = stops.GetTripStopTaskState(TrxCfgTaskKey.DEPART);
+                    var startStopTaskOther = stops.GetTripStopTaskState(DriverTaskKeys.TripStop_StartTripStop);
+                    var departStopTaskOther = stops.GetTripStopTaskState(DriverTaskKeys.TripStop_Depart);
 
-                    if(departStopTaskOther != TrxStateKey.CLOSED && startStopTaskOther != null && startStopTaskOther == TrxStateKey.CLOSED)
+                    if(departStopTaskOther != StateKeys.StateClosed && startStopTaskOther != null && startStopTaskOther == StateKeys.StateClosed)
                     {
                         //Another stop is openen
                         arrivedStops++;

@@ -10,14 +10,13 @@ using Talteto.Models.Driver;
 using Talteto.Models.Driver.Abstract;
 using Talteto.Shared;
 using Talteto.Shared.Arguments;
-using Talteto.Shared.Constants;
 using Talteto.Shared.Extensions;
 using Talteto.Shared.Mappings;
 using Talteto.Shared.Services.Driver.Interfaces;
 using Talteto.Shared.Services.Interfaces;
 using Talteto.Shared.Utils;
-using Talteto.Shared.Utils.ReferenceEqualityComparers;
 using MonkeyCache.FileStore;
+using DelayRequest = Talteto.Backend.Driver.DelayRequest;
 
 namespace Talteto.Shared.Services.Driver
 {
@@ -78,7 +77,7 @@ namespace Talteto.Shared.Services.Driver
 
         public void Start()
         {
-            _timer?.Start(sleepTime: 5000, action: Run);
+            _timer?.Start(millisecs: 5000, callback: Run);
         }
 
         public void Stop()

@@ -7,6 +7,7 @@ using Talteto.Shared.Services.Shared.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using DistTrip = Talteto.Models.Driver.DistTrip;
 
 namespace Talteto.Shared.Services.Driver
 {
@@ -77,7 +78,7 @@ namespace Talteto.Shared.Services.Driver
                 var tripInfo = new PoolTripInfo
                 {
                     Assignable = response.Result.Assignable.AssignableInfoKey == TripAssignableInfoAssignableInfoKey._1 ? true : false,
-                    AssignableInfoKey = response.Result.Assignable.AssignableInfoKey.Value,
+                    AssignableInfoKey = response.Result.Assignable.AssignableInfoKey == TripAssignableInfoAssignableInfoKey._1 ? Talteto.Models.Enums.AssignableInfo.OK : Talteto.Models.Enums.AssignableInfo.ALREADY_ASSIGNED,
                     DistTrip = new DistTrip
                     {
                         DistTripKey = distTripKey,

@@ -12,6 +12,7 @@ using Talteto.Shared.Services.Driver.Interfaces;
 using Talteto.Shared.Services.Interfaces;
 using FormsToolkit;
 using MonkeyCache.FileStore;
+using DelayRequest = Talteto.Backend.Driver.DelayRequest;
 
 namespace Talteto.Shared.Services.Driver
 {

@@ -12,6 +12,8 @@ using Talteto.Shared.Services.Interfaces;
 using Talteto.Shared.Services.Shared.Interfaces;
 using Newtonsoft.Json;
 using Acr.UserDialogs;
+using TripStop = Talteto.Models.Driver.TripStop;
+using TrxNote = Talteto.Models.Driver.TrxNote;
 
 namespace Talteto.Shared.Services.Driver
 {

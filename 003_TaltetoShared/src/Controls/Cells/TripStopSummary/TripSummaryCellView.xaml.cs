@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Xamarin.CommunityToolkit.Extensions;
-using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 
 namespace Talteto.Shared.Controls.Cells.TripStopSummary

@@ -1,6 +1,4 @@
 using System;
-using Xamarin.CommunityToolkit.Extensions;
-using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 
 namespace Talteto.Shared.Controls.Cells.TripStopSummary

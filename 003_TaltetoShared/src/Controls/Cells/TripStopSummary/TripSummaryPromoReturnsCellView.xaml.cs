@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Talteto.Shared.ViewModels;
-using Xamarin.CommunityToolkit.Extensions;
-using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 
 namespace Talteto.Shared.Controls.Cells.TripStopSummary

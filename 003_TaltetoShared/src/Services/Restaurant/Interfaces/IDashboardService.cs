@@ -6,8 +6,8 @@ namespace Talteto.Shared.Services.Restaurant.Interfaces
     public interface IDashboardService
     {
         /// <summary>
-        /// Takes no date and returns a named tuple of start and end TimeSpans.
+        /// Takes no date and returns the TimeSpans until the next delivery and the next order deadline.
         /// </summary>
-        Task<(TimeSpan startTime, TimeSpan endTime)> GetEventsListByDate();
+        Task<(TimeSpan deliveryTime, TimeSpan orderTime)> GetEventsListByDate();
     }
 }
