@@ -120,7 +120,7 @@ namespace ElroVo
             // skips this branch.
             if (!Settings.IsLoggedIn || _taltetoEnvironment.TaltetoEnvironmentKey != Helpers.Settings.LastEnvironment)
             {
-                AppContainer.Resolve<ISessionService>().Logout(keepContext: true, keepUsername: false);
+                AppContainer.Resolve<ISessionService>().Logout(clearLocalStorage: true);
                 Helpers.Settings.LastEnvironment = _taltetoEnvironment.TaltetoEnvironmentKey;
                 SwitchTo<LoginPageModel>();
             }
@@ -160,17 +160,17 @@ namespace ElroVo
                 }
                 catch (Exception ex)
                 {
-                    // Any failure while checking consent falls back to login, keeping the context
-                    // but not the username.
+                    // Any failure while checking consent falls back to login, clearing the local
+                    // storage.
                     _errorReportingService.ReportError(ex);
-                    AppContainer.Resolve<ISessionService>().Logout(keepContext: true, keepUsername: false);
+                    AppContainer.Resolve<ISessionService>().Logout(clearLocalStorage: true);
                     Helpers.Settings.LastEnvironment = _taltetoEnvironment.TaltetoEnvironmentKey;
                     SwitchTo<LoginPageModel>();
                 }
             }
             else
             {
-                AppContainer.Resolve<ISessionService>().Logout(keepContext: true, keepUsername: false);
+                AppContainer.Resolve<ISessionService>().Logout(clearLocalStorage: true);
                 Helpers.Settings.LastEnvironment = _taltetoEnvironment.TaltetoEnvironmentKey;
                 SwitchTo<LoginPageModel>();
             }
@@ -210,9 +210,9 @@ namespace ElroVo
 
             // This blocks on the version check against the "GA" release channel.
             var isNewMajorVersionAvailable = Task.Run(() => _contextService.IsNewMajorVersionAvailable(
-                                                                contextNativeAppIdentifier: _taltetoEnvironment.ContextNativeAppIdentifier, 
-                                                                appVersion: AppInfo.Version, 
-                                                                contextAppVersionReleaseVersion: "GA")).Result;
+                                                                appIdentifier: _taltetoEnvironment.ContextNativeAppIdentifier, 
+                                                                appCurrentVersion: AppInfo.Version, 
+                                                                appState: "GA")).Result;
             if (isNewMajorVersionAvailable)
             {
                 // A new major version stops here, before the analytics user is set or a context is
@@ -228,7 +228,7 @@ namespace ElroVo
             {
                 // Only front-end users reach the dashboard; every other user type gets a page
                 // without navigation.
-                if (_contextService.GetCurrentContext().UserType == UserType.FrontEnd)
+                if (_contextService.GetCurrentContext().UserType == UserType.Cust)
                     SwitchTo<DashboardPageModel>();
                 else
                     SwitchTo<NotAvailablePageModel>(false);

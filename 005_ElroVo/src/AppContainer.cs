@@ -14,6 +14,7 @@ using Talteto.Shared.Interfaces;
 using Talteto.Shared.i18n;
 using Talteto.Shared.Handlers;
 using Xamarin.Forms;
+using Constants = ElroVo.Helpers.Constants;
 
 namespace ElroVo
 {

@@ -8,6 +8,10 @@ namespace Talteto.Models.Enums
 		Default,
 		Done,
 		Locked,
-		NeedsClaim
+		NeedsClaim,
+		NotChecked = Default,
+		Checked = Done,
+		Disabled = Locked,
+		Deviation = NeedsClaim
 	}
 }

@@ -7,6 +7,9 @@ namespace Talteto.Models.Enums
 		/// </summary>
 		None,
 		Create,
-		Edit
+		Edit,
+		// Other names the callers use for the same modes.
+		New = Create,
+		Draft = Edit
 	}
 }

@@ -10,6 +10,10 @@ namespace Talteto.Models.Enums
 		Invoice,
 		Quantity,
 		ProductName,
-		ClaimReason
+		ClaimReason,
+		/// <summary>
+		/// No sort: the claims keep the order they came in.
+		/// </summary>
+		None
 	}
 }

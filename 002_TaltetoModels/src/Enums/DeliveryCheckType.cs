@@ -7,6 +7,9 @@ namespace Talteto.Models.Enums
 		/// </summary>
 		Issue,
 		Check,
-		Done
+		Done,
+		Issues = Issue,
+		Manual = 3,
+		Scanned = 4
 	}
 }

@@ -10,6 +10,11 @@ namespace Talteto.Models.Enums
 		ProductId,
 		ProductName,
         Ordered,
-        Received
+        Received,
+        ProductStorageGroup = Default,
+        ProductCode = ProductId,
+        ProductShortDescription = ProductName,
+        InvoicedQuantity = Ordered,
+        DeliveredQuantity = Received
     }
 }

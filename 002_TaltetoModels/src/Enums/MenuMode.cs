@@ -6,6 +6,17 @@ namespace Talteto.Models.Enums
         /// None is 0.
         /// </summary>
         None,
-        MainMenu
+        MainMenu,
+        // Names the app's frames use: the same meanings as above, then modes of their own.
+        Disabled = None,
+        Enabled = MainMenu,
+        Visible = MainMenu,
+        Menu = MainMenu,
+        Back = 2,
+        BackButton = Back,
+        ExpandableMenu = 3,
+        LowerMenu,
+        Light,
+        EndBarsOnly
     }
 }

@@ -12,6 +12,9 @@ namespace Talteto.Models.Enums
         DeliveryOnItsWay,
         DeliveryArrived,
         DeliveryAccepted,
-        Unknown = 0
+        Unknown = 0,
+        OnItsWay = DeliveryOnItsWay,
+        Arrived = DeliveryArrived,
+        Accepted = DeliveryAccepted
     }
 }

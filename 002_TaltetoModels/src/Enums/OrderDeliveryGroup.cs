@@ -8,6 +8,12 @@ namespace Talteto.Models.Enums
         OpenOrder,
         Ordered,
         InDelivery,
-        Delivered
+        Delivered,
+        Confirmed = InDelivery,
+        UpcomingAutoSelection = OpenOrder,
+        Upcoming = Ordered,
+        Pending = OpenOrder,
+        PackageBeingPreparedForShipment = Ordered,
+        PackageBeingShipped = InDelivery
     }
 }

@@ -8,6 +8,14 @@ namespace Talteto.Models.Enums
         None,
         Added,
         Increased,
-        Decreased
+        Decreased,
+        New = Added,
+        Confirmed = None,
+        Unchanged = None,
+        Remain = None,
+        Modified = Increased,
+        Changed = Increased,
+        NotConfirmed = Decreased,
+        Removed = Decreased
     }
 }

@@ -10,6 +10,16 @@ namespace Talteto.Models.Enums
         ProductId,
         ProductName,
         Price,
-        Quantity
+        Quantity,
+        OpeningTime = Default,
+        SortKey = Default,
+        ProductIdentifier = ProductId,
+        Suky = ProductId,
+        Description = ProductName,
+        LongDescription = ProductName,
+        Temperature = TemperatureZone,
+        TemperatureControl = TemperatureZone,
+        OrderedAmount = Quantity,
+        CurrentAmount = Price
     }
 }

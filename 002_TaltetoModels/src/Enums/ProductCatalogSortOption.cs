@@ -11,5 +11,10 @@ namespace Talteto.Models.Enums
         TempZone,
         MaterialGroup,
         Unit,
+        // Sort fields of the product catalog filter.
+        ShelfPosition,
+        ProductDescription,
+        Conversion,
+        DisplayCategory,
     }
 }

@@ -6,6 +6,10 @@ namespace Talteto.Models.Enums
         /// Increase is 0 and so the default.
         /// </summary>
         Increase,
-        Decrease
+        Decrease,
+        Add = Increase,
+        Addition = Increase,
+        Subtract = Decrease,
+        Remove = Decrease
     }
 }

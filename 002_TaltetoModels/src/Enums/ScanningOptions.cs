@@ -7,6 +7,11 @@ namespace Talteto.Models.Enums
 		/// </summary>
 		Scanned,
 		AlreadyScanned,
-		NotInTheList
+		NotInTheList,
+		Success = Scanned,
+		AlreadyExists = AlreadyScanned,
+		NotInThisList = NotInTheList,
+		Dispute = 3,
+		Invalid = 4
 	}
 }

@@ -9,6 +9,23 @@ namespace Talteto.Models.Enums
         Green = 18,
         Yellow = 12,
         Orange = 6,
-        Red = 0
+        Red = 0,
+        // Names the basket countdown uses for the same steps.
+        NinetyPercent = Green,
+        SeventyFivePercent = Yellow,
+        FiftyPercent = Orange,
+        Empty = Red,
+        // Names the order countdowns use for the same steps.
+        _24 = Full,
+        _18 = Green,
+        _12 = Yellow,
+        _6 = Orange,
+        _0 = Red,
+        Percent100 = Full,
+        Percent75 = Green,
+        Percent50 = Yellow,
+        Percent25 = Orange,
+        Percent0 = Red,
+        Elapsed = -1
     }
 }

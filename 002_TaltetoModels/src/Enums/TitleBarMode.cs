@@ -8,6 +8,24 @@ namespace Talteto.Models.Enums
         White,
         Black,
         Gray,
-        Transparent
+        Transparent,
+        // Names the app's frames use: the same meanings as above, then modes of their own.
+        Default = White,
+        Normal = White,
+        None = 4,
+        Colored,
+        BackgroundColor,
+        BackgroundInfo,
+        BeamingInfo,
+        Light,
+        Large,
+        Language,
+        Detail,
+        Edit,
+        Back,
+        Close,
+        DarkWithBlueBackground,
+        DarkWithDarkStatusAndBackground,
+        WhiteWithWhiteStatusAndBackground
     }
 }

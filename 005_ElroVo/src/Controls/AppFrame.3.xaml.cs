@@ -2,7 +2,6 @@ using System.Windows.Input;
 using FFImageLoading.Forms;
 using FreshMvvm;
 using Talteto.Models.Enums;
-using ElroVo.Constants;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -2,10 +2,7 @@ using FreshMvvm;
 using FormsToolkit;
 using Talteto.Models.Enums;
 using Talteto.Shared.Arguments;
-using Talteto.Shared.Constants;
-using Talteto.Shared.ControlTemplates;
 using Talteto.Shared.Controls;
-using Talteto.Shared.Figma;
 using Talteto.Shared.Helpers;
 using Talteto.Shared.Interfaces;
 using Talteto.Shared.Pages;
@@ -25,6 +22,7 @@ using Rectangle = Xamarin.Forms.Rectangle;
 
 namespace ElroVo.Controls
 {
+    [ContentProperty(nameof(Content))]
     public partial class AppFrame : Grid
     {
         private readonly ITrackerService _trackerService;

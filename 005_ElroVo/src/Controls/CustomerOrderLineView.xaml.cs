@@ -7,23 +7,6 @@ namespace ElroVo.Controls
 {
     public partial class CustomerOrderLineView : ContentView
     {
-        public static readonly BindableProperty ManualChangeCommandProperty = BindableProperty.Create(nameof(ManualChangeCommand), typeof(Command), typeof(OrderLineView), null);
-        public static readonly BindableProperty UpdateQuantityCommandProperty = BindableProperty.Create(nameof(UpdateQuantityCommand), typeof(Command), typeof(OrderLineView), null);
-        public static readonly BindableProperty AddQuantityCommandProperty = BindableProperty.Create(nameof(AddQuantityCommand), typeof(Command), typeof(OrderLineView), null);
-        public static readonly BindableProperty RemoveQuantityCommandProperty = BindableProperty.Create(nameof(RemoveQuantityCommand), typeof(Command), typeof(OrderLineView), null);
-        public static readonly BindableProperty ToggleOverlayCommandProperty = BindableProperty.Create(nameof(ToggleOverlayCommand), typeof(Command), typeof(OrderLineView), null);
-        public static readonly BindableProperty ItemSelectedCommandProperty = BindableProperty.Create(nameof(ItemSelectedCommand), typeof(Command), typeof(OrderLineView), null);
-        
-        /// <summary>
-        /// Xamarin.Forms calls OnShowOverlayChanged only when the stored value actually changes, so
-        /// setting the same value again does not replay an animation. The default of false starts
-        /// no hide animation at construction.
-        /// </summary>
-        public static readonly BindableProperty ShowOverlayProperty = BindableProperty.Create(nameof(ShowOverlay), typeof(bool), typeof(CustomerOrderLineView), false, propertyChanged: OnShowOverlayChanged);
-        public static readonly BindableProperty CanBeOrderedProperty = BindableProperty.Create(nameof(CanBeOrdered), typeof(bool), typeof(CustomerOrderLineView), false);
-        public static readonly BindableProperty ShowAmountProperty = BindableProperty.Create(nameof(ShowAmount), typeof(bool), typeof(CustomerOrderLineView), false);
-        public static readonly BindableProperty QuantityProperty = BindableProperty.Create(nameof(Quantity), typeof(int), typeof(CustomerOrderLineView), 0);
-
         public Command ManualChangeCommand
         {
             get => (Command)GetValue(ManualChangeCommandProperty);

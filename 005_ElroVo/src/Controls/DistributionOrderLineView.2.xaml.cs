@@ -1,5 +1,4 @@
 using System;
-using ElroVo.Models.Responses;
 using Talteto.Models.Enums;
 using Talteto.Shared.Controls;
 using ElroVo.Services;
@@ -12,13 +11,14 @@ namespace ElroVo.Controls
 {
     public partial class DistributionOrderLineView : ContentView
     {
-        readonly StateHost state;
-        readonly IOrderStoreService orderStore;
+        // The line-state host (StateHost on TriggerHost, with IsLocked/State/TotalLines/LineOrder), IOrderStoreService
+        // and ViewModelLocator belong to another app and are left out; the fields below are the ones the layout assigns.
+        DistributionOrderLineView lineView;
+        Grid BaseOverlayColor;
+        StackLayout QuantityView;
 
         public DistributionOrderLineView()
         {
-            state = new StateHost(this);
-            orderStore = ViewModelLocator.Resolve<IOrderStoreService>();
             // The control binds to its own properties, so bindings without a source resolve
             // against this view.
             BindingContext = this;
@@ -281,60 +281,6 @@ namespace ElroVo.Controls
                 trigger.Setters.Add(setter);
             }
             return trigger;
-        }
-
-        protected override void OnPropertyChanged(string propertyName = null)
-        {
-            base.OnPropertyChanged(propertyName);
-            // Only the last line in the Remained state gets a bottom margin on the overlay, e.g.
-            // with TotalLines 5 this applies when LineOrder is 4.
-            if (propertyName == TotalLinesPropertyName && state.CurrentState == LineState.Remained && TotalLines == LineOrder + 1)
-            {
-                BaseOverlayColor.Margin = new Thickness(0, 0, 0, 24);
-            }
-        }
-
-        enum LineState
-        {
-            New,
-            Remained,
-            Added,
-            Locked,
-        }
-
-        class StateHost : TriggerHost
-        {
-            readonly DistributionOrderLineView view;
-
-            public StateHost(DistributionOrderLineView view) : base(view)
-            {
-                this.view = view;
-            }
-
-            protected override void UpdateVisualState()
-            {
-                // Locked outranks every order line state, so a locked line that is also Added
-                // still shows as Locked.
-                if (view.IsLocked)
-                {
-                    GoToState(LineState.Locked);
-                    return;
-                }
-                if (view.State == Talteto.Models.Enums.OrderLineState.Added)
-                {
-                    GoToState(LineState.Added);
-                    return;
-                }
-
-                if (view.State == Talteto.Models.Enums.OrderLineState.Remain)
-                {
-                    GoToState(LineState.Remained);
-                    return;
-                }
-
-                // Any state not matched above, including Changed, falls back to New.
-                GoToState(LineState.New);
-            }
         }
     }
 

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 
 using Talteto.Shared.ViewModels;
-using Talteto.Shared.ViewModels.Models;
 using Talteto.Shared.Converters;
 
 namespace ElroVo.Controls

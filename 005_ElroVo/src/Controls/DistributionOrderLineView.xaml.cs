@@ -168,11 +168,6 @@ namespace ElroVo.Controls
 
         }
 
-        public DistributionOrderLineView()
-        {
-            InitializeComponent();
-        }
-
 
 
         private void HideOverlayBox()

@@ -7,11 +7,6 @@ namespace ElroVo.Controls
 {
     public partial class OrderTemplateLineView : StackLayout
     {
-        public OrderTemplateLineView()
-        {
-            InitializeComponent();
-        }
-
         public Command ManualChangeCommand
         {
             get => (Command)GetValue(ManualChangeCommandProperty);

@@ -1,5 +1,4 @@
 using System;
-using Talteto.Shared.Common.Constants;
 using Talteto.Shared.Controls;
 using Talteto.Shared.Converters;
 using Xamarin.CommunityToolkit.Extensions;

@@ -1,9 +1,4 @@
 using FreshMvvm;
-using ElroVo.Backend.BaseCode.Base;
-using ElroVo.Backend.BaseCode.Base.CoreIOC;
-using ElroVo.Backend.BaseCode.Base.Session;
-using ElroVo.CustomViews.View;
-using ElroVo.Models.Models;
 using ElroVo.PageModels;
 using Microsoft.AppCenter.Analytics;
 using MonkeyCache.FileStore;

@@ -60,5 +60,45 @@ namespace ElroVo.Mappings
 
             return result;
         }
+
+        /// <summary>
+        /// The reverse of ToLocalEventView, for editing: stored keys are matched on the part after
+        /// their last dot and shown as the dictionaries' display text. A negative percentage sets
+        /// PlusMinusDifference to false and is shown as its absolute value.
+        /// </summary>
+        public static ViewModels.EventCreateEditViewModel ToLocalEventViewModel(
+            this LocalEventView eventView,
+            Dictionary<string, string> localEventCategories,
+            Dictionary<string, string> localEventClusters,
+            Dictionary<string, string> repeatDateUnits)
+        {
+            if (eventView?.LocalEvent == null)
+                return null;
+
+            var localEvent = eventView.LocalEvent;
+            var cycle = eventView.LocalEventCycle;
+            var percentage = localEvent.RevenueImpactPercentage ?? 0;
+            return new ViewModels.EventCreateEditViewModel
+            {
+                EventId = localEvent.LocalEventId,
+                EventTitle = localEvent.ShortDescr,
+                CommentText = localEvent.LongDescr,
+                StartDateSelected = localEvent.EventStartDate,
+                EndDateSelected = localEvent.EventEndDate,
+                CategorySelected = localEventCategories?.FirstOrDefault(c => c.Key.Split('.').Last() == localEvent.CategoryGrpId).Value,
+                HasSalesImpactOn = localEventClusters?.FirstOrDefault(c => c.Key.Split('.').Last() == localEvent.ClusterGrpId).Value,
+                ReccuringEventValue = localEvent.RecurringEventSw ?? false,
+                EventRepeatEvery = cycle?.RepeatEvery?.ToString(),
+                EventRepeatDateUnit = cycle?.RepeatDateUnit == null ? null : repeatDateUnits?.FirstOrDefault(x => x.Key == cycle.RepeatDateUnit).Value,
+                MoreLessAverage = percentage != 0,
+                PlusMinusDifference = percentage >= 0,
+                RevenueImpactPercentage = System.Math.Abs(percentage),
+                Version = localEvent.Version,
+                StateKey = localEvent.StateKey,
+                ActStateKey = localEvent.ActStateKey,
+                Ugen = localEvent.Ugen,
+                Dgen = localEvent.Dgen,
+            };
+        }
     }
 }

@@ -93,54 +93,64 @@ namespace ElroVo.Mappings
             => fileModel.ToCountingListModel(provider => provider.Path);
 
         /// <summary>
-        /// Yields rows lazily: the base unit, then the case unit if one exists, then the master
-        /// unit only when there is a case unit. The case and master rows swap vp and zvp.
+        /// Reads the file at the path the expression picks (see ToCountingListResult) and groups its
+        /// products by warehouse: one location per warehouse, one product per counting line.
+        /// </summary>
+        public static CountingListModel ToCountingListModel(this IFilePathProvider fileModel, Expression<Func<IFilePathProvider, string>> customPathExpression)
+        {
+            var data = fileModel.ToCountingListResult(customPathExpression).Result.Data;
+            var products = data.CountingList.SelectMany(list => list.Counting.Select(counting => new CountingProductModel
+            {
+                Name = list.Name,
+                PosRefId = list.PosRefID,
+                Warehouse = new Warehouse { Id = counting.WarehouseID, Name = data.WarehouseList?.FirstOrDefault(w => w.ID == counting.WarehouseID)?.Name },
+                Quantities = RetrieveQuantities(counting, list, "VP", "ZVP").ToList()
+            }));
+
+            return new CountingListModel
+            {
+                Name = fileModel.Name,
+                Locations = new System.Collections.ObjectModel.ObservableCollection<CountingLocationModel>(products
+                    .GroupBy(product => product.Warehouse.Id)
+                    .Select(group => new CountingLocationModel(group.First().Warehouse.Name, group.Key, group)))
+            };
+        }
+
+        /// <summary>
+        /// Yields rows lazily: the base unit, then the case unit (vp) if the product has units per
+        /// case, then the slave unit (zvp) only when there is a case unit. Each row reads the count
+        /// that MitFileService.Update writes for its type.
         /// </summary>
         static IEnumerable<Quantity> RetrieveQuantities(Counting counting, CountingList countingList, string vp, string zvp)
         {
             yield return new Quantity
             {
-                Uom = counting.Product.Uom,
-                Status = QuantityState.Good,
-                Title = string.IsNullOrEmpty(counting.Product.Uom)
-                    ? ""
-                    : $@"{countingList.Product.Uom}s",
-                Value = counting.Quantity
+                QuantityType = QuantityType.Generic,
+                MeasureCode = countingList.MeasureCode,
+                DisplayableName = countingList.MeasureCode,
+                Value = counting.ExpectedUnitCount,
+                IsCompleted = counting.IsCounted && counting.ExpectedUnitCount.HasValue
             };
-            // The case row's value is the base quantity divided by the multiplicand, so 24 with a
-            // multiplicand of 6 gives 4.
-            if (counting.Product.CaseUnitOfM != null)
+            if (countingList.UnitsPerCase > 0)
             {
                 yield return new Quantity
                 {
-                    Uom = counting.Product.CaseUnitOfM.Uom,
-                    Id = counting.Product.CaseUnitOfM.Id,
-                    Status = QuantityState.Good,
-                    VisualProperties = vp,
-                    ZVisualProperties = zvp,
-                    UomCategoryType = UomCategoryType.UnitOfMeasure,
-                    ValueStar = counting.Product.UnitOfMeasureMultiplicand,
-                    SecondaryUomId = counting.Product.Uom,
-                    Title = $@"({counting.Product.CaseUnitOfM.Uom}s x {counting.Product.UnitOfMeasureMultiplicand})",
-                    Value = counting.Quantity / counting.Product.UnitOfMeasureMultiplicand
+                    QuantityType = QuantityType.Vp,
+                    MeasureCode = countingList.MeasureCode,
+                    DisplayableName = vp,
+                    Value = counting.CaseUnitCount,
+                    IsCompleted = counting.IsCounted && counting.CaseUnitCount.HasValue
                 };
 
-                // The master row always has Value 1 and ValueStar 1, and it points back to the
-                // case unit through its Id.
-                if (counting.Product.MasterUnitOfM is UnitOfMeasure masterUnit)
+                if (countingList.SlaveUnitsPerCase > 0)
                 {
                     yield return new Quantity
                     {
-                        Uom = masterUnit.Uom,
-                        Id = masterUnit.Id,
-                        Status = QuantityState.Good,
-                        VisualProperties = zvp,
-                        ZVisualProperties = vp,
-                        UomCategoryType = UomCategoryType.AssetControl,
-                        ValueStar = 1,
-                        SecondaryUomId = counting.Product.CaseUnitOfM.Id,
-                        Title = "({0} cases x {1})".Fill((counting.Product.UnitOfMeasureMultiplicand, masterUnit.Uom)),
-                        Value = 1
+                        QuantityType = QuantityType.Zvp,
+                        MeasureCode = countingList.MeasureCode,
+                        DisplayableName = zvp,
+                        Value = counting.SlaveUnitCount,
+                        IsCompleted = counting.IsCounted && counting.SlaveUnitCount.HasValue
                     };
                 }
             }

@@ -525,7 +525,7 @@ namespace ElroVo.PageModels
                     return MainMenuItem.Profile;
 
                 if (pageModelType == typeof(DashboardPageModel))
-                    return MainMenuItem.Dashboard;
+                    return MainMenuItem.Home;
 
                 return MainMenuItem.None;
             }
@@ -598,7 +598,7 @@ namespace ElroVo.PageModels
                         if (typeof(ProfilePageModel) != this.GetType())
                             (Application.Current as App).SwitchTo<ProfilePageModel>();
                         break;
-                    case MainMenuItem.Dashboard:
+                    case MainMenuItem.Home:
                         if (typeof(DashboardPageModel) != this.GetType())
                             (Application.Current as App).SwitchTo<DashboardPageModel>();
                         break;

@@ -15,6 +15,19 @@ namespace ElroVo.Pages
 {
     public partial class BaseContentPage : ContentPage
     {
+        Color? asa;
+        Color? asb;
+        double x, y;
+
+        /// <summary>
+        /// Takes the task menu height from its laid-out content once that is known.
+        /// </summary>
+        void EnsureMenuHeight()
+        {
+            if (_taskMenuHeight <= 0 && TaskMenuContentContainer.Height > 0)
+                _taskMenuHeight = TaskMenuContentContainer.Height;
+        }
+
         /// <summary>
         /// This fires when any given content page is set so it knows whether or not to draw under the menu bar
         /// </summary>
@@ -188,7 +201,7 @@ namespace ElroVo.Pages
             MainMenuContainer.SizeChanged += MainMenuContainer_SizeChanged;
 
             //Hide navigation bar.
-            NavigationPage.SetHasNavigationBar(this, false);
+            Xamarin.Forms.NavigationPage.SetHasNavigationBar(this, false);
 
             //Resolve the status bar dependency
             _statusBar = DependencyService.Get<IStatusBar>();

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 
-using ElroVo.Services;
 using Talteto.Models.Enums;
 
 namespace ElroVo.Pages

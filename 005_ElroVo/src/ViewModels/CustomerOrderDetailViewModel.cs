@@ -896,7 +896,7 @@ namespace ElroVo.ViewModels
             }
         }
 
-        public DeliveryGrouping(string key, IEnumerable<object> items) : base(key, items)
+        public DeliveryGrouping(string key, IEnumerable<object> entries) : base(key, entries)
         {
         }
     }

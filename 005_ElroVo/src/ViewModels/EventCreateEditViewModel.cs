@@ -1,7 +1,4 @@
 using System;
-using Talteto.Models.Enums.Program;
-using Talteto.Models.LocalEvent;
-using Talteto.Models.Restaurant.Program.Event;
 using ElroVo.ViewModels;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;

@@ -105,6 +105,19 @@ namespace ElroVo.ViewModels
         public bool HasQuantity => QuantityToOrder > 0;
 
         /// <summary>
+        /// The add button shows while nothing is to be ordered; remove, for a saved basket line
+        /// that is not being saved.
+        /// </summary>
+        public bool ShowAdd => QuantityToOrder == 0;
+
+        public bool ShowRemove => !IsSaving && OrderTemplateLine.BasketVersion.HasValue;
+
+        /// <summary>
+        /// True when the template's default quantity is zero; the default quantity is then greyed.
+        /// </summary>
+        public bool IsQuantityZero => OrderTemplateLine.DefaultQtyOrd == 0;
+
+        /// <summary>
         /// With no maximum the quantity can always increase. With a maximum of 10, quantity 9 can
         /// go up and 10 cannot.
         /// </summary>

@@ -1,5 +1,4 @@
 using System;
-using ElroVo.Models.Enum;
 using Talteto.Models.Enums;
 namespace ElroVo.ViewModels
 {

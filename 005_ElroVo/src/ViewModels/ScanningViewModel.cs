@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Talteto.Models.Shared.Scanning;
 
 namespace ElroVo.ViewModels
 {

@@ -19,5 +19,9 @@ namespace Talteto.Models.Shared.Products
         /// </summary>
         public string suUOMKey { get; set; }
         public string CustOrdGrpKey { get; set; }
+        /// <summary>
+        /// "DELI" for a delivery head (HeadType ending in DELI), "ORD" for an order head.
+        /// </summary>
+        public string UpStreamType => HeadType == null ? null : HeadType.EndsWith("DELI") ? "DELI" : HeadType.EndsWith("ORD") ? "ORD" : HeadType;
     }
 }

@@ -1,4 +1,3 @@
-using Talteto.Models.Enums.Database;
 using ElroVo.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

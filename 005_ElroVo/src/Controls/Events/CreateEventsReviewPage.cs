@@ -2,16 +2,9 @@ using ElroVo.Controls;
 using System.CodeDom.Compiler;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Talteto.Shared.XamarinForms;
-using Talteto.Shared.Managers;
 using Talteto.Shared.Utils;
-using Talteto.Shared.Resources;
-using Talteto.Models.Models.Events;
-using Talteto.Models.Utils.Enums;
-using ElroVo.Controllers;
 using System.Reactive.Linq;
 using Talteto.Shared.Controls;
-using Talteto.Shared.ViewModel.EventsWizardViewModels;
 using Talteto.Shared.i18n;
 
 namespace ElroVo.Controls.Events

@@ -3,7 +3,6 @@ using Talteto.Shared.Controls.Overlays;
 using Talteto.Shared.Helpers;
 using ElroVo.Helpers;
 using ElroVo.Mappings;
-using ElroVo.PageModels.Utils;
 using ElroVo.Services.MIT;
 using ElroVo.Services.MIT.DownloadedFileService;
 using ElroVo.ViewModels.MIT;
@@ -245,8 +244,8 @@ namespace ElroVo.PageModels.MIT
 			base.SetupOverlays();
 			// Content is looked up by key in the current page's local resources, so those keys
 			// must exist there.
-			DialogOverlay = new Overlay() { Template = new Xamarin.Forms.ControlTemplate(typeof(DefaultOverlayTemplate)), Content = CurrentPage.GetLocalResource<Xamarin.Forms.View>("DialogOverlay") };
-			ImportErrorOverlay = new Overlay() { Template = new Xamarin.Forms.ControlTemplate(typeof(IconOverlayTemplate)), Content = CurrentPage.GetLocalResource<Xamarin.Forms.View>("ImportError") };
+			DialogOverlay = new Overlay() { Template = new Xamarin.Forms.ControlTemplate(typeof(DefaultOverlayTemplate)), Content = ResourceFinder.GetLocalResource<Xamarin.Forms.View>(CurrentPage, "DialogOverlay") };
+			ImportErrorOverlay = new Overlay() { Template = new Xamarin.Forms.ControlTemplate(typeof(IconOverlayTemplate)), Content = ResourceFinder.GetLocalResource<Xamarin.Forms.View>(CurrentPage, "ImportError") };
 		}
 
 		/// <summary>

@@ -176,7 +176,7 @@ namespace ElroVo.PageModels.Restaurant
                     // Only New calls SaveClaim. Draft and every other mode go through UpdateClaim.
                     if (WizardMode == ClaimWizardMode.New)
                     {
-                        var status = await _claimService.SaveClaim(Claim);
+                        var status = await _claimService.SaveClaim(Claim, false);
                         if (status.Status == SynchronizationTaskStatus.Success)
                         {
                             _trackerService.TrackEvent("claim form", "send claim", $"{Claim.ClaimId} - {Claim.Reason.ReasonKey}");
@@ -209,7 +209,7 @@ namespace ElroVo.PageModels.Restaurant
                     }
                     else
                     {
-                        var status = await _claimService.UpdateClaim(Claim);
+                        var status = await _claimService.UpdateClaim(Claim, false);
 
                         if (status.Status == SynchronizationTaskStatus.Success)
                         {

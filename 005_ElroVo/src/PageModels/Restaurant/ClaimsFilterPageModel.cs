@@ -1,7 +1,6 @@
 using Talteto.Shared.Controls;
 using ElroVo.ViewModels.Filters;
 using FreshMvvm;
-using Talteto.Shared.Helpers.DependencyServices;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -10,8 +10,6 @@ using Talteto.Models.Restaurant.Claims;
 using Talteto.Shared.Controls;
 using Talteto.Shared.Extensions;
 using Talteto.Shared.Services.Restaurant.Interfaces;
-using ElroVo.PageModels.Restaurant.Claims;
-using ElroVo.PageModels.Restaurant.Claims.V2.CreateClaim;
 using ElroVo.ViewModels.Filters;
 using MvvmHelpers;
 using Xamarin.Forms;
@@ -492,11 +490,11 @@ namespace ElroVo.PageModels.Restaurant
 						claims = Filter.SortDirection == SortDirection.Asc ? claims.OrderBy(c => c.ClaimId) : claims.OrderByDescending(c => c.ClaimId);
 						break;
 
-					case ClaimsSortOption.ClaimState:
+					case ClaimsSortOption.Status:
 						claims = Filter.SortDirection == SortDirection.Asc ? claims.OrderBy(c => c.StateKey) : claims.OrderByDescending(c => c.StateKey);
 						break;
 
-					case ClaimsSortOption.CreditOrDebit:
+					case ClaimsSortOption.Invoice:
 						claims = Filter.SortDirection == SortDirection.Asc ? claims.OrderBy(c => c.CreditOrDebit) : claims.OrderByDescending(c => c.CreditOrDebit);
 						break;
 
@@ -504,7 +502,7 @@ namespace ElroVo.PageModels.Restaurant
 						claims = Filter.SortDirection == SortDirection.Asc ? claims.OrderBy(c => c.Quantity) : claims.OrderByDescending(c => c.Quantity);
 						break;
 
-					case ClaimsSortOption.Product:
+					case ClaimsSortOption.ProductName:
 						claims = Filter.SortDirection == SortDirection.Asc ? claims.OrderBy(c => c.Product.LongDescr) : claims.OrderByDescending(c => c.Product.LongDescr);
 						break;
 

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using ElroVo.ViewModels;
 using ElroVo.ViewModels.Filters;
-using Talteto.Models.Camera;
 using Talteto.Models.Enums;
 using Talteto.Models.Restaurant.Orders;
 using Talteto.Models.Shared.Masterdata;

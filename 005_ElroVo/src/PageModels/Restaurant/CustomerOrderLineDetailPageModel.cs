@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Talteto.Models.Components;
 using Talteto.Models.Enums;
 using Talteto.Models.Restaurant.Orders;
 using Talteto.Models.Shared.BusinessChangelogs;

@@ -6,7 +6,6 @@ using FormsToolkit;
 using FreshMvvm;
 using Talteto.Models.Restaurant.Claims;
 using Talteto.Models.Restaurant.Deliveries;
-using Talteto.Models.Restaurant.Products;
 using Talteto.Models.Shared.Masterdata;
 using Talteto.Shared.Controls;
 using Talteto.Shared.Controls.Overlays;
@@ -663,6 +662,23 @@ namespace ElroVo.PageModels.Restaurant
             }
 
             ReloadAndApplyFilters();
+        }
+
+        /// <summary>
+        /// A line passes when its description or product code holds the search text (ignoring
+        /// case), its temperature zone is active (or none is), and it meets the zero-quantity
+        /// choice (or none is made).
+        /// </summary>
+        private bool FilterPredicate(DeliveryLine x)
+        {
+            var search = Filter.SearchString?.ToLowerInvariant() ?? string.Empty;
+            return ((x.Product?.LongDescr ?? string.Empty).ToLowerInvariant().Contains(search) ||
+                    (!string.IsNullOrEmpty(x.Product?.DisplaySuKey) && x.Product.DisplaySuKey.ToLowerInvariant().Contains(search)) ||
+                    (x.Product?.SuKey ?? string.Empty).ToLowerInvariant().Contains(search)) &&
+                   (Filter.TempZones.All(z => !z.IsActive) || Filter.TempZones.Any(z => z.IsActive && x.Product?.DistTempGrpKey == z.Key)) &&
+                   ((!Filter.IsEqualToZero && !Filter.IsNotEqualToZero) ||
+                    (x.DeliveredCases.GetValueOrDefault() == 0 && Filter.IsEqualToZero) ||
+                    (x.DeliveredCases.GetValueOrDefault() > 0 && Filter.IsNotEqualToZero));
         }
 
         /// <summary>

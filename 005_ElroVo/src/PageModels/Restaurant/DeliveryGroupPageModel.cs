@@ -6,14 +6,11 @@ using ElroVo.Helpers;
 using ElroVo.PageModels.Restaurant.DeliveryCheck;
 using Talteto.Models.Restaurant.Deliveries;
 using Talteto.Shared.Controls.Overlays;
-using Talteto.Shared.Contracts;
 using Talteto.Shared.Helpers;
-using Talteto.Shared.Resources;
 using Talteto.Shared.Services.Interfaces;
 using Talteto.Shared.Services.Restaurant.Interfaces;
 using Xamarin.Forms;
 using System.Linq;
-using Talteto.Shared.Resources.Translations;
 
 namespace ElroVo.PageModels.Restaurant
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using ElroVo.Services.Router;
 using Talteto.Shared.Services.Interfaces;
 using Talteto.Models.Shared.BusinessChangelogs;
 using System;

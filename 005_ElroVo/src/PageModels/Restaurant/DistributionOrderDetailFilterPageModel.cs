@@ -264,22 +264,16 @@ namespace ElroVo.PageModels.Restaurant
             // Without order lines FilterCount keeps its previous value.
             if (Filter.OrderLines == null) return;
             var count = Filter.OrderLines.Count;
-            // A line counts only if all hold: available quantity above zero, warehouse type "4" or
-            // "5", a display group in the order's groups, and an active zone matching its
-            // temperature group, so with no active zone the count is 0. An empty or null
-            // selected-group list adds no group restriction. The quantity rule needs exactly one
-            // flag set: IsEqualToZero alone counts lines with Quantity 0, IsNotEqualToZero alone
-            // counts the rest, and both or neither count nothing.
+            // A line counts when all hold: its description holds the search text, no zone is
+            // active or its zone is, no group is selected or its group is, and no quantity flag is
+            // on or one flag matches its revised amount.
             count = Filter.OrderLines.Count(x =>
-                x.QuantityAvailable > 0 &&
-                (x.Product.WarehouseTypeKey == "5" || x.Product.WarehouseTypeKey == "4") &&
-                x.Product.DisplayGroups != null && 
-                x.Product.DisplayGroups.Any(dg => Filter.DisplayGroups.Contains(dg.Key)) && 
-                Filter.TempZones.Any(z => (z.IsActive && x.Product.DistTempGrpKey == z.Key)) &&
-                (Filter.FilteredDisplayGroups == null || (Filter.FilteredDisplayGroups != null && (Filter.FilteredDisplayGroups.Count == 0 || 
-                                                                                                  Filter.FilteredDisplayGroups.Intersect(x.Product.DisplayGroups.Select(dg => dg.Key)).Any())))
-                && ((Filter.IsEqualToZero && !Filter.IsNotEqualToZero && x.Quantity == 0) ||
-                    (!Filter.IsEqualToZero && Filter.IsNotEqualToZero && x.Quantity != 0)) 
+                Filter.ProductNameSearchString(x.Product.LongDescription) &&
+                Filter.IsTemperatureZoneSelected(x.Product.DistTempGrpKey) &&
+                (Filter.FilteredDisplayGroups == null || Filter.FilteredDisplayGroups.Count == 0 || Filter.FilteredDisplayGroups.Contains(x.DisplayGroupId)) &&
+                ((!Filter.IsEqualToZero && !Filter.IsNotEqualToZero) ||
+                 (Filter.IsEqualToZero && x.RevisedAmount == 0) ||
+                 (Filter.IsNotEqualToZero && x.RevisedAmount != 0))
             );
 
             FilterCount = count;

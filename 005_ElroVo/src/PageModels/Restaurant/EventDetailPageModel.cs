@@ -4,7 +4,6 @@ using System.Windows.Input;
 using ElroVo.Helpers;
 using Talteto.Models.Restaurant.Events;
 using Talteto.Shared.Services.Restaurant.Interfaces;
-using Talteto.Shared.Services.User.Interfaces;
 using Microsoft.AppCenter.Analytics;
 using Xamarin.Forms;
 

@@ -2,8 +2,6 @@ using FormsToolkit;
 using Talteto.Models.Restaurant.Events;
 using Talteto.Shared.Controls.Overlays;
 using Talteto.Shared.Helpers;
-using Talteto.Shared.Services.Adhoc.Interface;
-using Talteto.Shared.Services.Adhoc.Service;
 using Talteto.Shared.Services.Restaurant.Interfaces;
 using ElroVo.Mappings;
 using ElroVo.ViewModels;

@@ -9,7 +9,6 @@ using Talteto.Models.Restaurant.Orders;
 using Talteto.Shared.Controls.Overlays;
 using Talteto.Shared.Helpers;
 using Talteto.Shared.Services.Restaurant.Interfaces;
-using Talteto.Shared.Views;
 using ElroVo.ViewModels;
 using Xamarin.Forms;
 
@@ -434,7 +433,7 @@ namespace ElroVo.PageModels.Restaurant
 				}
 				else if (this.SelectedEvent.Type == EventType.Delivery)
 				{
-					(Application.Current as App).SwitchTo<OrdersDeliveriesPageModel>(addToHistory: true);
+					(Application.Current as App).SwitchTo<OrdersDeliveriesPageModel>();
 				}
 			}
 		}

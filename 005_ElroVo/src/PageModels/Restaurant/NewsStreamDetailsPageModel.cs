@@ -1,6 +1,5 @@
 using FormsToolkit;
 using Talteto.Models.Shared.StaticContent;
-using Talteto.Shared.Services.Adhoc.Interface;
 using Talteto.Shared.Services.Restaurant.Interfaces;
 using System;
 using System.Threading.Tasks;

@@ -552,7 +552,7 @@ namespace ElroVo.PageModels.Restaurant
             this.MarkAllAsReadOverlay = new Overlay
             {
                 Template = new ControlTemplate(typeof(DefaultMenuOverlayTemplate)),
-                Content = CurrentPage.GetLocalResource<View>("MarkAllAsReadOverlay")
+                Content = ResourceFinder.GetLocalResource<View>(CurrentPage, "MarkAllAsReadOverlay")
             };
         }
 

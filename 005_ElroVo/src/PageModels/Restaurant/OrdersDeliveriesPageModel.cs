@@ -1,5 +1,4 @@
 using FreshMvvm;
-using ElroVo.Models;
 using Talteto.Models.Enums;
 using Talteto.Models.Restaurant.Deliveries;
 using Talteto.Models.Restaurant.Orders;

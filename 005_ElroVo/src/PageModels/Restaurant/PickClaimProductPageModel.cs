@@ -9,7 +9,6 @@ using Talteto.Shared.Services.Interfaces;
 using Talteto.Shared.Services.Restaurant.Interfaces;
 using MvvmHelpers;
 using Xamarin.Forms;
-using Talteto.Models.Shared.Accounts;
 
 namespace ElroVo.PageModels.Restaurant
 {

@@ -1,5 +1,4 @@
 using System;
-using ElroVo.Base;
 using System.Linq;
 using Xamarin.Forms;
 using System.Threading;
@@ -435,10 +434,7 @@ namespace ElroVo.PageModels.Restaurant
             // this reloads.
             LogisticsIsLoading = true;
 
-            var logistics = await _productService.GetProductLogisitics(key) as IEnumerable<ProductLogistics>;
-
-            HasLoadingOverlayHeader = false;
-            LoadingOverlayTitle = null;
+            var logistics = await _productService.GetProductLogisticsBySuKey(key);
 
             List<ProductLogisticsViewModel> viewModels = new List<ProductLogisticsViewModel>();
 

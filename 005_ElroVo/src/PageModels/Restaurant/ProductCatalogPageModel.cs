@@ -19,7 +19,7 @@ using Talteto.Shared.Services.Shared.Interfaces;
 using ElroVo.ViewModels;
 using ElroVo.ViewModels.Filters;
 using MvvmHelpers;
-using MvvmHelpers.Commands;
+using AsyncCommand = MvvmHelpers.Commands.AsyncCommand;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

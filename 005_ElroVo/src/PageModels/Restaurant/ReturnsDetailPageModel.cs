@@ -8,7 +8,6 @@ using Talteto.Models.Restaurant.Returns;
 using Talteto.Shared.Controls.Overlays;
 using Talteto.Shared.Helpers;
 using Talteto.Shared.Services.Restaurant.Interfaces;
-using ElroVo.PageModels.Restaurant.Returns;
 using ElroVo.ViewModels;
 using ElroVo.ViewModels.Filters;
 using Xamarin.Forms;
@@ -30,7 +29,7 @@ namespace ElroVo.PageModels.Restaurant
         private ReturnsLineFilterViewModel _filter = new ReturnsLineFilterViewModel()
         {
             SortDirection = Talteto.Models.Enums.SortDirection.Asc,
-            SortField = Talteto.Models.Enums.ReturnsSortOption.LineNo
+            SortField = Talteto.Models.Enums.ReturnsSortOption.Default
         };
 
         private PromoReturnDetail _promoDetails;
@@ -600,12 +599,12 @@ namespace ElroVo.PageModels.Restaurant
             switch (Filter.SortField)
             {
                 // Line-number order uses the product Id.
-                case Talteto.Models.Enums.ReturnsSortOption.LineNo:
+                case Talteto.Models.Enums.ReturnsSortOption.Default:
                     returns = Filter.SortDirection == Talteto.Models.Enums.SortDirection.Asc
                         ? returns.OrderBy(c => c.PromoReturnProduct.Id)
                         : returns.OrderByDescending(c => c.PromoReturnProduct.Id);
                     break;
-                case Talteto.Models.Enums.ReturnsSortOption.Name:
+                case Talteto.Models.Enums.ReturnsSortOption.ProductName:
                     returns = Filter.SortDirection == Talteto.Models.Enums.SortDirection.Asc
                         ? returns.OrderBy(c => c.PromoReturnProduct.LongDescr)
                         : returns.OrderByDescending(c => c.PromoReturnProduct.LongDescr);

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Talteto.Models.Restaurant.OrderTemplates;
-using Talteto.Models.Shared.Logistics.Filter;
 using Talteto.Models.Shared.Products;
 using Talteto.Shared.Helpers;
 using Talteto.Shared.Services.Interfaces;
@@ -34,7 +33,7 @@ namespace ElroVo.PageModels.Restaurant
                 if (Equals(_product, value))
                     return;
                 _product = value;
-                RaisePropertyChanged(() => Product);
+                RaisePropertyChanged(nameof(Product));
             }
         }
 
@@ -49,8 +48,8 @@ namespace ElroVo.PageModels.Restaurant
                 // The visibility flag is computed from this collection, so it is re-raised here.
                 // Only replacing the collection raises it; adding or removing items in the
                 // existing collection does not.
-                RaisePropertyChanged(() => ShowDeliveryLogisiticsInfo);
-                RaisePropertyChanged(() => ProductDeliveryLogistics);
+                RaisePropertyChanged(nameof(ShowDeliveryLogisiticsInfo));
+                RaisePropertyChanged(nameof(ProductDeliveryLogistics));
             }
         }
 
@@ -62,8 +61,8 @@ namespace ElroVo.PageModels.Restaurant
                 if (Equals(_productOrderLogistics, value))
                     return;
                 _productOrderLogistics = value;
-                RaisePropertyChanged(() => ShowOrderLogisiticsInfo);
-                RaisePropertyChanged(() => ProductOrderLogistics);
+                RaisePropertyChanged(nameof(ShowOrderLogisiticsInfo));
+                RaisePropertyChanged(nameof(ProductOrderLogistics));
             }
         }
 
@@ -154,7 +153,7 @@ namespace ElroVo.PageModels.Restaurant
                 if (Equals(_orderCommand, value))
                     return;
                 _orderCommand = value;
-                RaisePropertyChanged(() => OrderCommand);
+                RaisePropertyChanged(nameof(OrderCommand));
             }
         }
         private ICommand _orderCommand;

@@ -24,7 +24,7 @@ namespace ElroVo.PageModels.Restaurant
                 if (Equals(_templates, value))
                     return;
                 _templates = value;
-                RaisePropertyChanged(() => Templates);
+                RaisePropertyChanged(nameof(Templates));
             }
         }
 
@@ -85,7 +85,7 @@ namespace ElroVo.PageModels.Restaurant
                 if (Equals(_openTemplateCommand, value))
                     return;
                 _openTemplateCommand = value;
-                RaisePropertyChanged(() => OpenTemplateCommand);
+                RaisePropertyChanged(nameof(OpenTemplateCommand));
             }
         }
         private ICommand _openTemplateCommand;

@@ -1,11 +1,8 @@
 using FreshMvvm;
 using Talteto.Models.Shared;
 using Talteto.Models.Shared.Contexts;
-using Talteto.Models.Shared.Log;
 using Talteto.Shared.Services.Interfaces;
 using Talteto.Shared.Services.Restaurant.Interfaces;
-using ElroVo.Events;
-using ElroVo.Extensions;
 using ElroVo.Helpers;
 using MvvmHelpers;
 using System;

@@ -101,9 +101,9 @@ namespace ElroVo.PageModels.Shared
                 await _translationsService.SetTranslationLanguage(newCulture.Name);
 
                 // forceUpdate bypasses data cached in the previous language.
-                await _lookupService.GetLookupData(forceUpdate: true);
+                await _lookupService.GetLookupData(force: true);
                 await _productService.RefreshProducts();
-                await _claimMasterDataService.GetClaimsMasterData(Context.ContextData.ClocKey, forceUpdate: true);
+                await _claimMasterDataService.GetClaimsMasterData(Context.ContextData.ClocKey, force: true);
 
                 ((App)Application.Current).SwitchToAuthenticatedPage();
             }

@@ -5,11 +5,9 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using Talteto.Models.Shared.Session;
 using Talteto.Shared.Services.Interfaces;
 using Talteto.Models.Enums;
 using Xamarin.Essentials;
-using Talteto.Shared.Helpers.DependencyServices;
 
 namespace ElroVo.PageModels.Shared
 {

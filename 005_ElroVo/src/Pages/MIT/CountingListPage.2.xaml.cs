@@ -1,14 +1,10 @@
-using System.CodeDom.Compiler;
 using System.Timers;
 using System.Windows.Input;
-using Talteto.Backend.Errors;
 using Talteto.Models.MIT;
 using Talteto.Shared.Pages;
 using Talteto.Shared.Styles;
 using Talteto.Shared.ViewModels;
-using Talteto.Shared.ViewModels.InputFields;
 using ElroVo.Controls.Cells.MIT;
-using ElroVo.Extensions;
 using ElroVo.ViewModels.MIT;
 using MvvmHelpers;
 using Plugin.SimpleAudioPlayer;
@@ -17,14 +13,8 @@ using Xamarin.Forms.Xaml;
 
 namespace ElroVo.Pages.MIT
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class CountingListPage : BasePage
 	{
-		public CountingListPage()
-		{
-			InitializeComponent();
-		}
-
 		private DataTemplate CreateProductTemplate()
 		{
 			return new DataTemplate(() =>

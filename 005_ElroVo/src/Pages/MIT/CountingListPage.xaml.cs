@@ -4,12 +4,13 @@ using Xamarin.Forms.Xaml;
 namespace ElroVo.Pages.MIT
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Pages/MIT/CountingListPage.xaml")]
     public partial class CountingListPage : BasePage
     {
         public CountingListPage()
         {
             InitializeComponent();
+            ProductsList.ItemTemplate = CreateProductTemplate();
+            ProductsList.GroupHeaderTemplate = CreateGroupHeaderTemplate();
             // Runs once per construction, so each new page instance logs one view.
             _analyticsService.LogEvent("CountingListPage");
         }

@@ -1,4 +1,3 @@
-using System.CodeDom.Compiler;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -8,17 +7,8 @@ using ElroVo.Controls.Cells.MIT;
 
 namespace ElroVo.Pages.MIT
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class InventoryPage : BasePage
     {
-        [GeneratedCode ("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private BasePage Page;
-        private void __InitComponentRuntime ()
-		{
-			global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml (this, typeof(global::ElroVo.Pages.MIT.InventoryPage));
-			Page = this.FindByName<global::Talteto.Shared.Pages.BasePage>("Page");
-		}
-
         private DataTemplate CreateItemTemplate()
         {
             return CreateCountListTemplate("BindingContext.ItemClickCommand");
@@ -34,7 +24,7 @@ namespace ElroVo.Pages.MIT
             return new DataTemplate(() =>
             {
                 var cell = new CountListCellView();
-                cell.SetValue(Layout.PaddingProperty, new Thickness(12, 4));
+                cell.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(12, 4));
 
                 var tap = new TapGestureRecognizer();
                 tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding(commandPath, source: this));

@@ -10,6 +10,8 @@ namespace ElroVo.Pages.MIT {
 
         public InventoryPage () {
             InitializeComponent ();
+            WorkingList.ItemTemplate = CreateItemTemplate();
+            HistoryList.ItemTemplate = CreateHistoryItemTemplate();
 
             // Logged once per page instance, not each time it appears.
             _analyticsService.LogEvent("InventoryPage");

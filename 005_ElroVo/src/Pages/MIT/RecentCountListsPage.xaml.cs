@@ -3,9 +3,6 @@ using ElroVo.ViewModels.MIT;
 using Talteto.Shared;
 using Talteto.Shared.Pages;
 using Talteto.Shared.Controls;
-using Talteto.Shared.Services.BarcodeService;
-using Talteto.Shared.Services.PopupService;
-using Talteto.Shared.Services.Resources;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms;
 

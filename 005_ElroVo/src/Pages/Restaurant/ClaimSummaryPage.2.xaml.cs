@@ -10,19 +10,6 @@ namespace ElroVo.Pages.Restaurant
     [XamlFilePath(@"Pages/Restaurant/ClaimSummaryPage.xaml")]
     public partial class ClaimSummaryPage : Talteto.Shared.Pages.BasePage {
         
-        private global::Talteto.Shared.Pages.BasePage summaryPage;
-        
-        private global::Xamarin.Forms.Button EditButton;
-        
-        private global::Xamarin.Forms.Button SendButton;
-        
-        private void __InitComponentRuntime() {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(global::ElroVo.Pages.Restaurant.ClaimSummaryPage));
-            summaryPage = this.FindByName<global::Talteto.Shared.Pages.BasePage>("summaryPage");
-            EditButton = this.FindByName<global::Xamarin.Forms.Button>("EditButton");
-            SendButton = this.FindByName<global::Xamarin.Forms.Button>("SendButton");
-        }
-
         /// <summary>
         /// The row stays in place but takes no height and shows nothing.
         /// </summary>

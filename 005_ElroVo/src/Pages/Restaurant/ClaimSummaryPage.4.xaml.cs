@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Talteto.Shared.Pages;
-using ElroVo.ViewModels.Restaurant;
 
 namespace ElroVo.Pages.Restaurant
 {

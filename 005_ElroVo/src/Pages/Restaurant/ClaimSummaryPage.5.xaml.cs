@@ -11,16 +11,11 @@ namespace ElroVo.Pages.Restaurant
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class ClaimSummaryPage : BasePage
 	{
-		public ClaimSummaryPage()
-		{
-			InitializeComponent();
-        }
-
 		/// <summary>
 		/// Builds one row per specification: the description in column 0 sized to its text, and the
 		/// value in column 1 filling the remaining width.
 		/// </summary>
-		private DataTemplate CreateSpecificationTemplate()
+		private DataTemplate CreateSwitchSpecificationTemplate()
 		{
 			return new DataTemplate(() =>
 			{

@@ -1,9 +1,6 @@
 using Talteto.Models.Enums;
-using Talteto.Models.Restaurant.Local;
-using Talteto.Models.Restaurant.Remote;
 using Talteto.Shared.i18n;
 using Talteto.Shared.Pages;
-using Talteto.Shared.Services.Device;
 using ElroVo.Controls;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
@@ -11,15 +8,9 @@ using Xamarin.Forms.Xaml;
 
 namespace ElroVo.Pages.Restaurant
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ClaimSummaryPage : BasePage
     {
         private static readonly string[] GroupsWithoutSeparator = { "QUANTITY", "UOM", "DELIVERY" };
-
-        public ClaimSummaryPage()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Every ViewCell built by this template reads Skip, ClaimSpecifications and

@@ -1,76 +1,20 @@
 using System;
 using FFImageLoading.Forms;
-using Talteto.Business;
-using Talteto.Business.Providers;
-using Talteto.Core.Actions.Tracking;
 using ElroVo.Controls;
 using ElroVo.Helpers;
 using ElroVo.PageModels.Restaurant;
 using Talteto.Models.Enums;
 using Talteto.Shared.i18n;
 using Talteto.Shared.Pages;
-using ElroVo.Providers;
 using Xamarin.Forms;
 
 namespace ElroVo.Pages.Restaurant
 {
     public partial class ClaimSummaryPage : BasePage
     {
-        public static readonly BindableProperty PageServiceProperty =
-            BindableProperty.Create(
-                nameof(PageService),
-                typeof(IRestaurantWizardService),
-                typeof(ClaimSummaryPage));
-
         private ClaimSummaryPage summaryPage;
         private Button EditButton;
         private Button SendButton;
-
-        public IRestaurantWizardService PageService
-        {
-            get => (IRestaurantWizardService) GetValue(PageServiceProperty);
-            set => SetValue(PageServiceProperty, value);
-        }
-
-        public ClaimSummaryPage()
-        {
-            InitializeComponent();
-
-            // The handler copies the sender into PageService on every property change. It is never
-            // detached, so the service keeps this page referenced.
-            if (MasterPageViewModel.PageModelLocator is MasterPageModelLocator locator)
-                locator.RestaurantWizardService.PropertyChanged += (sender, args) => PageService = (IRestaurantWizardService) sender;
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-
-            if (MasterPageViewModel.PageModelLocator is MasterPageModelLocator locator)
-            {
-                locator.ClaimSummaryPageModel.Subscribe();
-            }
-        }
-
-        protected override void OnDisappearing()
-        {
-            // Unsubscribing here pairs with the subscribe in OnAppearing, so each visit holds at
-            // most one subscription.
-            if (MasterPageViewModel.PageModelLocator is MasterPageModelLocator locator)
-            {
-                locator.ClaimSummaryPageModel.Unsubscribe();
-            }
-
-            // Only a read-only page over an editable wizard asks for the cache to be emptied; the
-            // provider decides whether that succeeds.
-            var tryEmptyCache = ViewState == ViewState.ReadOnly &&
-                                RestaurantWizardProvider.Current.ViewState == ViewState.Editable;
-            
-            if (tryEmptyCache)
-                RestaurantWizardProvider.Current.TryEmptyCache();
-
-            base.OnDisappearing();
-        }
 
         private void InitializeComponent()
         {
@@ -78,12 +22,12 @@ namespace ElroVo.Pages.Restaurant
 
             Resources = new ResourceDictionary
             {
-                { "EmptyClaimSummaryTemplate", new DataTemplate(CreateEmptyClaimSummaryTemplate) },
-                { "PictureClaimSummaryTemplate", new DataTemplate(CreatePictureClaimSummaryTemplate) },
-                { "DeliveryClaimSummaryTemplate", new DataTemplate(CreateDeliveryClaimSummaryTemplate) },
-                { "DefaultClaimSummaryTemplate", new DataTemplate(CreateDefaultClaimSummaryTemplate) },
-                { "SwitchClaimSummaryTemplate", new DataTemplate(CreateSwitchClaimSummaryTemplate) },
-                { "DateClaimSummaryTemplate", new DataTemplate(CreateDateClaimSummaryTemplate) }
+                { "EmptyClaimSummaryTemplate", CreateHiddenCellTemplate() },
+                { "PictureClaimSummaryTemplate", CreatePicturesCellTemplate() },
+                { "DeliveryClaimSummaryTemplate", new DataTemplate(CreateClaimLineCell) },
+                { "DefaultClaimSummaryTemplate", CreateSpecificationTemplate() },
+                { "SwitchClaimSummaryTemplate", CreateSwitchSpecificationTemplate() },
+                { "DateClaimSummaryTemplate", new DataTemplate(CreateSpecificationCell) }
             };
 
             Resources.Add("ClaimSummaryTemplateSelector", new ClaimSummaryTemplateSelector
@@ -363,7 +307,7 @@ namespace ElroVo.Pages.Restaurant
 
             var specificationGroups = new Repeater();
             specificationGroups.SetBinding(Repeater.ItemsSourceProperty, new Binding("Claim.SpecificationGroups"));
-            specificationGroups.SetValue(Repeater.ItemTemplateProperty, new DataTemplate(CreateSpecificationGroupTemplate));
+            specificationGroups.SetValue(Repeater.ItemTemplateProperty, CreateClaimItemTemplate());
             stack.Children.Add(specificationGroups);
 
             scrollView.Content = stack;
@@ -455,16 +399,6 @@ namespace ElroVo.Pages.Restaurant
             // Headings and button texts come back upper-cased. ProvideValue gets a null service
             // provider, so the extension must not depend on one.
             return (string) new TranslateExtension { Text = key, ConvertToUpperCase = true }.ProvideValue(null);
-        }
-
-        private object FindResource(string key)
-        {
-            // Page resources win over application resources; a key found in neither makes the
-            // application lookup throw.
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-
-            return Application.Current.Resources[key];
         }
     }
 }

@@ -1,4 +1,3 @@
-using Talteto.Models.Events;
 using Talteto.Models.Restaurant;
 using Talteto.Shared.Pages;
 using Xamarin.Forms;

@@ -1,5 +1,6 @@
 using Talteto.Shared.Pages;
 using ElroVo.Controls.Cells.Claims;
+using ElroVo.Helpers;
 using Xamarin.Forms;
 using ElementDataTemplate = Xamarin.Forms.DataTemplate;
 
@@ -7,12 +8,24 @@ namespace ElroVo.Pages.Restaurant
 {
 	[Xamarin.Forms.Xaml.XamlFilePath("Pages/Restaurant/ClaimWizardCreatePage.xaml")]
 	public partial class ClaimWizardCreatePage : BasePage	{
-		private void __InitComponentRuntime ()
+		private void InitializeComponent ()
 		{
-			Xamarin.Forms.Xaml.Extensions.LoadFromXaml (this, typeof(ClaimWizardCreatePage));
-			claimWizardPage = Xamarin.Forms.NameScopeExtensions.FindByName<Talteto.Shared.Pages.BasePage> (this, "claimWizardPage");
-			HeadsUpButton = Xamarin.Forms.NameScopeExtensions.FindByName<Xamarin.Forms.Button> (this, "HeadsUpButton");
-
+			claimWizardPage = this;
+			HeadsUpButton = new Button ();
+			var fieldTemplates = new ClaimFieldTemplateSelector {
+				StringTemplate = CreateStringFieldTemplate (),
+				EmailTemplate = CreateEmailFieldTemplate (),
+				DateTemplate = CreateDateFieldTemplate (),
+				TextTemplate = CreateTextFieldTemplate (),
+				SwitchTemplate = CreateSwitchFieldTemplate (),
+				GuestCallTemplate = CreateGuestCallFieldTemplate (),
+				QuantityTemplate = CreateQuantityFieldTemplate (),
+				UomTemplate = CreateUomClaimFieldTemplate (),
+				PictureTemplate = CreatePictureClaimFieldTemplate (),
+				DeliveryTemplate = CreateDeliveryClaimFieldTemplate ()
+			};
+			ClaimWizardLayout.Build (this, fieldTemplates, new ElementDataTemplate (LoadClaimGroupTemplate), HeadsUpButton,
+				("claimwizard.popup.savedraft.button", "SaveDraftCommand"), ("claimwizard.popup.review.button", "ReviewCommand"));
 		}
 		[System.CodeDom.Compiler.GeneratedCodeAttribute ("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
 		 Talteto.Shared.Pages.BasePage claimWizardPage;

@@ -1,5 +1,4 @@
 using Talteto.Shared.Services;
-using Talteto.Shared.Models;
 using Talteto.Shared.Utils;
 using Talteto.Shared.Pages;
 using Xamarin.Forms;

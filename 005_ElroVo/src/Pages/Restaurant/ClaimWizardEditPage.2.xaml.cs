@@ -1,8 +1,4 @@
-using Talteto.Shared.Enums;
-using Talteto.Shared.Managers;
-using Talteto.Shared.Models.Config.Claims;
 using Talteto.Shared.Pages;
-using Talteto.Shared.ViewModels.Restaurant;
 using ElroVo.Controls.Cells.Claims;
 using Xamarin.Forms;
 

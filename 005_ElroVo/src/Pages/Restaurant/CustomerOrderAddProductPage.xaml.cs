@@ -1,4 +1,3 @@
-using Fresh;
 using Talteto.Shared;
 using Talteto.Shared.Helpers;
 using Xamarin.Forms;
@@ -7,7 +6,6 @@ using Talteto.Shared.i18n;
 using Talteto.Models;
 using Talteto.Shared.Services;
 using Xamarin.Essentials;
-using Talteto.Shared.Models;
 using Xamarin.Forms.Xaml.Internals;
 using Talteto.Shared.Controls;
 using ElroVo.Controls;

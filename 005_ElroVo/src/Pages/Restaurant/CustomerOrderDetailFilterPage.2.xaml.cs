@@ -10,6 +10,11 @@ namespace ElroVo.Pages.Restaurant
 {
     public partial class CustomerOrderDetailFilterPage : BasePage
     {
+        private CustomerOrderDetailFilterPage filterPage;
+        private Label MaterialGroupsLabel, TemperatureZoneLabel, SortingLabel;
+        private Xamarin.Forms.PancakeView.PancakeView MaterialGroupsBorder, TemperatureZoneBorder, SortingBorder;
+        private StackLayout TemperatureZoneBox, MaterialGroupsBox, SortingBox;
+
         /// <summary>
         /// Builds the page in code; temperature-zone and sorting panes start hidden, material
         /// groups shown.
@@ -22,6 +27,9 @@ namespace ElroVo.Pages.Restaurant
             }
 
             filterPage = this;
+            Xamarin.Forms.Internals.INameScope nameScope = new Xamarin.Forms.Internals.NameScope();
+            Xamarin.Forms.Internals.NameScope.SetNameScope(this, nameScope);
+            nameScope.RegisterName("filterPage", this);
             MaterialGroupsLabel = new Label();
             MaterialGroupsBorder = new Xamarin.Forms.PancakeView.PancakeView();
             TemperatureZoneLabel = new Label();
@@ -38,9 +46,7 @@ namespace ElroVo.Pages.Restaurant
             var container = new StackLayout();
 
             var pageResources = new ResourceDictionary();
-            var filterItemLoader = new FilterItemTemplateLoader { root = this };
-            var FilterItem = new DataTemplate(filterItemLoader.LoadDataTemplate);
-            filterItemLoader.parentValues = new object[] { FilterItem, pageResources, this };
+            var FilterItem = CreateMaterialGroupTemplate();
             pageResources.Add("FilterItem", FilterItem);
             filterPage.Resources = pageResources;
 
@@ -130,7 +136,7 @@ namespace ElroVo.Pages.Restaurant
             TemperatureZoneBox.IsVisible = (bool)new VisualElement.VisibilityConverter().ConvertFromInvariantString("false");
             TemperatureZoneBox.Padding = new Thickness(32, 16, 32, 32);
             TemperatureZoneBox.SetBinding(BindableLayout.ItemsSourceProperty, "Filter.TempZones");
-            var tempZoneLoader = new TempZoneTemplateLoader { root = this };
+            var tempZoneLoader = new cl { root = this };
             var tempZoneTemplate = new DataTemplate(tempZoneLoader.LoadDataTemplate);
             tempZoneLoader.parentValues = new object[] { tempZoneTemplate, TemperatureZoneBox, container, containerScrollArea, MainGrid, FilterFrame, this };
             BindableLayout.SetItemTemplate(TemperatureZoneBox, tempZoneTemplate);

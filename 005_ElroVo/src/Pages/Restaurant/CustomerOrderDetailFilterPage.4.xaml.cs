@@ -9,6 +9,9 @@ namespace ElroVo.Pages.Restaurant
     {
         private sealed partial class cl
         {
+            internal object[] parentValues;
+            internal CustomerOrderDetailFilterPage root;
+
             internal object LoadDataTemplate()
             {
                 var filterPage = FindByName("filterPage");

@@ -9,6 +9,7 @@ namespace ElroVo.Pages.Restaurant
         public CustomerOrderDetailPage()
         {
             InitializeComponent();
+            OrderLinesView.GroupHeaderTemplate = CreateProductGroupHeaderTemplate();
 
             _analyticsService.LogEvent("CustomerOrderDetailPage");
         }

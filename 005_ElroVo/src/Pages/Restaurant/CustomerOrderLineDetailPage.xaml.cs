@@ -6,12 +6,12 @@ using Xamarin.Forms.Xaml;
 namespace ElroVo.Pages.Restaurant
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Pages/Restaurant/CustomerOrderLineDetailPage.xaml")]
     public partial class CustomerOrderLineDetailPage : BasePage
     {
         public CustomerOrderLineDetailPage()
         {
             InitializeComponent();
+            Xamarin.Forms.BindableLayout.SetItemTemplate(ChangeLogList, ChangeLogItemTemplate);
 
             _analyticsService.LogEvent("CustomerOrderLineDetailPage");
         }

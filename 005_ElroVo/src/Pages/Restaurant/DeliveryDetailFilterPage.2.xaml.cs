@@ -16,7 +16,7 @@ namespace ElroVo.Pages.Restaurant
 	{
 		private void InitializeComponent()
 		{
-			var filterItemTemplate = new DataTemplate(LoadFilterItemTemplate);
+			var filterItemTemplate = CreateMaterialGroupTemplate();
 			Resources = new ResourceDictionary { { "FilterItem", filterItemTemplate } };
 
 			var appFrame = new AppFrame
@@ -57,7 +57,7 @@ namespace ElroVo.Pages.Restaurant
 
 			var tempZoneList = new StackLayout { Padding = new Thickness(32, 16, 32, 32) };
 			tempZoneList.SetBinding(BindableLayout.ItemsSourceProperty, "Filter.TempZones");
-			BindableLayout.SetItemTemplate(tempZoneList, new DataTemplate(LoadTempZoneTemplate));
+			BindableLayout.SetItemTemplate(tempZoneList, new DataTemplate(LoadDataTemplate));
 
 			var materialGroupsTab = CreateTabItem("customerorderdetailfilter.tab.materialgroups.label");
 			materialGroupsTab.Padding = new Thickness(16, 0);

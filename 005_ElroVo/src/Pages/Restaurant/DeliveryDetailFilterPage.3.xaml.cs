@@ -3,7 +3,6 @@ using Talteto.Backend;
 using Talteto.Models.Enums;
 using Talteto.Shared.Controls;
 using Talteto.Shared.Pages;
-using ElroVo.Backend;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;
@@ -12,11 +11,6 @@ namespace ElroVo.Pages.Restaurant
 {
     public partial class DeliveryDetailFilterPage : BasePage
     {
-        public DeliveryDetailFilterPage()
-        {
-            InitializeComponent();
-        }
-
         private DataTemplate CreateMaterialGroupTemplate()
         {
             // The factory runs once per item, so every chip gets its own gesture recognizer and
@@ -33,7 +27,7 @@ namespace ElroVo.Pages.Restaurant
                 var tap = new TapGestureRecognizer();
                 // The chip's BindingContext is the material group item, so the command is reached
                 // through the page element's BindingContext.
-                tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ToggleMaterialGroupCommand", source: filterPage));
+                tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ToggleMaterialGroupCommand", source: this));
                 // "." passes the whole group item to the toggle command.
                 tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
                 filter.GestureRecognizers.Add(tap);

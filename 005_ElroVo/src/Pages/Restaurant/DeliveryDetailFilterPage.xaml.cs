@@ -1,7 +1,4 @@
-using Talteto.Models.Entities.Orders;
 using Talteto.Models.Enums;
-using Talteto.Models.Extensions;
-using Talteto.Shared.Enums.Filters;
 using Talteto.Shared.Utils;
 using Xamarin.Forms;
 

@@ -36,11 +36,11 @@ namespace ElroVo.Pages.Restaurant
             Resources = resources;
             resources.Add("ChangeQuantityOverlay", CreateChangeQuantityOverlay());
             resources.Add("ClaimOverlay", CreateClaimOverlay());
-            resources.Add("DeliveryLineTemplate", new DataTemplate(LoadDeliveryLineTemplate));
-            resources.Add("DeliveryLineClaimNeededTemplate", new DataTemplate(LoadDeliveryLineClaimNeededTemplate));
-            resources.Add("DeliveryLineClaimDoneTemplate", new DataTemplate(LoadDeliveryLineClaimDoneTemplate));
-            resources.Add("DeliveryLineHistoryTemplate", new DataTemplate(LoadDeliveryLineHistoryTemplate));
-            resources.Add("DeliveryLineHistoryClaimTemplate", new DataTemplate(LoadDeliveryLineHistoryClaimTemplate));
+            resources.Add("DeliveryLineTemplate", CreateDeliveryLineTemplate());
+            resources.Add("DeliveryLineClaimNeededTemplate", CreateDeliveryLineClaimNeededTemplate());
+            resources.Add("DeliveryLineClaimDoneTemplate", CreateClaimDoneLineTemplate());
+            resources.Add("DeliveryLineHistoryTemplate", CreateHistoryLineTemplate());
+            resources.Add("DeliveryLineHistoryClaimTemplate", CreateHistoryClaimLineTemplate());
             resources.Add("DeliveryLineTemplateSelector", new DeliveryLineTemplateSelector
             {
                 DeliveryLineClaimNeededTemplate = (DataTemplate)FindResource("DeliveryLineClaimNeededTemplate"),
@@ -174,7 +174,7 @@ namespace ElroVo.Pages.Restaurant
             header.Children.Add(dateLabel);
 
             listView.Header = header;
-            listView.GroupHeaderTemplate = new DataTemplate(LoadGroupHeaderTemplate);
+            listView.GroupHeaderTemplate = GroupHeaderTemplate;
             // An empty 40-unit box so the last line can scroll clear of the bottom edge.
             listView.Footer = new BoxView { HeightRequest = 40d };
 

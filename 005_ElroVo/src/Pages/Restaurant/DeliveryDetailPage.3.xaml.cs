@@ -1,6 +1,5 @@
 using Talteto.Shared.Pages;
 using ElroVo.Controls.Cells.Deliveries;
-using ElroVo.Models.Datas;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ElroVo.Pages.Restaurant
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DeliveryDetailPage : BasePage
     {
         private DataTemplate CreateClaimDoneLineTemplate()

@@ -1,5 +1,4 @@
 using Talteto.Shared.Pages;
-using Talteto.Shared.Services.Analytics;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

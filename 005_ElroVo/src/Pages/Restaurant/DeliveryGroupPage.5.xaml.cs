@@ -11,11 +11,6 @@ namespace ElroVo.Pages.Restaurant
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DeliveryGroupPage : BasePage
     {
-        public DeliveryGroupPage()
-        {
-            InitializeComponent();
-        }
-
         private DataTemplate CreateDeliveryGroupTemplate()
         {
             // The factory runs for every row it creates, so each row gets its own grid and tap

@@ -6,11 +6,6 @@ namespace ElroVo.Pages.Restaurant
 {
     public partial class DeliveryLineDetailPage : BasePage
     {
-        public DeliveryLineDetailPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Each read returns a new template; every row gets its own change-log view.
         /// </summary>

@@ -6,12 +6,12 @@ using Xamarin.Forms.Xaml;
 namespace ElroVo.Pages.Restaurant
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Pages/Restaurant/DeliveryLineDetailPage.xaml")]
     public partial class DeliveryLineDetailPage : Talteto.Shared.Pages.BasePage
     {
         public DeliveryLineDetailPage()
         {
             InitializeComponent();
+            ChangeLogList.ItemTemplate = ChangeLogItemTemplate;
             _analyticsService.LogEvent("DeliveryLineDetailPage");
         }
         protected override bool OnBackButtonPressed()

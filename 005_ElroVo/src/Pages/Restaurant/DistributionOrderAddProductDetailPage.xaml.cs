@@ -1,8 +1,6 @@
 using FFImageLoading.Transformations;
-using Talteto.Shared.FreshMVVM;
 using Talteto.Shared.Helpers;
 using Talteto.Shared.Pages;
-using Talteto.Shared.ViewModels.Restaurant;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

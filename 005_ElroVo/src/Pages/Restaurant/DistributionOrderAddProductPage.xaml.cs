@@ -1,7 +1,5 @@
 using Talteto.Shared.Pages;
-using ElroVo.ViewModel.Restaurant;
 using Talteto.Shared.Controls;
-using ElroVo.ViewModel.Account;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;

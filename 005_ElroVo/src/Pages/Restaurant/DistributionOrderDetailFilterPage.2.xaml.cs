@@ -1,9 +1,7 @@
 using System;
 using FFImageLoading.Forms;
 using FFImageLoading.Svg.Forms;
-using Talteto.Models.Common;
 using Talteto.Models.Enums;
-using Talteto.Shared.Common;
 using ElroVo.Controls;
 using ElroVo.Pages.Restaurant;
 using Talteto.Shared.Pages;
@@ -19,92 +17,10 @@ namespace ElroVo.Pages.Restaurant
 {
     public partial class DistributionOrderDetailFilterPage : BasePage
     {
-        #region Bindable properties
-
-        /// <summary>
-        /// Filter binding
-        /// </summary>
-        public static readonly BindableProperty FilterProperty =
-            BindableProperty.Create(nameof(Filter), typeof(CustomerOrderDetailFilter), typeof(DistributionOrderDetailFilterPage), null);
-
-        /// <summary>
-        /// Filter property
-        /// </summary>
-        public CustomerOrderDetailFilter Filter
-        {
-            get { return (CustomerOrderDetailFilter)GetValue(FilterProperty); }
-            set { SetValue(FilterProperty, value); }
-        }
-
-        #endregion Bindable properties
-
-        private SortItem _defaultSortItem;
-        private SortItem _nameSortItem;
-        private SortItem _materialGroupSortItem;
-
-        public DistributionOrderDetailFilterPage()
-        {
-            InitializeComponent();
-
-            // The localized labels are keyed by Filter property name, so renaming those properties
-            // changes the keys.
-            filterPage.SetLocalizedString(nameof(Filter.MaterialGroups), "customerorderdetailfilter.tab.materialgroups.label");
-            filterPage.SetLocalizedString(nameof(Filter.TemperatureZones), "productcatalogfilter.tab.tempzone.label");
-            filterPage.SetLocalizedString(nameof(Filter.SortField), "generic.filter.sortby.label");
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-
-            // Filter must be assigned before the page appears, or these reads throw. The sort
-            // items are copied again on every appearance, so a changed Filter is picked up on
-            // return.
-            _defaultSortItem = Filter.DefaultSortItem;
-            _nameSortItem = Filter.NameSortItem;
-            _materialGroupSortItem = Filter.MaterialGroupSortItem;
-
-            // A default filter starts with the group and temperature zone boxes hidden, and a
-            // non-default one starts with both open.
-            MaterialGroupsBox.IsVisible = !Filter.IsDefaultFilter;
-            TemperatureZoneBox.IsVisible = !Filter.IsDefaultFilter;
-            // A null SortOptions makes the comparison false, so the sorting box stays hidden just
-            // as it does for an empty array.
-            SortingBox.IsVisible = Filter.SortOptions?.Length > 0;
-        }
-
-        #region Notify property changed
-
-        /// <summary>
-        /// This only forwards to the base implementation.
-        /// </summary>
-        protected override void NotifyPropertyChanged(string propertyName)
-        {
-            base.NotifyPropertyChanged(propertyName);
-        }
-
-        #endregion Notify property changed
-
-        #region UI Events
-
-        private void MaterialGroups_Tapped(object sender, EventArgs e)
-        {
-            // Each tab only flips its own box, so several boxes can be open at once and the tab
-            // underlines stay unchanged.
-            MaterialGroupsBox.IsVisible = !MaterialGroupsBox.IsVisible;
-        }
-
-        private void TemperatureZone_Tapped(object sender, EventArgs e)
-        {
-            TemperatureZoneBox.IsVisible = !TemperatureZoneBox.IsVisible;
-        }
-
-        private void Sorting_Tapped(object sender, EventArgs e)
-        {
-            SortingBox.IsVisible = !SortingBox.IsVisible;
-        }
-
-        #endregion UI Events
+        // Left out: the page's own Filter property (CustomerOrderDetailFilter, SortItem), its
+        // SetLocalizedString labels, OnAppearing and NotifyPropertyChanged override and the
+        // toggling tap handlers belong to another app; the page binds the page model's Filter and
+        // uses the tab handlers and constructor of DistributionOrderDetailFilterPage.xaml.cs.
 
         #region Layout
 
@@ -124,7 +40,7 @@ namespace ElroVo.Pages.Restaurant
             filterPage = this;
 
             Resources = new ResourceDictionary();
-            Resources.Add("FilterItem", new DataTemplate(LoadFilterItemTemplate));
+            Resources.Add("FilterItem", new DataTemplate(new db { root = this, parentValues = new object[] { this } }.LoadDataTemplate));
 
             var appFrame = new AppFrame();
             appFrame.SetBinding(AppFrame.ShowCounterProperty, "Filter.IsFiltered");
@@ -194,7 +110,7 @@ namespace ElroVo.Pages.Restaurant
                 Padding = new Thickness(32, 16, 32, 32)
             };
             TemperatureZoneBox.SetBinding(BindableLayout.ItemsSourceProperty, "Filter.TempZones");
-            BindableLayout.SetItemTemplate(TemperatureZoneBox, new DataTemplate(LoadTemperatureZoneTemplate));
+            BindableLayout.SetItemTemplate(TemperatureZoneBox, CreateTemperatureZoneTemplate());
             contentStack.Children.Add(TemperatureZoneBox);
 
             MaterialGroupsBox = new StackLayout

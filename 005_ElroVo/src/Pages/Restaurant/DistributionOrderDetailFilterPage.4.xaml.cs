@@ -5,14 +5,8 @@ using Xamarin.Forms.Xaml;
 
 namespace ElroVo.Pages.Restaurant
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DistributionOrderDetailFilterPage : BasePage
     {
-        public DistributionOrderDetailFilterPage()
-        {
-            InitializeComponent();
-        }
-
         private DataTemplate CreateTemperatureZoneTemplate()
         {
             return new DataTemplate(() =>

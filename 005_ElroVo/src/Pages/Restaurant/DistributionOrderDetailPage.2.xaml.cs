@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ElroVo.Pages.Restaurant
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DistributionOrderDetailPage : BasePage
     {
         DataTemplate CreateGroupHeaderTemplate()

@@ -1,5 +1,4 @@
 using ElroVo.PageModels.Restaurant;
-using ElroVo.Services.Analytics;
 using Talteto.Shared.Pages;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -13,6 +12,8 @@ namespace ElroVo.Pages.Restaurant
 		public DistributionOrderDetailPage()
 		{
 			InitializeComponent();
+			OrderLinesView.ItemTemplate = new DataTemplate(new de().LoadDataTemplate);
+			OrderLinesView.GroupHeaderTemplate = CreateGroupHeaderTemplate();
 			// Logged once per page instance, under the page's class name.
 			_analyticsService.LogEvent(nameof(DistributionOrderDetailPage));
 		}

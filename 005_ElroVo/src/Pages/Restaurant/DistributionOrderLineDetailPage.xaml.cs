@@ -1,4 +1,3 @@
-using Talteto.Shared.Theme;
 using ElroVo.PageModels.Restaurant;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Essentials;
@@ -12,6 +11,7 @@ namespace ElroVo.Pages.Restaurant
         public DistributionOrderLineDetailPage()
         {
             InitializeComponent();
+            BindableLayout.SetItemTemplate(ChangeLogList, CreateChangeLogItemTemplate());
             _analyticsService.LogEvent("DistributionOrderLineDetailPage");
         }
 

@@ -9,6 +9,11 @@ namespace ElroVo.Pages.Restaurant
         private sealed partial class di
         {
             /// <summary>
+            /// The elements whose resources and name scopes the template looks in, nearest first.
+            /// </summary>
+            internal object[] parentValues;
+
+            /// <summary>
             /// Builds the visual tree for one event row and returns its root. The row's
             /// BindingContext is the event item, so the tap and the converters receive the item
             /// itself.

@@ -1,5 +1,6 @@
 using Xamarin.Forms;
 using System;
+using ElroVo.Helpers;
 using ElroVo.PageModels.Restaurant;
 using Talteto.Shared.Pages;
 
@@ -10,6 +11,13 @@ namespace ElroVo.Pages.Restaurant
         public EventsPage()
         {
             InitializeComponent();
+            // The day list and the delivery overlay use the code-built templates of the pieces.
+            BindableLayout.SetItemTemplateSelector(eventsList, new EventItemTemplateSelector
+            {
+                MultidayTemplate = new DataTemplate(new di { parentValues = new object[] { this } }.LoadDataTemplate),
+                SingleTemplate = CreateDayEventTemplate()
+            });
+            BindableLayout.SetItemTemplate(deliveryOrdersList, CreateOrderGroupHeaderTemplate());
             // Runs once per page instance, not on each appearance.
             _analyticsService.LogEvent("EventsPage");
         }

@@ -1,20 +1,13 @@
 using System;
 using Xamarin.Essentials;
-using ElroVo.Models;
-using ElroVo.Services.Interfaces;
 using FreshMvvm;
 using MvvmHelpers;
-using ElroVo.Controllers;
-using ElroVo.Models.Geolocations;
-using ElroVo.Models.Restaurant;
 using System.Net.Http;
 using Xamarin.Forms.Internals;
-using Talteto.Backend.Services.Interfaces;
 using Talteto.Models.Enums;
 using Talteto.Models;
 using Xamarin.Forms;
 using System.Reactive.Linq;
-using FreshIOC;
 using Talteto.Shared.Pages;
 using Xamarin.Forms.Xaml;
 

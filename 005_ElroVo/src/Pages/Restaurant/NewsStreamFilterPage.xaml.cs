@@ -11,6 +11,8 @@ namespace ElroVo.Pages.Restaurant
         {
             // Must run first so the XAML bindings exist.
             InitializeComponent();
+            // Logged in the constructor, so once per page instance, not per appearance.
+            _analyticsService.LogEvent("NewsStreamFilterPage");
         }
     }
 }

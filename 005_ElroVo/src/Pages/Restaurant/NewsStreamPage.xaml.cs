@@ -2,8 +2,6 @@ using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using Talteto.Shared.Pages;
 using Xamarin.Forms;
-using Talteto.Shared.Services.App;
-using Talteto.Shared.Enums;
 
 namespace ElroVo.Pages.Restaurant
 {

@@ -12,14 +12,9 @@ namespace ElroVo.Pages.Restaurant
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OrdersDeliveriesPage : Talteto.Shared.Pages.BasePage
     {
-        public OrdersDeliveriesPage()
-        {
-            // The whole view tree is built in code instead of loaded from XAML, so
-            // DeliveriesListView and BrowseDeliveriesPage are only set once this call returns.
-            InitializeComponent();
-        }
-
         /// <summary>
+        /// The whole view tree is built in code instead of loaded from XAML, so
+        /// DeliveriesListView and BrowseDeliveriesPage are only set once this call returns.
         /// Registers the page and list under the same names XAML would, so FindByName and
         /// name-based lookups keep working.
         /// </summary>
@@ -88,10 +83,10 @@ namespace ElroVo.Pages.Restaurant
                 BackgroundColor = Color.Transparent,
                 IsGrouped = true,
                 VerticalOptions = LayoutOptions.FillAndExpand,
-                ItemTemplate = new DataTemplate(LoadDeliveryItemTemplate),
+                ItemTemplate = CreateDeliveryItemTemplate(),
                 Header = new BoxView { HeightRequest = 32 },
                 Footer = new BoxView { HeightRequest = 78 },
-                GroupHeaderTemplate = new DataTemplate(LoadDeliveryGroupHeaderTemplate)
+                GroupHeaderTemplate = CreateGroupHeaderTemplate()
             };
             deliveriesListView.SetBinding(VisualElement.IsVisibleProperty, "HasDeliveries");
             deliveriesListView.SetBinding(ItemsView.ItemsSourceProperty, "GroupedOrdersDeliveries");
@@ -144,7 +139,7 @@ namespace ElroVo.Pages.Restaurant
             {
                 Header = new BoxView { HeightRequest = 24 },
                 Footer = new BoxView { HeightRequest = 78 },
-                ItemTemplate = new DataTemplate(LoadDeliveryHistoryItemTemplate)
+                ItemTemplate = CreateDeliveryCellTemplate()
             };
             historyListView.SetBinding(ItemsView.ItemsSourceProperty, "DeliveriesHistory");
 

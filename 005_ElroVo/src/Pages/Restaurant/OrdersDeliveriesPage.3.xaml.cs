@@ -1,19 +1,12 @@
 using System.CodeDom.Compiler;
-using Talteto.Models.Core.Constants;
-using Talteto.Models.Restaurant.Constants;
 using Talteto.Models.Restaurant;
-using Talteto.Shared.Languages;
 using Talteto.Shared.Utils;
 using FFImageLoading.Forms;
-using Talteto.Shared.Functions;
 using Talteto.Shared.Services;
 using Xamarin.Forms;
 using Talteto.Shared.Pages;
 using Xamarin.Forms.Xaml;
 using Talteto.Shared.Controls;
-using Talteto.Shared.Pages.Addresses;
-using Talteto.Shared.Pages.Offers;
-using Talteto.Shared.Models;
 
 namespace ElroVo.Pages.Restaurant
 {

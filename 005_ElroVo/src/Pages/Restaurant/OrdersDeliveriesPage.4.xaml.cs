@@ -3,24 +3,14 @@ using Xamarin.Forms.Xaml;
 using ElroVo.ViewModels;
 using Talteto.Shared.Pages;
 using Xamarin.Forms.PancakeView;
-using Talteto.Shared.Util;
 using Talteto.Models.Enums;
-using Talteto.Models.Dtos;
-using ElroVo.Controls.Popups;
 using ElroVo.Controls.Cells;
 using Talteto.Shared.i18n;
 
 namespace ElroVo.Pages.Restaurant
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OrdersDeliveriesPage : BasePage
     {
-        public OrdersDeliveriesPage()
-        {
-            InitializeComponent();
-            NavigationPage.SetHasBackButton(this, false);
-        }
-
         private DataTemplate CreateDeliveryItemTemplate()
         {
             return new DataTemplate(() =>

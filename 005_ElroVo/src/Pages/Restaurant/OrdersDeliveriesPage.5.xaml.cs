@@ -1,18 +1,13 @@
 using FFImageLoading.Forms;
 using Talteto.Backend;
-using Talteto.Backend.Managers;
-using Talteto.Models.Merchants;
-using Talteto.Models.Orders;
 using Talteto.Shared;
 using Talteto.Shared.Extensions;
 using Talteto.Shared.Pages;
 using ElroVo.PageModels.Restaurant;
-using ElroVo.ViewModels.Restaurant;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace ElroVo.Pages.Restaurant {
-  [XamlCompilation(XamlCompilationOptions.Compile)]
   public partial class OrdersDeliveriesPage : BasePage {
 
     private DataTemplate CreateGroupHeaderTemplate() {

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ElroVo.Pages.Restaurant
 {
-    [XamlFilePath("Pages/Restaurant/OrdersDeliveriesPage.xaml")]
     public partial class OrdersDeliveriesPage : BasePage
     {
         /// <summary>

@@ -1,4 +1,3 @@
-using Talteto.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Talteto.Shared.Pages;
@@ -13,6 +12,7 @@ namespace ElroVo.Pages.Restaurant
         public OrdersDeliveriesPage()
         {
             InitializeComponent();
+            NavigationPage.SetHasBackButton(this, false);
             // Logged once per page instance, at construction, not each time it appears.
             _analyticsService.LogEvent("OrdersDeliveriesPage");
         }

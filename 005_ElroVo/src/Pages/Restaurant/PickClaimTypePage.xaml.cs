@@ -1,6 +1,4 @@
-using Talteto.Shared.Models;
 using Talteto.Shared.Pages;
-using FreshIOC;
 using Talteto.Shared.Helpers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -7,6 +7,8 @@ namespace ElroVo.Pages.Restaurant
     {
         private sealed partial class OrderRowTemplate
         {
+            internal object[] parentValues;
+
             internal object LoadDataTemplate()
             {
                 var container = new Xamarin.Forms.PancakeView.PancakeView();

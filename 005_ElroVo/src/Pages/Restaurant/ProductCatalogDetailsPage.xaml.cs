@@ -14,6 +14,8 @@ namespace ElroVo.Pages.Restaurant
 		public ProductCatalogDetailsPage()
 		{
 			InitializeComponent();
+			BindableLayout.SetItemTemplate(OrderLogisticsList, new DataTemplate(() => new OrderRowTemplate { parentValues = new object[] { this } }.LoadDataTemplate()));
+			BindableLayout.SetItemTemplate(DeliveryLogisticsList, new DataTemplate(LoadDataTemplate));
 
 			_analyticsService.LogEvent("ProductCatalogDetailsPage");
 

@@ -7,6 +7,8 @@ namespace ElroVo.Pages.Restaurant
     {
         private sealed partial class ec
         {
+            internal object[] parentValues;
+
             internal object LoadDataTemplate()
             {
                 TapGestureRecognizer tapGestureRecognizer;
@@ -28,7 +30,7 @@ namespace ElroVo.Pages.Restaurant
                 // the item itself.
                 tapGestureRecognizer.SetBinding(TapGestureRecognizer.CommandProperty, new Binding(
                     "BindingContext.ToggleTemperatureZoneCommand",
-                    source: new RelativeSource(RelativeSourceMode.FindAncestor, typeof(ProductCatalogFilterPage))));
+                    source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestor, typeof(ProductCatalogFilterPage))));
                 // The path "." passes the whole item as the parameter, so the command receives the
                 // zone entry that was tapped.
                 tapGestureRecognizer.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));

@@ -14,6 +14,8 @@ namespace ElroVo.Pages.Restaurant
         public ProductCatalogFilterPage()
         {
             InitializeComponent();
+            BindableLayout.SetItemTemplate(TemperatureZoneBox, new DataTemplate(() => new ec { parentValues = new object[] { this } }.LoadDataTemplate()));
+            BindableLayout.SetItemTemplate(MaterialGroupsBox, CreateMaterialGroupTemplate());
             _analyticsService.LogEvent("ProductCatalogFilterPage");
         }
 

@@ -13,6 +13,7 @@ namespace ElroVo.Pages.Restaurant
         public ProductCatalogPage()
         {
             InitializeComponent();
+            ProductsList.ItemTemplate = CreateProductBasketLineTemplate();
             _analyticsService.LogEvent("ProductCatalogPage");
             MessagingService.Current.Subscribe("ProductAddedToBasket", AnimateBasket);
         }

@@ -1,9 +1,5 @@
 #pragma warning disable RCS1036 // Remove unnecessary blank line.
 using FFImageLoading.Forms;
-using Talteto.Backend.Helpers;
-using Talteto.Backend.Models;
-using Talteto.Backend.Services;
-using Talteto.Shared.Components;
 using Talteto.Shared.i18n;
 using Talteto.Shared.Pages;
 using ElroVo.Controls;
@@ -15,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ElroVo.Pages.Restaurant
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ReadClaimPage : BasePage
     {
         private DataTemplate CreateHiddenCellTemplate()

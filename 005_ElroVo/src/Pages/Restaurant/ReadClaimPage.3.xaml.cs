@@ -2,7 +2,6 @@ using FreshMvvm;
 using global::Xamarin.Forms;
 using global::Xamarin.Forms.Xaml;
 using Talteto.Models;
-using Talteto.Shared.Events;
 using Talteto.Shared.Pages;
 using Talteto.Shared.Services;
 

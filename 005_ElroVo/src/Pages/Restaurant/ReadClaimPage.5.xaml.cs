@@ -1,6 +1,5 @@
 using Talteto.Shared.Pages;
 using ElroVo.Controls;
-using ElroVo.Models;
 using ElroVo.ViewModels.Claims;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

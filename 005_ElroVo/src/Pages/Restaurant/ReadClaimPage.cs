@@ -1,6 +1,4 @@
 using System.Reactive.Linq;
-using Talteto.Shared.Common;
-using Talteto.Shared.Models;
 using Talteto.Shared.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -16,11 +16,6 @@ namespace ElroVo.Pages.Restaurant
         /// Builds the whole page in code; each lookup label combines a bound key with a fixed
         /// section key, and the status label also fixes a sub type.
         /// </summary>
-        public ReadClaimPage()
-		{
-			InitializeComponent ();
-		}
-
 		private void InitializeComponent()
 		{
 			var nameScope = NameScope.GetNameScope(this) ?? new NameScope();
@@ -28,15 +23,15 @@ namespace ElroVo.Pages.Restaurant
 			nameScope.RegisterName("readPage", this);
 
 			Resources = new ResourceDictionary();
-			var emptyTemplate = new DataTemplate(LoadEmptyClaimSummaryTemplate);
+			var emptyTemplate = CreateHiddenCellTemplate();
 			Resources.Add("EmptyClaimSummaryTemplate", emptyTemplate);
-			var pictureTemplate = new DataTemplate(LoadPictureClaimSummaryTemplate);
+			var pictureTemplate = CreatePicturesCellTemplate();
 			Resources.Add("PictureClaimSummaryTemplate", pictureTemplate);
-			var defaultTemplate = new DataTemplate(LoadDefaultClaimSummaryTemplate);
+			var defaultTemplate = CreateSpecificationTemplate();
 			Resources.Add("DefaultClaimSummaryTemplate", defaultTemplate);
-			var switchTemplate = new DataTemplate(LoadSwitchClaimSummaryTemplate);
+			var switchTemplate = new DataTemplate(new SpecificationTemplate().LoadDataTemplate);
 			Resources.Add("SwitchClaimSummaryTemplate", switchTemplate);
-			var dateTemplate = new DataTemplate(LoadDateClaimSummaryTemplate);
+			var dateTemplate = new DataTemplate(CreateClaimSpecificationCell);
 			Resources.Add("DateClaimSummaryTemplate", dateTemplate);
 
 			var selector = new ClaimSummaryTemplateSelector
@@ -171,7 +166,7 @@ namespace ElroVo.Pages.Restaurant
 			// Specification groups
 			var specificationGroups = new Repeater();
 			specificationGroups.SetBinding(Repeater.ItemsSourceProperty, new Binding("Claim.SpecificationGroups"));
-			specificationGroups.SetValue(Repeater.ItemTemplateProperty, new DataTemplate(LoadSpecificationGroupTemplate));
+			specificationGroups.SetValue(Repeater.ItemTemplateProperty, new DataTemplate(CreateClaimSummaryCell));
 			content.Children.Add(specificationGroups);
 
 			// Change log
@@ -202,7 +197,7 @@ namespace ElroVo.Pages.Restaurant
 			};
 			changeLogList.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("ChangeLog"));
 			changeLogList.SetBinding(IsVisibleProperty, new Binding("ShowChangeLog"));
-			BindableLayout.SetItemTemplate(changeLogList, new DataTemplate(LoadChangeLogTemplate));
+			BindableLayout.SetItemTemplate(changeLogList, new DataTemplate(CreateStatusChangeLogItem));
 			content.Children.Add(changeLogList);
 
 			var changeLogLoading = new ActivityIndicator

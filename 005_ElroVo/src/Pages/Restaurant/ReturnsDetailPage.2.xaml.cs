@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Talteto.Shared.Pages;
 using FormsToolkit;
-using Talteto.Shared.Cache;
 using Talteto.Models.Enums;
 using Talteto.Shared.Behaviors;
 using Talteto.Shared.Controls;
@@ -17,10 +16,8 @@ namespace ElroVo.Pages.Restaurant
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ReturnsDetailPage : BasePage
     {
-        public ReturnsDetailPage()
-        {
-            InitializeComponent();
-        }
+        private ReturnsDetailPage returnDetailPage;
+        private Editor MainEditor;
 
         /// <summary>
         /// Builds the view tree in code; every FindResource call must find its key or construction
@@ -77,7 +74,7 @@ namespace ElroVo.Pages.Restaurant
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             pickupDatesLayout.SetBinding(BindableLayout.ItemsSourceProperty, "PickupDates");
-            BindableLayout.SetItemTemplate(pickupDatesLayout, new DataTemplate(CreatePickupDateItem));
+            BindableLayout.SetItemTemplate(pickupDatesLayout, CreatePickupDateTemplate());
             var pickupDatesScroll = new ScrollView
             {
                 Margin = new Thickness(0, 24, 0, 0),

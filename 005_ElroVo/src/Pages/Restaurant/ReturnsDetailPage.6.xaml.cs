@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml.Diagnostics;
 
 namespace ElroVo.Pages.Restaurant
 {
-	[XamlFilePath("Pages/Restaurant/ReturnsDetailPage.xaml")]
 	public partial class ReturnsDetailPage : BasePage
 	{
 		/// <summary>

@@ -2,7 +2,6 @@ using Talteto.Shared.Helpers;
 using Talteto.Shared.Interfaces;
 using Talteto.Shared.Pages;
 using ElroVo.Helpers;
-using ElroVo.Models.Enum;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -10,6 +9,7 @@ using FormsToolkit;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using ElroVo.ViewModels;
+using Talteto.Models.Enums;
 using ElroVo.PageModels;
 using ElroVo.PageModels.Restaurant;
 

@@ -6,6 +6,7 @@ namespace ElroVo.Pages.Restaurant {
     public partial class ShoppingBasketPage : global::Talteto.Shared.Pages.BasePage {
 
         private sealed partial class DeliveryDateTemplate {
+            internal object[] parentValues;
 
             /// <summary>
             /// Builds one delivery-date tile. The tile's BindingContext is a single date item, read

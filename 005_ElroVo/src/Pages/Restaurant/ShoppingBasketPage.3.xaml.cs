@@ -7,14 +7,12 @@ using FFImageLoading.Forms;
 using Talteto.Backend;
 using Talteto.Models;
 using Talteto.Models.Enums;
-using Talteto.Shared.CMS;
 using Talteto.Shared.Controls;
 using Talteto.Shared.Extensions;
 using Talteto.Shared.i18n;
 using Talteto.Shared.Interfaces;
 using Talteto.Shared.Pages;
 using Talteto.Shared.Services;
-using ElroVo.Resources.Language;
 using ElroVo.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -22,14 +20,12 @@ using Xamarin.Forms.Xaml;
 namespace ElroVo.Pages.Restaurant
 {
     [ExcludeFromCodeCoverage()]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ShoppingBasketPage
     {
         private bool _isFromBackNavigation = false;
         private readonly Subject<TimeSpan> _shoppingBasketCountdownSubject;
         private readonly string _dataTemplateNameReadOnly;
         private readonly string _dataTemplateNameEditMode;
-        private readonly IRegistrationService _registrationService;
 
         #region Bindable Properties
 
@@ -83,12 +79,9 @@ namespace ElroVo.Pages.Restaurant
 
         #region TopUrl Selector
 
-        /// <summary>
-        /// Unlike the other URL properties, changes to this one are routed to OnTopUrlChanged.
-        /// </summary>
         public static readonly BindableProperty TopUrlProperty = 
             BindableProperty.Create(nameof(TopUrl), typeof(Uri), 
-            typeof(ShoppingBasketPage), propertyChanged: new BindablePropertyChangedDelegate(OnTopUrlChanged));
+            typeof(ShoppingBasketPage));
 
         public Uri TopUrl
         {

@@ -1,12 +1,7 @@
 using System;
 using Talteto.Backend;
-using Talteto.Backend.Services;
 using Talteto.Models;
 using Talteto.Models.Enums;
-using Talteto.Models.Extensions;
-using Talteto.Models.Filters;
-using Talteto.Models.Rental;
-using Talteto.Models.Reservations;
 using Talteto.Shared.Controls;
 using Talteto.Shared.Helpers;
 using Talteto.Shared.Pages;

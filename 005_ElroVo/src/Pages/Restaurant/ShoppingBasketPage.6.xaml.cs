@@ -1,5 +1,4 @@
 using Talteto.Models.Restaurant.ShoppingBasket;
-using Talteto.Shared.Interfaces.Popup;
 using Talteto.Shared.Pages;
 using ElroVo.ViewModels;
 using Xamarin.Forms;
@@ -8,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ElroVo.Pages.Restaurant
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class ShoppingBasketPage : BasePage
 	{
 	}

@@ -13,6 +13,9 @@ namespace ElroVo.Pages.Restaurant
         public ShoppingBasketPage()
         {
             InitializeComponent();
+            DeliveryDatesList.ItemTemplate = new DataTemplate(() => new DeliveryDateTemplate { parentValues = new object[] { this } }.LoadDataTemplate());
+            BasketLinesList.GroupHeaderTemplate = CreateGroupHeaderTemplate();
+            BasketLinesList.ItemTemplate = new DataTemplate(CreateDataTemplate);
 
             _analyticsService.LogEvent("ShoppingBasketPage");
         }

@@ -13,18 +13,6 @@ namespace ElroVo.Pages.Restaurant
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TemplatesDetailPage : BasePage
     {
-        #region Constructors
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="TemplatesDetailPage"/> class.
-        /// </summary>
-        public TemplatesDetailPage()
-        {
-            InitializeComponent();
-        }
-
-        #endregion
-
         #region Methods
 
         /// <summary>

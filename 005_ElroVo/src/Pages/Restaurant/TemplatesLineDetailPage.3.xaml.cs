@@ -5,11 +5,6 @@ namespace ElroVo.Pages.Restaurant
 {
     public partial class TemplatesLineDetailPage : BasePage
     {
-        public TemplatesLineDetailPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Page-level resources take precedence; otherwise falls back to the application
         /// dictionary, whose indexer throws if the key exists in neither.

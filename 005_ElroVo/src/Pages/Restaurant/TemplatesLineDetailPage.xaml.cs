@@ -3,13 +3,13 @@ using Xamarin.Forms.Xaml;
 
 namespace ElroVo.Pages.Restaurant
 {
-    [Xamarin.Forms.Xaml.XamlFilePath("Pages/Restaurant/TemplatesLineDetailPage.xaml")]
     public partial class TemplatesLineDetailPage : Talteto.Shared.Pages.BasePage
 	{
 		public TemplatesLineDetailPage ()
 		{
 			// Builds the layout from XAML; named elements stay null until this runs.
 			InitializeComponent ();
+			BindableLayout.SetItemTemplate(DeliveryLogisticsList, CreateLineTemplate());
 		}
 	}
 }

@@ -3,7 +3,6 @@ using Talteto.Shared;
 using Talteto.Shared.i18n;
 using Talteto.Shared.Pages;
 using Plugin.SimpleAudioPlayer;
-using Xamanimation;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,5 @@
 using Talteto.Shared.Pages;
 using ElroVo.Controls;
-using ElroVo.ViewModels.Shared;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -9,9 +9,9 @@ using Talteto.Shared.i18n;
 using Talteto.Shared.Styles;
 using Talteto.Shared.ViewModels;
 using Talteto.Shared.Pages;
-using Talteto.Shared.ViewModels.Shared.Context;
 using MvvmHelpers.Commands;
 using ElroVo.Controls;
+using ElroVo.PageModels.Shared;
 using Microsoft.AppCenter.Analytics;
 using FFImageLoading.Svg.Forms;
 using System.Runtime.CompilerServices;
@@ -26,6 +26,12 @@ namespace ElroVo.Pages.Shared
 {
     public partial class ContextPage : BasePage
     {
+        private BasePage BrowseItemsPage;
+        private TaltetoEntry SearchEntryField;
+        private Label SearchIcon;
+        private Label ClearIcon;
+        private ListView ItemsListView;
+
         /// <summary>
         /// Builds the page in code. Row 1 holds the list, empty, too-many and loading states, each
         /// shown by its own bindings. The offline overlay spans both rows and is added last, so it
@@ -48,9 +54,9 @@ namespace ElroVo.Pages.Shared
             appFrame.SetBinding(AppFrame.ShowSecondaryButtonProperty, new Binding("IsBusy", converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]));
             appFrame.SetValue(AppFrame.ShowTitleBarShadowProperty, false);
             var showBackButtonBinding = new MultiBinding { Converter = (IMultiValueConverter)Application.Current.Resources["AllTrueMultiConverter"] };
-            showBackButtonBinding.Bindings.Add(new Binding(nameof(ContextsPageModel.HasContext)));
-            showBackButtonBinding.Bindings.Add(new Binding(nameof(ContextsPageModel.IsBusy), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]));
-            showBackButtonBinding.Bindings.Add(new Binding(nameof(ContextsPageModel.IsLoading), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]));
+            showBackButtonBinding.Bindings.Add(new Binding(nameof(ContextPageModel.HasContext)));
+            showBackButtonBinding.Bindings.Add(new Binding(nameof(ContextPageModel.IsBusy), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]));
+            showBackButtonBinding.Bindings.Add(new Binding(nameof(ContextPageModel.IsLoading), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]));
             appFrame.SetBinding(AppFrame.ShowBackButtonProperty, showBackButtonBinding);
 
             SearchEntryField = new TaltetoEntry
@@ -63,7 +69,7 @@ namespace ElroVo.Pages.Shared
                 MaxLength = 25
             };
             SearchEntryField.TextChanged += Handle_TextChanged;
-            SearchEntryField.SetBinding(Entry.TextProperty, new Binding(nameof(ContextsPageModel.SearchText)));
+            SearchEntryField.SetBinding(Entry.TextProperty, new Binding(nameof(ContextPageModel.SearchText)));
 
             SearchIcon = new Label
             {
@@ -114,7 +120,7 @@ namespace ElroVo.Pages.Shared
                 }
             };
             Grid.SetRow(titleLayout, 0);
-            titleLayout.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(ContextsPageModel.ShouldShowSearch), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]));
+            titleLayout.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(ContextPageModel.ShouldShowSearch), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]));
 
             ItemsListView = new ListView
             {
@@ -125,23 +131,23 @@ namespace ElroVo.Pages.Shared
                 HasUnevenRows = true,
                 IsPullToRefreshEnabled = true,
                 SeparatorVisibility = SeparatorVisibility.None,
-                ItemTemplate = new DataTemplate(() => this.ContextList())
+                ItemTemplate = new DataTemplate(() => this.CreateContextCell())
             };
             Grid.SetRow(ItemsListView, 1);
-            ItemsListView.SetBinding(ListView.ItemsSourceProperty, new Binding(nameof(ContextsPageModel.Contexts)));
-            ItemsListView.SetBinding(ListView.RefreshCommandProperty, new Binding(nameof(ContextsPageModel.LoadItemsCommand)));
-            ItemsListView.SetBinding(ListView.IsRefreshingProperty, new Binding(nameof(ContextsPageModel.IsBusy)));
+            ItemsListView.SetBinding(ListView.ItemsSourceProperty, new Binding(nameof(ContextPageModel.Contexts)));
+            ItemsListView.SetBinding(ListView.RefreshCommandProperty, new Binding(nameof(ContextPageModel.LoadItemsCommand)));
+            ItemsListView.SetBinding(ListView.IsRefreshingProperty, new Binding(nameof(ContextPageModel.IsBusy)));
             ItemsListView.SetBinding(VisualElement.IsVisibleProperty, new MultiBinding {
                 Converter = (IMultiValueConverter)Application.Current.Resources["AllTrueMultiConverter"],
                 Bindings = {
-                    new Binding(nameof(ContextsPageModel.HasData)),
-                    new Binding(nameof(ContextsPageModel.IsLoading), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]),
-                    new Binding(nameof(ContextsPageModel.IsBusy), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]),
-                    new Binding(nameof(ContextsPageModel.HasTooManyContexts), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]),
+                    new Binding(nameof(ContextPageModel.HasData)),
+                    new Binding(nameof(ContextPageModel.IsLoading), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]),
+                    new Binding(nameof(ContextPageModel.IsBusy), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]),
+                    new Binding(nameof(ContextPageModel.HasTooManyContexts), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]),
                 }
             });
             var selectedItemBehavior = new ListViewSelectedItemBehavior();
-            selectedItemBehavior.SetBinding(ListViewSelectedItemBehavior.CommandProperty, new Binding(nameof(ContextsPageModel.SelectRestaurantCommand)));
+            selectedItemBehavior.SetBinding(ListViewSelectedItemBehavior.CommandProperty, new Binding(nameof(ContextPageModel.SelectRestaurantCommand)));
             ItemsListView.Behaviors.Add(selectedItemBehavior);
             ItemsListView.Behaviors.Add(new ListViewNoSelectionBehavior());
 
@@ -150,12 +156,12 @@ namespace ElroVo.Pages.Shared
                 VerticalOptions = LayoutOptions.Start,
                 Triggers = {
                     new DataTrigger(typeof(TaltetoEmptyState)) {
-                        Binding = new Binding(nameof(ContextsPageModel.SearchText), converter: (IValueConverter)Application.Current.Resources["VisibilityNotEmptyStringConverter"]),
+                        Binding = new Binding(nameof(ContextPageModel.SearchText), converter: (IValueConverter)Application.Current.Resources["VisibilityNotEmptyStringConverter"]),
                         Value = "true",
                         Setters = { new Setter { Property = TaltetoEmptyState.TextProperty, Value = "context.overview.filteremptystate.label".Translate() }}
                     },
                     new DataTrigger(typeof(TaltetoEmptyState)) {
-                        Binding = new Binding(nameof(ContextsPageModel.SearchText), converter: (IValueConverter)Application.Current.Resources["VisibilityNotEmptyStringConverter"]),
+                        Binding = new Binding(nameof(ContextPageModel.SearchText), converter: (IValueConverter)Application.Current.Resources["VisibilityNotEmptyStringConverter"]),
                         Value = "false",
                         Setters = { new Setter { Property = TaltetoEmptyState.TextProperty, Value = "context.overview.emptystate.label".Translate() }}
                     }
@@ -165,10 +171,10 @@ namespace ElroVo.Pages.Shared
             emptyState.SetBinding(VisualElement.IsVisibleProperty, new MultiBinding {
                 Converter = (IMultiValueConverter)Application.Current.Resources["AllTrueMultiConverter"],
                 Bindings = {
-                    new Binding(nameof(ContextsPageModel.HasData)),
-                    new Binding(nameof(ContextsPageModel.HasDataButNoSearchResult)),
-                    new Binding(nameof(ContextsPageModel.IsLoading), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]),
-                    new Binding(nameof(ContextsPageModel.IsBusy), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"])
+                    new Binding(nameof(ContextPageModel.HasData)),
+                    new Binding(nameof(ContextPageModel.HasDataButNoSearchResult)),
+                    new Binding(nameof(ContextPageModel.IsLoading), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]),
+                    new Binding(nameof(ContextPageModel.IsBusy), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"])
                 }
             });
 
@@ -179,16 +185,16 @@ namespace ElroVo.Pages.Shared
                 VerticalOptions = LayoutOptions.Start
             };
             Grid.SetRow(tooManyContextsState, 1);
-            tooManyContextsState.SetBinding(TaltetoEmptyState.CommandTextProperty, new Binding(nameof(ContextsPageModel.TotalContextCount), stringFormat: (string)((IMarkupExtension)new TranslateExtension { Text = "context.overview.showall.button", ConvertToUpperCase = true }).ProvideValue(null)));
-            tooManyContextsState.SetBinding(TaltetoEmptyState.CommandProperty, new Binding(nameof(ContextsPageModel.ShowAllCommand)));
+            tooManyContextsState.SetBinding(TaltetoEmptyState.CommandTextProperty, new Binding(nameof(ContextPageModel.TotalContextCount), stringFormat: (string)((IMarkupExtension)new TranslateExtension { Text = "context.overview.showall.button", ConvertToUpperCase = true }).ProvideValue(null)));
+            tooManyContextsState.SetBinding(TaltetoEmptyState.CommandProperty, new Binding(nameof(ContextPageModel.ShowAllCommand)));
             tooManyContextsState.SetBinding(VisualElement.IsVisibleProperty, new MultiBinding {
                 Converter = (IMultiValueConverter)Application.Current.Resources["AllTrueMultiConverter"],
                 Bindings = {
-                    new Binding(nameof(ContextsPageModel.HasData)),
-                    new Binding(nameof(ContextsPageModel.HasTooManyContexts)),
-                    new Binding(nameof(ContextsPageModel.HasDataButNoSearchResult), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]),
-                    new Binding(nameof(ContextsPageModel.IsLoading), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]),
-                    new Binding(nameof(ContextsPageModel.IsBusy), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"])
+                    new Binding(nameof(ContextPageModel.HasData)),
+                    new Binding(nameof(ContextPageModel.HasTooManyContexts)),
+                    new Binding(nameof(ContextPageModel.HasDataButNoSearchResult), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]),
+                    new Binding(nameof(ContextPageModel.IsLoading), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]),
+                    new Binding(nameof(ContextPageModel.IsBusy), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"])
                 }
             });
 
@@ -198,7 +204,7 @@ namespace ElroVo.Pages.Shared
                 VerticalOptions = LayoutOptions.Start,
                 HorizontalOptions = LayoutOptions.Center
             };
-            loadingIndicator.SetBinding(ActivityIndicator.IsRunningProperty, new Binding(nameof(ContextsPageModel.IsBusy)));
+            loadingIndicator.SetBinding(ActivityIndicator.IsRunningProperty, new Binding(nameof(ContextPageModel.IsBusy)));
 
             var loadingGrid = new Grid
             {
@@ -218,10 +224,10 @@ namespace ElroVo.Pages.Shared
                 }
             };
             Grid.SetRow(loadingGrid, 1);
-            loadingGrid.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(ContextsPageModel.IsBusy)));
+            loadingGrid.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(ContextPageModel.IsBusy)));
 
             var offlineOverlay = new OfflineOverlay();
-            offlineOverlay.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(ContextsPageModel.IsConnected), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]));
+            offlineOverlay.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(ContextPageModel.IsConnected), converter: (IValueConverter)Application.Current.Resources["NegateBooleanConverter"]));
             Grid.SetRowSpan(offlineOverlay, 2);
 
             var contentGrid = new Grid {

@@ -9,8 +9,6 @@ namespace ElroVo.Pages.Shared
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ContextPage : BasePage
     {        
-        public ContextPage() => InitializeComponent();
-
         /// <summary>
         /// Builds one list cell per site, bound through ContextData on the item.
         /// </summary>

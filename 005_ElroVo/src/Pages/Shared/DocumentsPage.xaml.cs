@@ -1,8 +1,6 @@
 using ElroVo.Controls;
 using Talteto.Shared.Controls;
-using ElroVo.Services;
 using Talteto.Shared.Helpers;
-using Talteto.Models.Operations.OCX.Cases;
 using Xamarin.Forms;
 using Talteto.Shared.Pages;
 

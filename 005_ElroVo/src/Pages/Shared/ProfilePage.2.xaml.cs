@@ -2,15 +2,12 @@ using System;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
 using FreshMvvm;
-using Talteto.Backend.Services.Abstraction;
 using Talteto.Models.Enums;
 using Talteto.Shared.Controls;
 using Talteto.Shared.i18n;
-using Talteto.Shared.Models;
 using Talteto.Shared.Pages;
 using ElroVo.Controls;
 using ElroVo.Helpers;
-using ElroVo.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -19,11 +16,6 @@ namespace ElroVo.Pages.Shared
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProfilePage : BasePage
     {
-        public ProfilePage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the whole view tree in code; bindings resolve against the BindingContext assigned
         /// later, so paths like "IsConnected" only take effect once a page model is set.

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Talteto.Models.Enums;
-using Talteto.Models.Restaurant.Deliveries.DeliveryChecks;
-using ElroVo.ViewModels.DeliveryCheck;
 using MvvmHelpers;
+using ElroVo.ViewModels.DeliveryCheck;
 
 namespace ElroVo.ViewModels.Filters
 {

@@ -24,6 +24,18 @@ namespace ElroVo.ViewModels.Filters
 
         public List<DistributionOrderLineViewModel> OrderLines { get; set; } = new List<DistributionOrderLineViewModel>();
 
+        /// <summary>
+        /// True when no zone is active or the given zone is.
+        /// </summary>
+        public bool IsTemperatureZoneSelected(string temperatureZoneKey) =>
+            TempZones.All(z => !z.IsActive) || TempZones.Any(z => z.IsActive && z.Key == temperatureZoneKey);
+
+        /// <summary>
+        /// True when the search text is empty or the description holds it, ignoring case.
+        /// </summary>
+        public bool ProductNameSearchString(string description) =>
+            string.IsNullOrEmpty(SearchString) || (description ?? string.Empty).ToLowerInvariant().Contains(SearchString.ToLowerInvariant());
+
         //Not null
         public bool IsNotEqualToZero { get; set; }
 

@@ -1,9 +1,7 @@
 using System;
 
-using Talteto.Models.Customers;
 using Talteto.Models.Enums;
 using Talteto.Models.Restaurant.Deliveries;
-using Talteto.Models.Restaurant.Orders.Stocks;
 using Talteto.Models.Restaurant.Returns;
 using Talteto.Models.Shared.Products;
 using Xamarin.Forms;

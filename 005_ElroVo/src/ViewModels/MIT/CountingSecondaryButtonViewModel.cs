@@ -45,7 +45,7 @@ namespace ElroVo.ViewModels.MIT
         /// Icon is a single-character string picked by state. Any other state keeps the previous
         /// icon, while visibility is always applied.
         /// </summary>
-        public void SetState(CountingListSecondaryButtonState state, bool isVisible)
+        public void SetState(CountingListSecondaryButtonState state, bool isVisible = true)
         {
             if (CountingListSecondaryButtonState.More == state)
                 Icon = "\ue92f";

@@ -1,4 +1,3 @@
-using Talteto.Backend.Models.Claims;
 
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;

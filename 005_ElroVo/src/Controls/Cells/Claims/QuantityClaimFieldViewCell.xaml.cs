@@ -1,4 +1,3 @@
-using Talteto.Models.Claims;
 using Talteto.Shared.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -7,15 +7,6 @@ namespace ElroVo.Controls.Cells.DeliveryCheck
     public partial class DeliveryCheckLineView : ContentView
     {
 
-        /// <summary>
-        /// Typed as the concrete Command rather than ICommand, so only Command instances can be
-        /// assigned here.
-        /// </summary>
-        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(Command), typeof(DeliveryCheckCell));
-        public static readonly BindableProperty SecondCommandProperty = BindableProperty.Create(nameof(SecondCommand), typeof(Command), typeof(DeliveryCheckCell));
-        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(DeliveryCheckCell));
-
-
         public Command Command
         {
             get { return (Command)GetValue(CommandProperty); }

@@ -10,7 +10,6 @@ using ElroVo.ViewModels;
 using ElroVo.ViewModels.Filters;
 using MvvmHelpers;
 using Xamarin.Forms;
-using ElroVo.ViewModels.Settings;
 
 namespace ElroVo.PageModels.Restaurant.DeliveryCheck
 {
@@ -31,7 +30,7 @@ namespace ElroVo.PageModels.Restaurant.DeliveryCheck
                 if (Equals(_filter, value))
                     return;
                 _filter = value;
-                RaisePropertyChanged(() => Filter);
+                RaisePropertyChanged(nameof(Filter));
             }
         }
 
@@ -43,7 +42,7 @@ namespace ElroVo.PageModels.Restaurant.DeliveryCheck
                 if (Equals(_subFilter, value))
                     return;
                 _subFilter = value;
-                RaisePropertyChanged(() => SubFilter);
+                RaisePropertyChanged(nameof(SubFilter));
             }
         }
 
@@ -55,7 +54,7 @@ namespace ElroVo.PageModels.Restaurant.DeliveryCheck
                 if (Equals(_toggleTemperatureZoneCommand, value))
                     return;
                 _toggleTemperatureZoneCommand = value;
-                RaisePropertyChanged(() => ToggleTemperatureZoneCommand);
+                RaisePropertyChanged(nameof(ToggleTemperatureZoneCommand));
             }
         }
         private ICommand _toggleTemperatureZoneCommand;
@@ -68,7 +67,7 @@ namespace ElroVo.PageModels.Restaurant.DeliveryCheck
                 if (Equals(_toggleSSCCCommand, value))
                     return;
                 _toggleSSCCCommand = value;
-                RaisePropertyChanged(() => ToggleSSCCCommand);
+                RaisePropertyChanged(nameof(ToggleSSCCCommand));
             }
         }
         private ICommand _toggleSSCCCommand;
@@ -81,7 +80,7 @@ namespace ElroVo.PageModels.Restaurant.DeliveryCheck
                 if (Equals(_searchCommand, value))
                     return;
                 _searchCommand = value;
-                RaisePropertyChanged(() => SearchCommand);
+                RaisePropertyChanged(nameof(SearchCommand));
             }
         }
         private ICommand _searchCommand;
@@ -198,7 +197,7 @@ namespace ElroVo.PageModels.Restaurant.DeliveryCheck
             foreach (var sscc in SubFilter.SSCCGroups.Values.SelectMany(a => a))
                 sscc.IsSelected = false;
 
-            RaisePropertyChanged(() => SubFilter);
+            RaisePropertyChanged(nameof(SubFilter));
             UpdateFilterCount();
         }
 
@@ -210,10 +209,10 @@ namespace ElroVo.PageModels.Restaurant.DeliveryCheck
             if (zone != null)
             {
                 zone.IsActive = !zone.IsActive;
-                RaisePropertyChanged(() => zone.IsActive);
+                RaisePropertyChanged(nameof(zone.IsActive));
             }
 
-            RaisePropertyChanged(() => SubFilter);
+            RaisePropertyChanged(nameof(SubFilter));
             UpdateFilterCount();
         }
 
@@ -228,8 +227,8 @@ namespace ElroVo.PageModels.Restaurant.DeliveryCheck
             else
                 SubFilter.FilteredSSCCs.Add(sscc.SSCC);
 
-            RaisePropertyChanged(() => Filter);
-            RaisePropertyChanged(() => SubFilter);
+            RaisePropertyChanged(nameof(Filter));
+            RaisePropertyChanged(nameof(SubFilter));
             UpdateFilterCount();
         }
 

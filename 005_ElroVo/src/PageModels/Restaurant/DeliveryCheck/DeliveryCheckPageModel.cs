@@ -141,6 +141,11 @@ namespace ElroVo.PageModels.Restaurant.DeliveryCheck
 
         private int newQuantity;
 
+        /// <summary>
+        /// The quantity overlay confirms only for a product whose quantity may be adjusted.
+        /// </summary>
+        public bool CanConfirm => CurrentProduct?.DeliveryLine.QtyCanBeAdjusted == true;
+
         public int NewQuantity
         {
             get => newQuantity;

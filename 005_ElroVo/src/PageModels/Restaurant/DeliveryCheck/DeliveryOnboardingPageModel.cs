@@ -7,7 +7,6 @@ using System.Windows.Input;
 using FreshMvvm;
 using Talteto.Models.Restaurant.Deliveries;
 using ElroVo.Helpers;
-using ElroVo.Reporting;
 using ElroVo.ViewModels;
 using MvvmHelpers;
 using Xamarin.Forms;

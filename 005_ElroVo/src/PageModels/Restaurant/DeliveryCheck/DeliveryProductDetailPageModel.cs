@@ -7,10 +7,8 @@ using System.Windows.Input;
 using FreshMvvm;
 using Talteto.Models.Restaurant.Deliveries;
 using Talteto.Models.Shared.BusinessChangelogs;
-using Talteto.Models.Shared.Interfaces.Services;
 using Talteto.Shared.Services.Interfaces;
 using Talteto.Shared.Services.Restaurant.Interfaces;
-using ElroVo.Reporting;
 using ElroVo.ViewModels.DeliveryCheck;
 using Xamarin.Forms;
 
@@ -43,6 +41,8 @@ namespace ElroVo.PageModels.Restaurant.DeliveryCheck
         private bool _isSavingQuantity;
 
         private bool _isLoadingChangeLog;
+
+        public bool QuantityChanged => DeliveryLine != null && NewQuantity != DeliveryLine.DeliveredCases;
 
         public DeliveryLine DeliveryLine
         {

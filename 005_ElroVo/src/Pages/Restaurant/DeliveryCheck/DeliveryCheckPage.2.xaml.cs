@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using Talteto.Shared.Interfaces.Services;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using Xamarin.Essentials;
@@ -57,18 +56,6 @@ namespace ElroVo.Pages.Restaurant.DeliveryCheck
 			grid.Children.Add(stack);
 			cell.View = grid;
 			return cell;
-		}
-
-		/// <summary>
-		/// Looks in the page's own resources first, then falls back to the application's. The
-		/// application dictionary's indexer throws when the key is missing there too.
-		/// </summary>
-		object FindResource(string key)
-		{
-			if (Resources != null && Resources.TryGetValue(key, out var value))
-				return value;
-
-			return Application.Current.Resources[key];
 		}
 	}
 }

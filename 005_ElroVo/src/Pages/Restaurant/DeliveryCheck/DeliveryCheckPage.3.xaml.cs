@@ -1,4 +1,3 @@
-using Talteto.Models.Dtos.OrdersFlow.Out;
 using Talteto.Shared.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -6,7 +5,6 @@ using ElroVo.Controls.Cells.DeliveryCheck;
 
 namespace ElroVo.Pages.Restaurant.DeliveryCheck
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DeliveryCheckPage : BasePage
     {
         /// <summary>
@@ -62,7 +60,7 @@ namespace ElroVo.Pages.Restaurant.DeliveryCheck
             swipeView.LeftItems = swipeItems;
 
             var lineView = new DeliveryCheckLineView();
-            lineView.SetValue(Layout.PaddingProperty, new Thickness(16, 0));
+            lineView.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(16, 0));
             // The tap opens the product menu; the second command adjusts quantity, both read from
             // the page's view model.
             lineView.SetBinding(DeliveryCheckLineView.CommandProperty, new Binding("BindingContext.ShowProductMenuCommand", source: this));

@@ -3,22 +3,12 @@ using Talteto.Shared.Pages;
 using ElroVo.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Talteto.Models.ViewModels;
 using Talteto.Shared.i18n;
 
 namespace ElroVo.Pages.Restaurant.DeliveryCheck
 {
-    [Xamarin.Forms.Xaml.XamlFilePath("Pages/Restaurant/DeliveryCheck/DeliveryCheckPage.xaml")]
     public partial class DeliveryCheckPage : BasePage
     {
-        public DeliveryCheckPage()
-        {
-            InitializeComponent();
-            // The template's binding refers to the deliveryCheckPage field, which
-            // InitializeComponent assigns, so this must run after that call.
-            deliveryCheckPage.ItemTemplate = LoadDataTemplate();
-        }
-
         /// <summary>
         /// Page resources win over application resources; a key missing from both throws on the
         /// indexer.

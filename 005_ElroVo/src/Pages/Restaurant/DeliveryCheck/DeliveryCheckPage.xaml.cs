@@ -15,6 +15,10 @@ namespace ElroVo.Pages.Restaurant.DeliveryCheck
         public DeliveryCheckPage()
         {
             InitializeComponent();
+            deliveryCheckPage.ItemTemplate = CreateDeliveryCheckLineTemplate();
+            // The temperature-group header binds through the deliveryCheckPage field, which
+            // InitializeComponent assigns, so this must run after that call.
+            deliveryCheckPage.GroupHeaderTemplate = LoadDataTemplate();
             // One event is logged per page construction.
             _analyticsService.LogEvent("DeliveryCheckPage");
             // May be null when no platform implementation is registered, so the tab handlers call

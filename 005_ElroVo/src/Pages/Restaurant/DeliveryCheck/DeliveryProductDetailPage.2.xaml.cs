@@ -12,11 +12,6 @@ namespace ElroVo.Pages.Restaurant.DeliveryCheck
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DeliveryProductDetailPage : BasePage
     {
-        public DeliveryProductDetailPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Every binding path is relative, so the BindingContext must expose DeliveryLine,
         /// NewQuantity, ChangeLog, ShowChangeLog, IsLoadingChangeLog and IsConnected.
@@ -224,7 +219,7 @@ namespace ElroVo.Pages.Restaurant.DeliveryCheck
             changeLogRepeater.SetBinding(VisualElement.IsVisibleProperty, new Binding("ShowChangeLog"));
             changeLogRepeater.SetValue(StackLayout.OrientationProperty, StackOrientation.Vertical);
             changeLogRepeater.SetBinding(Repeater.ItemsSourceProperty, new Binding("ChangeLog"));
-            changeLogRepeater.SetValue(Repeater.ItemTemplateProperty, new DataTemplate(LoadChangeLogItemTemplate));
+            changeLogRepeater.SetValue(Repeater.ItemTemplateProperty, changeLogItemTemplate);
             contentStack.Children.Add(changeLogRepeater);
 
             var changeLogIndicator = new ActivityIndicator

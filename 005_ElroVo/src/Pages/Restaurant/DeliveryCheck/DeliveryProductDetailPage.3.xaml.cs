@@ -2,19 +2,11 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Talteto.Models;
-using Talteto.Models.Constants.CardType;
-using Talteto.Models.Plata.Response;
 using Talteto.Shared.Controls;
-using Talteto.Shared.Managers;
 using Talteto.Shared.Pages;
-using ElroVo.Managers;
-using ElroVo.Pages.Customer.Popups.LoyaltyCard;
-using ElroVo.Pages.Return;
-using Talteto.Shared.Events;
 
 namespace ElroVo.Pages.Restaurant.DeliveryCheck
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DeliveryProductDetailPage : BasePage
     {
         /// <summary>

@@ -1,0 +1,8 @@
+namespace ElroVo.ViewModels.MIT
+{
+    public enum CountingListSecondaryButtonState
+    {
+        More,
+        Search
+    }
+}
