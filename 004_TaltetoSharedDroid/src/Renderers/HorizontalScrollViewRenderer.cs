@@ -3,6 +3,7 @@ using Android.Views;
 using System.ComponentModel;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Talteto.Shared.Controls.TaltetoHorizontalScrollView), typeof(Talteto.Shared.Droid.Renderers.HorizontalScrollViewRenderer))]
 namespace Talteto.Shared.Droid.Renderers
 {
     /// <summary>

@@ -12,6 +12,7 @@ using Xamarin.Forms.Platform.Android;
 using Talteto.Shared.Controls;
 using System.Reactive.Disposables;
 
+[assembly: ExportRenderer(typeof(Xamarin.Forms.Button), typeof(Talteto.Shared.Droid.Renderers.TaltetoButtonRenderer))]
 namespace Talteto.Shared.Droid.Renderers
 {
     /// <summary>

@@ -4,6 +4,7 @@ using Android.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(CollectionView), typeof(Talteto.Shared.Droid.Renderers.TaltetoCollectionViewRenderer))]
 namespace Talteto.Shared.Droid.Renderers
 {
     public class TaltetoCollectionViewRenderer : CollectionViewRenderer

@@ -6,6 +6,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xamarin.Forms.Platform.Android.FastRenderers;
 
+[assembly: ExportRenderer(typeof(Label), typeof(Talteto.Shared.Droid.Renderers.TaltetoLabelRenderer))]
 namespace Talteto.Shared.Droid.Renderers
 {
     public class TaltetoLabelRenderer : Xamarin.Forms.Platform.Android.FastRenderers.LabelRenderer

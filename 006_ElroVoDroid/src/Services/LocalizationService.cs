@@ -8,6 +8,8 @@ using System.Resources;
 using System.Threading;
 using Talteto.Shared.Extensions;
 using Talteto.Shared;
+using Constants = ElroVo.Helpers.Constants;
+using Settings = Talteto.Shared.Settings;
 
 namespace ElroVo.Droid.Services
 {
