@@ -64,6 +64,7 @@ namespace ElroVo
             Register(new ContextClient(new Uri(environment.ContextApiBaseAddress), Constants.ConnectionTimeOut, Resolve<TaltetoContextAuthHandler>()));
             Register(new WeblogClient(new Uri(environment.TaltetoApiBaseAddress), Constants.ConnectionTimeOut, Resolve<TaltetoWeblogAuthHandler>()));
             Register(new AdminClient(new Uri(environment.AdminApiBaseAddress), Constants.ConnectionTimeOut, Resolve<TaltetoWeblogAuthHandler>()));
+            Register(new Talteto.Backend.Driver.TransportClient(new Uri(environment.TransportApiBaseAddress), Constants.ConnectionTimeOut, Resolve<TaltetoTransportAuthHandler>()));
         }
 
         public static void Register<T>()

@@ -3,6 +3,7 @@ using Android.Content.PM;
 using Android.OS;
 using ElroVo.Droid.Services;
 using Talteto.Shared.i18n;
+using Talteto.Shared.Interfaces;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
@@ -20,6 +21,7 @@ namespace ElroVo.Droid
             // AppContainer, TranslationService and TranslateExtension take it from DependencyService,
             // so it must be there before App is created.
             DependencyService.Register<ILocalizationService, LocalizationService>();
+            DependencyService.Register<IForceKeyboardDismissalService, ForceKeyboardDismissalService>();
 
             Forms.Init(this, savedInstanceState);
             LoadApplication(new App(new DroidDependencyMapper()));

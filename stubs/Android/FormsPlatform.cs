@@ -56,6 +56,12 @@ namespace Xamarin.Forms.Platform.Android
         protected void LoadApplication(Xamarin.Forms.Application application)
         {
             _application = application ?? throw new ArgumentNullException(nameof(application));
+            // As on a device, a new main page starts with no modal pages over it.
+            application.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == nameof(Xamarin.Forms.Application.MainPage))
+                    while (application.NavigationProxy.ModalStack.Count > 0) _ = application.NavigationProxy.PopModalAsync(false);
+            };
             TextScreen.Current.Show(application, this);
         }
         protected override void OnStart() { base.OnStart(); _application?.SendStart(); }

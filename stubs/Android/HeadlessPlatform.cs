@@ -161,6 +161,20 @@ namespace Xamarin.Forms.Platform.Android
     }
 
     /// <summary>Device.PlatformServices for the headless host (sizes as Xamarin.Forms on Android).</summary>
+    /// <summary>The app's isolated storage (UriImageSource's image cache): a folder under the data directory.</summary>
+    sealed class FolderStorage : IIsolatedStorageFile
+    {
+        readonly string _root;
+        public FolderStorage(string root) { _root = root; Directory.CreateDirectory(root); }
+        string Full(string path) => Path.Combine(_root, path);
+        public Task CreateDirectoryAsync(string path) { Directory.CreateDirectory(Full(path)); return Task.CompletedTask; }
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult<Stream>(File.Open(Full(path), mode, access));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(File.Open(Full(path), mode, access, share));
+    }
+
     public sealed class HeadlessPlatform : IPlatformServices
     {
         static readonly HttpClient Http = new HttpClient();
@@ -207,7 +221,7 @@ namespace Xamarin.Forms.Platform.Android
             using (var md5 = MD5.Create()) return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(input)).Select(b => b.ToString("x2")));
         }
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => Http.GetStreamAsync(uri);
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("No isolated storage in the headless host.");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new FolderStorage(Path.Combine(HeadlessHost.DataDirectory, "isolated"));
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => throw new NotSupportedException("No native views in the headless host.");
 
         public void StartTimer(TimeSpan interval, Func<bool> callback)

@@ -22,7 +22,7 @@ namespace Xamarin.Forms.Platform.Android
         sealed class Dialog { public string Text; public Func<string, bool> Answer; }
 
         static readonly BindablePropertyKey IsFocusedKey = (BindablePropertyKey)typeof(VisualElement)
-            .GetField("IsFocusedPropertyKey", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null);
+            .GetField("IsFocusedPropertyKey", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null);
         readonly object _outGate = new object();
         readonly StringBuilder _transcript = new StringBuilder();
         readonly List<Dialog> _dialogs = new List<Dialog>();
@@ -72,6 +72,9 @@ namespace Xamarin.Forms.Platform.Android
             }
         }
 
+        // An HTML page as its text: head and scripts dropped, tags as spaces, entities decoded.
+        static string HtmlText(string html) => System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(
+            html ?? "", "<(head|script|style)\\b[^>]*>.*?</\\1>|<[^>]*>", " ", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase), @"\s+", " ").Trim());
         static bool Match(string answer, string option) => option != null && string.Equals(answer.Trim(), option.Trim(), StringComparison.OrdinalIgnoreCase);
         static bool Done(Action a) { a(); return true; }
 
@@ -285,7 +288,7 @@ namespace Xamarin.Forms.Platform.Android
                     Line(depth, $"(progress {pb.Progress * 100:0}%)");
                     return;
                 case WebView wv:
-                    Line(depth, "[web] " + (wv.Source is UrlWebViewSource u ? u.Url : wv.Source is HtmlWebViewSource h ? $"html, {h.Html?.Length ?? 0} chars" : ""));
+                    Line(depth, "[web] " + (wv.Source is UrlWebViewSource u ? u.Url : wv.Source is HtmlWebViewSource h ? HtmlText(h.Html) : ""));
                     return;
                 case BoxView _:
                 case IndicatorView _:

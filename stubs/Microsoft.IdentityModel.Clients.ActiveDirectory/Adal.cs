@@ -1,12 +1,14 @@
 // Stands in for ADAL (Microsoft.IdentityModel.Clients.ActiveDirectory): the members that 004's
 // Authenticator and 003/005 call. Interactive sign-in asks the user name on the text screen and
 // posts it to `{authority}/oauth2/token` (form fields username, resource, client_id) of the backend
-// stand-in; tokens are kept in one in-memory cache shared by every AuthenticationContext.
+// stand-in; tokens are kept in one cache shared by every AuthenticationContext, in a file of the data folder.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xamarin.Forms.Platform.Android;
 
@@ -72,6 +74,7 @@ namespace Microsoft.IdentityModel.Clients.ActiveDirectory
         public string CreateAuthorizationHeader() => "Bearer " + AccessToken;
     }
 
+    [JsonObject(MemberSerialization.Fields)]
     public sealed class TokenCacheItem
     {
         public string Authority { get; internal set; }
@@ -86,20 +89,29 @@ namespace Microsoft.IdentityModel.Clients.ActiveDirectory
         public DateTimeOffset ExpiresOn { get; internal set; }
     }
 
+    /// <summary>Kept in a file of the data folder, as the device keeps ADAL's cache across app starts.</summary>
     public class TokenCache
     {
-        readonly List<TokenCacheItem> _items = new List<TokenCacheItem>();
+        List<TokenCacheItem> _list;
+        List<TokenCacheItem> _items => _list ?? (_list = File.Exists(FilePath) ? JsonConvert.DeserializeObject<List<TokenCacheItem>>(File.ReadAllText(FilePath)) : new List<TokenCacheItem>());
+        static string FilePath => Path.Combine(HeadlessHost.DataDirectory, "adal", "tokencache.json");
         public static TokenCache DefaultShared { get; } = new TokenCache();
-        public IEnumerable<TokenCacheItem> ReadItems() { lock (_items) return _items.ToList(); }
-        public void Clear() { lock (_items) _items.Clear(); }
-        public void DeleteItem(TokenCacheItem item) { lock (_items) _items.Remove(item); }
+        public IEnumerable<TokenCacheItem> ReadItems() { lock (this) return _items.ToList(); }
+        public void Clear() { lock (this) { _items.Clear(); Save(); } }
+        public void DeleteItem(TokenCacheItem item) { lock (this) { _items.Remove(item); Save(); } }
         internal void Store(TokenCacheItem item)
         {
-            lock (_items)
+            lock (this)
             {
                 _items.RemoveAll(i => i.Authority == item.Authority && i.Resource == item.Resource && i.UniqueId == item.UniqueId);
                 _items.Add(item);
+                Save();
             }
+        }
+        void Save()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+            File.WriteAllText(FilePath, JsonConvert.SerializeObject(_items));
         }
     }
 

@@ -35,6 +35,8 @@ namespace TaltetoApi
         public string SuKey;
         public double Qty, Invoiced, Delivered;
         public string State = "OPEN", CnsState;
+        /// <summary>Set when the restaurant declined to claim a delivery line's difference.</summary>
+        public string ClaimState;
     }
 
     public class Order

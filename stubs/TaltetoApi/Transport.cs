@@ -42,6 +42,7 @@ namespace TaltetoApi
 
         public void MapTransport()
         {
+            MapEmpties();
             Driver(ApiRoutes.Transport.Driver_Get, (c, d) => d);
             Driver(ApiRoutes.Transport.DistTripPool_GetTripDistribtionCenters, (c, d) => new JObject { ["dcs"] = T["dcs"] ?? new JArray() });
             Driver(ApiRoutes.Transport.TruckTrailer_GetDistTruckTrailerList, (c, d) => new JObject
@@ -89,16 +90,16 @@ namespace TaltetoApi
                 return Done();
             });
 
-            // The days with trips of this driver, and those among them not yet on a device.
+            // The departure of each trip of this driver, and of those among them not yet on a device.
             Driver(ApiRoutes.Transport.DistTripPlanOverview_DistTripPlanOverviewList, (c, d) =>
             {
                 var mine = Trips.Where(t => IsMine(t, d) && Depart(t) >= (c.T("fromDate") ?? DateTime.MinValue) && Depart(t) <= (c.T("toDate") ?? DateTime.MaxValue)).ToList();
                 return new JObject
                 {
                     ["driver"] = Simple(d),
-                    ["trips"] = new JArray(mine.Select(t => Depart(t).Date).Distinct().OrderBy(x => x)),
+                    ["trips"] = new JArray(mine.Select(Depart).OrderBy(x => x)),
                     ["allocatableTrips"] = new JArray(mine.Where(t => Allocations.All(a => (string)a["distTrip"]?["distTripKey"] != (string)t["distTripKey"]))
-                        .Select(t => Depart(t).Date).Distinct().OrderBy(x => x))
+                        .Select(Depart).OrderBy(x => x))
                 };
             });
             Driver(ApiRoutes.Transport.DistTripPlanOverview_GetDistTripPlan, (c, d) =>
@@ -127,10 +128,11 @@ namespace TaltetoApi
                 foreach (var old in Allocations.Where(a => (string)a["distTrip"]?["distTripKey"] == (string)trip["distTripKey"]).ToList()) old.Remove();
                 var trx = new JObject { ["trxTripId"] = _store.NewId(), ["allocationTime"] = DateTime.UtcNow, ["displayStateKey"] = "OPEN", ["driverId"] = d["driverId"] };
                 Allocations.Add(new JObject { ["distTrip"] = trip, ["trxTrip"] = trx, ["deviceInfo"] = body["deviceInfo"], ["appInfo"] = body["appInfo"], ["driver"] = d });
+                var exe = Execution(trip);
                 return new JObject
                 {
                     ["driver"] = d,
-                    ["trip"] = new JObject { ["distTrip"] = trip, ["trxTrip"] = trx, ["trxTripTasks"] = new JArray(), ["tripStops"] = new JArray() }
+                    ["trip"] = new JObject { ["distTrip"] = trip, ["trxTrip"] = trx, ["trxTripTasks"] = exe["trxTripTasks"], ["tripStops"] = exe["tripStops"] }
                 };
             });
             Driver(ApiRoutes.Transport.DistTripAllocation_GetAllocationList, (c, d) => new JObject
@@ -164,21 +166,32 @@ namespace TaltetoApi
                 var stop = Stop((long?)body?["distTripStop"]?["distTripStopId"]);
                 if (stop == null) return Refused("Unknown trip stop");
                 var ev = (JObject)(body["distTripStop"]["delayEvent"] ?? new JObject()).DeepClone();
-                ev["eventId"] = _store.NewId();
-                ev["lastModifiedAt"] = DateTime.UtcNow;
+                var reasonId = (long?)ev["delayReason"]?["delayReasonId"];
+                ev["delayReason"] = (T["delayMasterdata"]?["delayStopReasons"] as JArray ?? new JArray()).FirstOrDefault(r => (long?)r["delayReasonId"] == reasonId);
+                ev["delayEventId"] = _store.NewId();
+                ev["delayCreatedAt"] = DateTime.UtcNow;
+                ev["delayLastModifiedAt"] = DateTime.UtcNow;
+                ev["delayCreatedByUser"] = c.User.UserName;
+                ev["delayInitiatedForThisStop"] = true;
                 ((JArray)(stop["delayEvents"] ??= new JArray())).Add(ev);
                 return Done(new JObject { ["delayEvent"] = ev, ["tripStops"] = new JArray(new JObject { ["distTripStop"] = stop }) });
             });
             Driver(ApiRoutes.Transport.Delays_PutDelayEvent, (c, d) => ChangeDelay(c, false));
             Driver(ApiRoutes.Transport.Delays_DeleteDelayEvent, (c, d) => ChangeDelay(c, true));
 
-            // Results: each task result is kept on its trip; a stop's result closes the stop.
-            Driver(ApiRoutes.Transport.TripResults_PostDistTripTask_1, (c, d) => Result(c, "tripResults"));
+            // Results are kept; the task states they report are set on the trip's execution, and a stop
+            // reported closed closes the stop.
+            Driver(ApiRoutes.Transport.TripResults_PostDistTripTask_1, (c, d) =>
+            {
+                CloseTasks(c.Body<JObject>()?["trip"]?["trxTripTasks"], "trxTripTaskId");
+                return Result(c, "tripResults");
+            });
             Driver(ApiRoutes.Transport.TripResults_PostDistTripTask_2, (c, d) =>
             {
                 var body = c.Body<JObject>();
-                var stop = Stop((long?)body?.SelectToken("..distTripStopId"));
-                if (stop != null) stop["displayStateKey"] = "CLOSED";
+                var stop = Stop((long?)body?["distTripStop"]?["distTripStopId"]);
+                if (stop != null && (string)body["trxStop"]?["displayStateKey"] == "CLOSED") stop["displayStateKey"] = "CLOSED";
+                CloseTasks(body?["trxStopTasks"], "trxStopTaskId");
                 return Result(c, "stopResults");
             });
             Driver(ApiRoutes.Transport.NoteImage_TrxNoteImage, (c, d) =>
@@ -196,17 +209,55 @@ namespace TaltetoApi
         private object ChangeDelay(Call c, bool delete)
         {
             var eventId = c.L("eventId");
-            var ev = Trips.SelectMany(t => (t["distTripStops"] as JArray ?? new JArray()).OfType<JObject>())
-                .SelectMany(s => (s["delayEvents"] as JArray ?? new JArray()).OfType<JObject>()).FirstOrDefault(e => (long?)e["eventId"] == eventId);
+            var stop = Trips.SelectMany(t => (t["distTripStops"] as JArray ?? new JArray()).OfType<JObject>())
+                .FirstOrDefault(s => (s["delayEvents"] as JArray ?? new JArray()).Any(e => (long?)e["delayEventId"] == eventId));
+            var ev = (stop?["delayEvents"] as JArray)?.OfType<JObject>().First(e => (long?)e["delayEventId"] == eventId);
             if (ev == null) return Refused("Unknown delay event");
             if (delete) ev.Remove();
             else
             {
-                var change = c.Body<JObject>()?["distTripStop"]?["delayEvent"] as JObject;
-                if (change != null) foreach (var p in change.Properties().Where(p => p.Name != "eventId")) ev[p.Name] = p.Value;
-                ev["lastModifiedAt"] = DateTime.UtcNow;
+                var change = c.Body<JObject>()?["distTripStop"]?["delayEvent"];
+                if (change?["delayMinutes"] != null) ev["delayMinutes"] = change["delayMinutes"];
+                ev["delayLastModifiedAt"] = DateTime.UtcNow;
             }
-            return Done(new JObject { ["delayEvent"] = ev });
+            return Done(new JObject { ["delayEvent"] = ev, ["tripStops"] = new JArray(new JObject { ["distTripStop"] = stop }) });
+        }
+
+        /// <summary>
+        /// A trip's execution: its trip tasks and, per stop, the stop record and the stop tasks, made once
+        /// from the seed's "tripTasks" and "stopTasks" (task keys in order) and kept; results set task states.
+        /// </summary>
+        private JObject Execution(JObject trip)
+        {
+            var all = (JObject)(T["executions"] ??= new JObject());
+            JArray Tasks(string list, string id) => new JArray((T[list] as JArray ?? new JArray()).Select((k, i) => new JObject
+            {
+                [id] = _store.NewId(), ["trxCfgTaskKey"] = k, ["trxCfgTaskType"] = ((string)k).Substring(((string)k).IndexOf('.') + 1),
+                ["displayStateKey"] = "OPEN", ["seq"] = i + 1, ["mandatory"] = true
+            }));
+            var exe = (JObject)(all[(string)trip["distTripKey"]] ??= new JObject { ["trxTripTasks"] = Tasks("tripTasks", "trxTripTaskId"), ["stops"] = new JObject() });
+            foreach (var s in (trip["distTripStops"] as JArray ?? new JArray()).OfType<JObject>())
+                exe["stops"][(string)s["distTripStopId"]] ??= new JObject
+                {
+                    ["trxStop"] = new JObject { ["trxStopId"] = _store.NewId(), ["displayStateKey"] = "OPEN" }, ["trxStopTasks"] = Tasks("stopTasks", "trxStopTaskId")
+                };
+            return new JObject
+            {
+                ["trxTripTasks"] = exe["trxTripTasks"].DeepClone(),
+                ["tripStops"] = new JArray((trip["distTripStops"] as JArray ?? new JArray()).Select(s => new JObject
+                {
+                    ["distTripStop"] = s.DeepClone(), ["trxStop"] = exe["stops"][(string)s["distTripStopId"]]["trxStop"].DeepClone(),
+                    ["trxStopTasks"] = exe["stops"][(string)s["distTripStopId"]]["trxStopTasks"].DeepClone()
+                }))
+            };
+        }
+
+        /// <summary>Sets the state of the tasks a result reports (by id) on the executions.</summary>
+        private void CloseTasks(JToken results, string id)
+        {
+            var tasks = (T["executions"] as JObject ?? new JObject()).Descendants().OfType<JObject>().Where(t => t[id] != null).ToList();
+            foreach (var r in (results as JArray ?? new JArray()).Where(r => r["response"]?["stateKey"] != null))
+                foreach (var task in tasks.Where(t => (long?)t[id] == (long?)r[id])) task["displayStateKey"] = r["response"]["stateKey"];
         }
 
         private object Result(Call c, string list)

@@ -36,7 +36,7 @@ namespace TaltetoApi
                 Ind2SUConv = p.Ind2Su, DistTempGrpKey = p.Temp, DetailSUGrpKey = p.SubGroup, PricePerSU = p.Price, CurrencyKey = Currency,
                 MainSUGrpKey = p.MainGroup, SubSUGrpKey = p.SubGroup, DistTransGrpKey = p.Temp, CustOrdGrpKey = p.Group, SortKey = p.SuKey,
                 RemainBBDDays = p.Bbd, AdditionalProductInfo = p.Info, WeightPerSU = p.Weight, IsAsrtSW = true, CanBeOrderedSW = true,
-                CustOrdAddSW = true, MinOrdQty = p.MinQty, IsPushSW = false, IsROPSW = false, IsInFreeOrder = false, IsWeightBasedSW = false,
+                CustOrdAddSW = true, MinOrdQty = p.MinQty, OrdLayerQty = p.Factor, IsPushSW = false, IsROPSW = false, IsInFreeOrder = false, IsWeightBasedSW = false,
                 MaxSUClaimQty = 50, MaxIndClaimQty = 50 * p.Ind2Su, BasketOrdQty = basket?.Qty, BasketVersion = basket?.Version,
                 OrdQty = OpenOrders(r).SelectMany(o => o.Lines).Where(l => l.SuKey == p.SuKey).Sum(l => l.Qty)
             };

@@ -31,7 +31,9 @@ namespace TaltetoApi
             var req = c.Body<CustClaimCreate>();
             var reason = Reason(req?.CustClaimReasonId);
             if (req == null || reason == null) return Fail("Unknown claim reason");
-            if (req.Su != null && _store.Product(req.Su.SuKey ?? req.Su.SuId) == null) return Fail("Unknown product");
+            // The app always sends Su; a service claim sends it without keys.
+            var su = req.Su?.SuKey ?? req.Su?.SuId;
+            if (su != null && _store.Product(su) == null) return Fail("Unknown product");
             var id = _store.NewId();
             var missing = state == "OPEN" ? MissingMandatory(reason, req.CustClaimSpecifications?.Select(s => (s.CustClaimSpecId, s.CustClaimSpecKey, s.SpecificationValue)),
                 !string.IsNullOrEmpty(req.DistDeliLineId), req.ClaimQty != null, !string.IsNullOrEmpty(req.ClaimUOMKey)) : null;
@@ -43,7 +45,7 @@ namespace TaltetoApi
                 if (deli == null) return Fail("Unknown delivery line");
                 c.Rest.ClaimLines[id] = lineId;
             }
-            var p = req.Su == null ? null : _store.Product(req.Su.SuKey ?? req.Su.SuId);
+            var p = su == null ? null : _store.Product(su);
             var claim = new CustClaim
             {
                 CustClaimId = id, CustClaimCharacterKey = req.CustClaimCharacterKey, StateKey = state, DeliveryDate = deli?.Date, DistDeliKey = deli?.Key,
@@ -128,6 +130,9 @@ namespace TaltetoApi
             {
                 var ids = c.Rest.ClaimLines.Where(x => x.Value.ToString() == c.S("distDeliLineId")).Select(x => x.Key).ToList();
                 var claims = c.Rest.Claims.Where(x => ids.Contains(x.CustClaimId.Value) && x.StateKey != "CANCELLED").ToList();
+                var line = c.Rest.Deliveries.Where(d => d.State != "CLOSED").SelectMany(d => d.Lines).FirstOrDefault(l => l.Id.ToString() == c.S("distDeliLineId"));
+                // No claim yet: the difference is declined, the line needs no claim any more.
+                if (claims.Count == 0 && line != null) { line.ClaimState = "CANCELLED"; return Ok(null, "no claim for this line"); }
                 if (claims.Count == 0) return Fail("No claim on this delivery line");
                 foreach (var claim in claims)
                 {
@@ -245,7 +250,7 @@ namespace TaltetoApi
                 if (error != null) return Fail(error);
                 view.LocalEvent.LocalEventId = _store.NewId();
                 view.LocalEvent.Version = 1;
-                view.LocalEvent.StateKey = "ACTIVE";
+                view.LocalEvent.StateKey = view.LocalEvent.ActStateKey = "ACTIVE";
                 view.LocalEvent.Ugen = c.User.UserName;
                 view.LocalEvent.Dgen = DateTime.UtcNow;
                 view.LocalEvent.RecurringEventSw = view.LocalEventCycle != null;
@@ -262,6 +267,7 @@ namespace TaltetoApi
                 if (view.LocalEvent.Version != null && view.LocalEvent.Version != stored.LocalEvent.Version) return Fail("The event was changed meanwhile");
                 view.LocalEvent.Version = stored.LocalEvent.Version + 1;
                 view.LocalEvent.StateKey = stored.LocalEvent.StateKey;
+                view.LocalEvent.ActStateKey = stored.LocalEvent.ActStateKey;
                 view.LocalEvent.Ugen = stored.LocalEvent.Ugen;
                 view.LocalEvent.Dgen = stored.LocalEvent.Dgen;
                 view.LocalEvent.RecurringEventSw = view.LocalEventCycle != null;
@@ -325,7 +331,7 @@ namespace TaltetoApi
         private static StaticContentOverview NewsFor(Call c, StaticContentOverview n) => new StaticContentOverview
         {
             PublishStartDate = n.PublishStartDate, PublishEndDate = n.PublishEndDate, StatContGroupKey = n.StatContGroupKey, StatContID = n.StatContID,
-            ShortDescr = n.ShortDescr, LongDescr = n.LongDescr, Severity = n.Severity, PostDate = n.PostDate, ListBlob = n.ListBlob, Category = n.Category,
+            ShortDescr = n.ShortDescr, LongDescr = n.LongDescr, Severity = n.Severity, PostDate = n.PostDate, ListBlob = n.ListBlob ?? new ObservableCollection<StaticContentBlob>(), Category = n.Category,
             ListAck = List((n.ListAck ?? new ObservableCollection<string>()).Where(a => a.StartsWith(c.User.UserName + ":")).Select(a => a.Substring(c.User.UserName.Length + 1)))
         };
 
@@ -385,7 +391,7 @@ namespace TaltetoApi
                 var qty = c.D("quantity");
                 if (qty < (det.PromoQuestMat?.MinQtyOrd ?? 0) || (det.PromoQuestMat?.MaxQtyOrd != null && qty > det.PromoQuestMat.MaxQtyOrd)) return Fail("Quantity out of range");
                 LogChange(c, det.PromoQuestDetId, "promoquestdet", "PROMORETURN", "QtyExec", det.QtyExec, qty);
-                det.QtyExec = qty;
+                det.QtyOrd = det.QtyExec = qty;
                 det.QtyUOMKey = c.S("qtyUomKey") ?? det.QtyUOMKey;
                 det.Version++;
                 return Ok(det);

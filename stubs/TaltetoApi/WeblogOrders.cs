@@ -42,7 +42,7 @@ namespace TaltetoApi
                         Ind2SUConv = x.p.Ind2Su, DistTempGrpKey = x.p.Temp, PricePerSU = x.p.Price, CurrencyKey = Currency, RemainBBDDays = x.p.Bbd,
                         AdditionalProductInfo = x.p.Info, IsPushSW = false, IsROPSW = false, SortKey = x.p.SuKey, WeightPerSU = x.p.Weight
                     },
-                    CustOrdLine = o.Type == "CUSTORD" ? new OrdViewCustOrdLine { QtyCloc = x.l.Qty, QtyProposed = x.l.Qty, PlanDate = o.DeliDate } : null,
+                    CustOrdLine = o.Type == "CUSTORD" ? new OrdViewCustOrdLine { QtyCloc = x.l.Qty, QtyProposed = x.l.Qty, PlanDate = o.DeliDate, UserInfoSet = List(new UserInfo[0]) } : null,
                     DistOrdLine = o.Type == "DISTORD" ? new OrdViewDistOrdLine { Ponor = o.OrdDate, OrderedAmount = x.l.Invoiced, RevisedAmount = x.l.Qty, LastRevisedAmount = x.l.Qty, TotalUpdates = x.l.Version - 1 } : null
                 }))
             }))
@@ -177,7 +177,7 @@ namespace TaltetoApi
                     {
                         DeliLineId = x.l.Id.ToString(), Version = x.l.Version, LineNo = x.i + 1, StateKey = x.l.State, DeliveredCases = x.l.Delivered,
                         InvoicedCases = x.l.Invoiced, OrderedCases = x.l.Qty, DeliveredCasesVar = x.l.Delivered - x.l.Invoiced,
-                        NeedsClaim = x.l.Delivered != x.l.Invoiced, QtyRuleSet = Rules(x.p), CheckSwipeState = x.l.CnsState,
+                        NeedsClaim = x.l.Delivered != x.l.Invoiced, CustClaimStateKey = ClaimState(x.l), QtyRuleSet = Rules(x.p), CheckSwipeState = x.l.CnsState,
                         Su = new DeliViewSU
                         {
                             SuKey = x.p.SuKey, DisplaySuKey = x.p.SuKey, LongDescr = x.p.LongDescr, SuUOMKey = x.p.SuUom, IndUOMKey = x.p.IndUom,
@@ -188,6 +188,10 @@ namespace TaltetoApi
                 }))
             };
         }
+
+        /// <summary>The state of the last claim about the line, or its declined state.</summary>
+        private string ClaimState(Line l) => _store.Seed.Restaurants.SelectMany(r => r.ClaimLines.Where(x => x.Value == l.Id)
+            .Select(x => r.Claims.FirstOrDefault(cl => cl.CustClaimId == x.Key)?.StateKey)).LastOrDefault(s => s != null) ?? l.ClaimState;
 
         private void MapWeblogDeliveries()
         {
@@ -332,7 +336,7 @@ namespace TaltetoApi
 
         private static CnsHeader CnsHeader(Restaurant r, DateTime day, List<Delivery> delis) => new CnsHeader
         {
-            CnsType = "DISTDELI", ClocKey = r.ClocKey, DeliDate = day, CanBeSynced = delis.Count > 0 && delis.Any(d => d.CnsState != "COMPLETED"),
+            CnsType = "PALLETDELI", ClocKey = r.ClocKey, DeliDate = day, CanBeSynced = delis.Count > 0 && delis.Any(d => d.CnsState != "COMPLETED"),
             States = List(delis.Select(d => new DeliveryState { DeliId = d.Id, DeliState = d.State, DeliCnsState = d.CnsState ?? "OPEN" }))
         };
     }

@@ -37,33 +37,34 @@ namespace Xamarin.Essentials
     public static class Preferences
     {
         static readonly object Gate = new object();
-        static string FilePath => Path.Combine(HeadlessHost.DataDirectory, "shared_prefs", "preferences.json");
+        // A shared name keeps its preferences in a file of its own, which Clear() leaves alone.
+        static string FilePath(string sharedName = null) => Path.Combine(HeadlessHost.DataDirectory, "shared_prefs", (sharedName ?? "preferences") + ".json");
 
-        static JObject Load()
+        static JObject Load(string sharedName = null)
         {
-            var path = FilePath;
+            var path = FilePath(sharedName);
             return File.Exists(path) ? JObject.Parse(File.ReadAllText(path)) : new JObject();
         }
 
-        static void Save(JObject all)
+        static void Save(JObject all, string sharedName = null)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
-            File.WriteAllText(FilePath, all.ToString(Formatting.Indented));
+            Directory.CreateDirectory(Path.GetDirectoryName(FilePath(sharedName)));
+            File.WriteAllText(FilePath(sharedName), all.ToString(Formatting.Indented));
         }
 
-        static T GetValue<T>(string key, T defaultValue)
+        static T GetValue<T>(string key, T defaultValue, string sharedName = null)
         {
-            lock (Gate) { var v = Load()[key]; return v == null || v.Type == JTokenType.Null ? defaultValue : v.ToObject<T>(); }
+            lock (Gate) { var v = Load(sharedName)[key]; return v == null || v.Type == JTokenType.Null ? defaultValue : v.ToObject<T>(); }
         }
 
-        static void SetValue<T>(string key, T value)
+        static void SetValue<T>(string key, T value, string sharedName = null)
         {
             lock (Gate)
             {
-                var all = Load();
+                var all = Load(sharedName);
                 // As on Android, setting null removes the key.
                 if (value == null) all.Remove(key); else all[key] = JToken.FromObject(value);
-                Save(all);
+                Save(all, sharedName);
             }
         }
 
@@ -71,12 +72,14 @@ namespace Xamarin.Essentials
         public static void Remove(string key) { lock (Gate) { var all = Load(); all.Remove(key); Save(all); } }
         public static void Clear() { lock (Gate) Save(new JObject()); }
         public static string Get(string key, string defaultValue) => GetValue(key, defaultValue);
+        public static string Get(string key, string defaultValue, string sharedName) => GetValue(key, defaultValue, sharedName);
         public static bool Get(string key, bool defaultValue) => GetValue(key, defaultValue);
         public static int Get(string key, int defaultValue) => GetValue(key, defaultValue);
         public static long Get(string key, long defaultValue) => GetValue(key, defaultValue);
         public static double Get(string key, double defaultValue) => GetValue(key, defaultValue);
         public static DateTime Get(string key, DateTime defaultValue) => GetValue(key, defaultValue);
         public static void Set(string key, string value) => SetValue(key, value);
+        public static void Set(string key, string value, string sharedName) => SetValue(key, value, sharedName);
         public static void Set(string key, bool value) => SetValue(key, value);
         public static void Set(string key, int value) => SetValue(key, value);
         public static void Set(string key, long value) => SetValue(key, value);

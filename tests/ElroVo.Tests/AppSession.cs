@@ -7,6 +7,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using ElroVo.Droid;
+using ElroVo.PageModels.Restaurant;
+using ElroVo.PageModels.Shared;
+using Talteto.Shared.Services.Interfaces;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -65,35 +68,32 @@ namespace ElroVo.Tests
         public static bool WaitFor(Func<bool> condition, int seconds = 20) => HeadlessHost.WaitFor(condition, TimeSpan.FromSeconds(seconds));
 
         /// <summary>
-        /// Signs in (if the login page shows) as the user and opens the dashboard of the restaurant
-        /// with that key, skipping the onboarding tour.
+        /// Signs in afresh as the user and opens the dashboard of the restaurant with that number
+        /// (chosen when the app asks), skipping the onboarding tour when it shows.
         /// </summary>
         public void Dashboard(string user = Anna, string restaurant = "1001")
         {
-            var login = PageModel<ElroVo.PageModels.Shared.LoginPageModel>();
-            if (login == null && Talteto.Shared.Settings.DisplayableId == user && CurrentRestaurantIs(restaurant))
-            {
-                HeadlessHost.Run(() => App.SwitchToAuthenticatedPage());
-                WaitForPageModel<ElroVo.PageModels.Restaurant.DashboardPageModel>();
-                return;
-            }
+            var login = PageModel<LoginPageModel>();
             if (login == null)
             {
-                HeadlessHost.RunAndWait(() => Task.Run(() => AppContainer.Resolve<Talteto.Shared.Services.Interfaces.ISessionService>().Logout(true)));
-                HeadlessHost.Run(() => App.SwitchTo<ElroVo.PageModels.Shared.LoginPageModel>());
-                login = WaitForPageModel<ElroVo.PageModels.Shared.LoginPageModel>();
+                HeadlessHost.RunAndWait(() => Task.Run(() => AppContainer.Resolve<ISessionService>().Logout(true)));
+                HeadlessHost.Run(() => App.SwitchTo<LoginPageModel>());
+                login = WaitForPageModel<LoginPageModel>();
             }
             Tap(login.LoginCommand);
             Assert.True(WaitFor(() => HeadlessHost.Screen.Text.Contains("--- ")), HeadlessHost.Screen.Text);
             Screen("answer " + user);
-            var context = WaitForPageModel<ElroVo.PageModels.Shared.ContextPageModel>();
-            Screen("tap #" + restaurant);
-            var onboarding = WaitForPageModel<ElroVo.PageModels.Shared.OnboardingPageModel>();
-            Tap(onboarding.CloseOnboardingCommand);
-            WaitForPageModel<ElroVo.PageModels.Restaurant.DashboardPageModel>();
+            bool Shown<T>() where T : class => PageModel<T>() != null;
+            Assert.True(WaitFor(() => Shown<ContextPageModel>() || Shown<OnboardingPageModel>() || Shown<DashboardPageModel>()), HeadlessHost.Screen.Text);
+            if (Shown<ContextPageModel>())
+            {
+                Screen("tap #" + restaurant);
+                Assert.True(WaitFor(() => Shown<OnboardingPageModel>() || Shown<DashboardPageModel>()), HeadlessHost.Screen.Text);
+            }
+            if (PageModel<OnboardingPageModel>() is OnboardingPageModel onboarding)
+                Tap(onboarding.CloseOnboardingCommand);
+            WaitForPageModel<DashboardPageModel>();
         }
-
-        static bool CurrentRestaurantIs(string key) => Talteto.Shared.Settings.CustKey == key;
 
         public void Dispose()
         {

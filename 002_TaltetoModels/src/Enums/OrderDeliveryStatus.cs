@@ -9,11 +9,11 @@ namespace Talteto.Models.Enums
         CustomerOrder,
         DistributionOrder,
         // Other names the callers use for the same kinds of order line.
-        restOrder = CustomerOrder,
+        distOrder = CustomerOrder,
         ActualDelivery = CustomerOrder,
         Required = CustomerOrder,
         PUT = CustomerOrder,
-        distOrder = DistributionOrder,
+        restOrder = DistributionOrder,
         DistributionDelivery = DistributionOrder,
         Planned = DistributionOrder
     }

@@ -52,7 +52,8 @@ namespace Talteto.Shared.Controls
 
         /// <summary>
         /// Default mode is OneWay, so a page binding only pushes a selection in; the inner ListView
-        /// writes taps back here, and a page that wants them must bind with Mode=TwoWay.
+        /// writes taps back here (one way: it clears its selection on every pick, so a value pushed
+        /// into it would bounce back and forth), and a page that wants them must bind with Mode=TwoWay.
         /// </summary>
         public static readonly BindableProperty SelectedItemProperty =
             BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(ItemPicker), null, BindingMode.OneWay);

@@ -276,7 +276,8 @@ namespace Talteto.Shared.Converters
     public class OrderDeliveryStatusToDescriptionConverter : OneWayConverter
     {
         public override object Convert(object value, Type targetType, object parameter, CultureInfo culture) =>
-            value is Order order ? order.Group.ToString().Humanize() : value?.ToString().Humanize();
+            value is Order order ? order.Group.ToString().Humanize()
+            : value is Talteto.Models.Restaurant.Deliveries.Delivery delivery ? delivery.Group.ToString().Humanize() : value?.ToString().Humanize();
     }
 
     /// <summary>An order group's title: its single order's id, or its category.</summary>

@@ -216,7 +216,7 @@ namespace Talteto.Shared.Services
                 }
             }
 
-            return new OrderDetail();
+            return null;
         }
 
         public async Task<OrderDetail> UpdateOrderLine(OrderDeliveryStatus orderLineType, int orderLineId
@@ -240,8 +240,8 @@ namespace Talteto.Shared.Services
                 var updateResult = await _weblogService.ConnectOrdView_PostUpdateOrdLineAsync(objectType, orderLineId
                     , orderHeaderVersion, orderLineVersion, quantity);
 
-                // On success with no returned object this yields null. Failure and offline yield
-                // an empty OrderDetail instead, so callers must handle both.
+                // On success with no returned object this yields null, as do failure and offline:
+                // callers take null as a refused change.
                 if (updateResult?.Result?.ApiReturnInfo?.ReturnClass?.ToUpper() == "SUCCESS")
                     return updateResult?.Result?.ApiReturnObject != null
                         ? updateResult.Result.ApiReturnObject.ToOrderDetail()
@@ -254,7 +254,7 @@ namespace Talteto.Shared.Services
                 }
             }
 
-            return new OrderDetail();
+            return null;
         }
 
         /// <summary>

@@ -3,15 +3,19 @@ using Xamarin.Essentials;
 namespace ElroVo.Helpers
 {
     /// <summary>
-    /// The app's own settings, kept in the same Preferences store as Talteto.Shared.Settings and
-    /// keyed by property name in the same way.
+    /// The app's own settings, kept in the same Preferences store as Talteto.Shared.Settings
+    /// (LastEnvironment apart) and keyed by property name in the same way.
     /// </summary>
     public static class Settings
     {
+        // The environment of the last session is kept apart, so a logout (which clears the
+        // preferences) does not make the next start look like a change of environment.
+        const string SurvivesLogout = "elrovo.environment";
+
         public static string LastEnvironment
         {
-            get => Preferences.Get(nameof(LastEnvironment), string.Empty);
-            set => Preferences.Set(nameof(LastEnvironment), value);
+            get => Preferences.Get(nameof(LastEnvironment), string.Empty, SurvivesLogout);
+            set => Preferences.Set(nameof(LastEnvironment), value, SurvivesLogout);
         }
 
         public static bool IsOnboardingShown

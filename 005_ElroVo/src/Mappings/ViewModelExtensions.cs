@@ -128,8 +128,8 @@ namespace ElroVo.Mappings
                 QuantityType = QuantityType.Generic,
                 MeasureCode = countingList.MeasureCode,
                 DisplayableName = countingList.MeasureCode,
-                Value = counting.ExpectedUnitCount,
-                IsCompleted = counting.IsCounted && counting.ExpectedUnitCount.HasValue
+                Value = counting.UnitCount,
+                IsCompleted = counting.IsCounted && counting.UnitCount.HasValue
             };
             if (countingList.UnitsPerCase > 0)
             {

@@ -142,6 +142,11 @@ namespace ElroVo.PageModels.Restaurant
             }
         }
 
+        protected override Task Back(object data)
+        {
+            return base.Back(_changesMade);
+        }
+
         /// <summary>
         /// This method is async void, so failures are reported here and never reach the caller. The
         /// reload shows every product, whatever text is in the search box.

@@ -482,7 +482,7 @@ namespace ElroVo.PageModels.Restaurant
 				}
 				else
 				{
-					var events = await _eventsService.GetBusinessEvents(startDate, endTime);
+					var events = await _eventsService.GetBusinessEvents(startDate, endTime, forceRefresh);
 					if (events.Any())
 					{
 						EventsForTheMonth.AddRange(events.ToList());

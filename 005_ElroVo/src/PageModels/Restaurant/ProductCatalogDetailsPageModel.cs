@@ -578,7 +578,7 @@ namespace ElroVo.PageModels.Restaurant
             {
                 SelectedItem.QuantityToOrder += Convert.ToInt32(SelectedItem.Product.OrdLayerQty);
             }
-            else if ((SelectedItem.QuantityToOrder - Convert.ToInt32(SelectedItem.Product.OrdLayerQty) >= SelectedItem.MinimumBasketQuantity && SelectedItem.BasketVersion != null) || (SelectedItem.QuantityToOrder > 0 && SelectedItem.BasketVersion == null))
+            else if (!add && ((SelectedItem.QuantityToOrder - Convert.ToInt32(SelectedItem.Product.OrdLayerQty) >= SelectedItem.MinimumBasketQuantity && SelectedItem.BasketVersion != null) || (SelectedItem.QuantityToOrder > 0 && SelectedItem.BasketVersion == null)))
             {
                 SelectedItem.QuantityToOrder -= Convert.ToInt32(SelectedItem.Product.OrdLayerQty);
             }

@@ -759,7 +759,7 @@ namespace ElroVo.PageModels.Restaurant
             {
                 obj.QuantityToOrder += val;
             }
-            else if ((obj.QuantityToOrder - val >= obj.MinimumBasketQuantity && obj.BasketVersion.HasValue) || (obj.QuantityToOrder > 0 && !obj.BasketVersion.HasValue))
+            else if (!add && ((obj.QuantityToOrder - val >= obj.MinimumBasketQuantity && obj.BasketVersion.HasValue) || (obj.QuantityToOrder > 0 && !obj.BasketVersion.HasValue)))
             {
                 obj.QuantityToOrder -= val;
             }

@@ -127,7 +127,9 @@ namespace ElroVo.PageModels.Restaurant
             if (notes.Any())
             {
                 var result = await _customerReturnService.CreateCustomerReturns(notes.Select(x => x.Barcode));
-                ReloadList(result);                
+                // A refused request (null) leaves the list as it is, as LoadData does.
+                if (result != null)
+                    ReloadList(result);
             }
         }
 

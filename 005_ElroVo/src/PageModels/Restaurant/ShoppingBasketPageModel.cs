@@ -653,7 +653,7 @@ namespace ElroVo.PageModels.Restaurant
         private async Task ChangeQuantity(bool add, ShoppingBasketViewModel obj)
         {
             //Checks multiple behaviour based on configuration (quantityFactor which comes from HAP, default behaviour is increment by one).
-            //If user clicks add and the new value isn't greater than 10.000, add, otherwise, if the new value isn't under the minimum quantity value, remove.
+            //If user clicks add and the new value isn't greater than 10.000, add, if user clicks remove and the new value isn't under the minimum quantity value, remove.
             var constraintToChange = obj.QuantityRuleSet?.Factor ?? 1;
 
             // 10000 is the upper limit for a stepped quantity.
@@ -661,7 +661,7 @@ namespace ElroVo.PageModels.Restaurant
             {
                 obj.QuantityToOrder += constraintToChange;
             }
-            else if (obj.QuantityToOrder - constraintToChange >= (obj.QuantityRuleSet?.MinimumQuantity ?? 0))
+            else if (!add && obj.QuantityToOrder - constraintToChange >= (obj.QuantityRuleSet?.MinimumQuantity ?? 0))
             {
                 obj.QuantityToOrder -= constraintToChange;
             }

@@ -24,9 +24,9 @@ namespace ElroVo.Pages.MIT
 				// The cell's BindingContext is the product, so the command path is resolved on
 				// Page's BindingContext rather than on the item.
 				tapGesture.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.SelectItemCommand", source: Page));
-				// An empty Binding passes the cell's own BindingContext, the tapped product, as
+				// A "." Binding passes the cell's own BindingContext, the tapped product, as
 				// the parameter.
-				tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding());
+				tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
 				cell.GestureRecognizers.Add(tapGesture);
 				return cell;
 			});

@@ -1125,9 +1125,9 @@ namespace ElroVo.PageModels.Restaurant.DeliveryCheck
                     return;
                 }
 
-                // The target is the enum value one below the item's current type, so this depends
-                // on the numeric order of DeliveryCheckType.
-                await MarkAs(vm, vm.DeliveryCheckType - 1);
+                // The target is the enum value one above the item's current type (Check to Done),
+                // so this depends on the numeric order of DeliveryCheckType.
+                await MarkAs(vm, vm.DeliveryCheckType + 1);
             });
             SwipeRightCommand = new Command<DeliveryCheckItemViewModel>(async vm =>
             {

@@ -172,7 +172,7 @@ namespace ElroVo.Services.MIT.DownloadedFileService
 
                 if (quantity?.QuantityType == QuantityType.Generic)
                 {
-                    counterInfo.ExpectedUnitCount = quantity.Value;
+                    counterInfo.UnitCount = quantity.Value;
                     counterInfo.IsCounted = quantity.IsCompleted;
                 }
 

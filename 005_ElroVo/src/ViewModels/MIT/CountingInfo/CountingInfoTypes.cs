@@ -8,8 +8,8 @@ namespace ElroVo.ViewModels.MIT.CountingInfo
     }
 
     /// <summary>
-    /// Which count of a product a quantity holds: cases (Vp), slave units (Zvp) or the expected
-    /// units (Generic).
+    /// Which count of a product a quantity holds: cases (Vp), slave units (Zvp) or units
+    /// (Generic).
     /// </summary>
     public enum QuantityType
     {
