@@ -143,8 +143,10 @@ namespace ElroVo.Tests
             AppSession.Tap(detail.EditEventCommand);
             var wizard = AppSession.WaitForPageModel<EventWizardCreateEditPageModel>();
             Assert.True(AppSession.WaitFor(() => wizard.LocalEventModel.EventId == id), HeadlessHost.Screen.Text);
-            HeadlessHost.Run(() => wizard.LocalEventModel.EventTitle = "Jazz night late");
-            AppSession.Tap(wizard.CreateEventCommand);
+            foreach (var line in new[] { "tap 1", "type 1 Jazz night late", "tap NEXT", "tap YES", "tap 1", "tap NEXT", "tap NEXT" })
+                AppSession.Screen(line);
+            Assert.True(AppSession.WaitFor(() => HeadlessHost.Screen.Text.Contains("Jazz night late")), HeadlessHost.Screen.Text);
+            AppSession.Screen("tap EDIT");
             AppSession.WaitForPageModel<EventDetailPageModel>();
             Assert.True(AppSession.WaitFor(() => HeadlessHost.Screen.Text.Contains("Jazz night late")), HeadlessHost.Screen.Text);
             Assert.Equal("Jazz night late", Server(() => Service<IEventsService>().GetLocalEvent(id)).LocalEvent.ShortDescr);

@@ -260,7 +260,8 @@ namespace ElroVo.Tests
             var lines = check.DeliveryCheckList.CheckList.SelectMany(g => g).ToList();
             Assert.Equal(3, lines.Count);
             Tap(check.SwipeLeftCommand, lines.Single(l => l.DeliveryLine.Product.SuKey == "100101"));
-            Tap(check.SwipeRightCommand, lines.Single(l => l.DeliveryLine.Product.SuKey == "100201"));
+            Tap(check.ShowProductMenuCommand, lines.Single(l => l.DeliveryLine.Product.SuKey == "100201"));
+            Screen("tap Issues");
             Assert.Equal((1, 1, 1), (Count(check.DeliveryCheckList.CheckList), Count(check.DeliveryCheckList.DoneList), Count(check.DeliveryCheckList.IssuesList)));
 
             Tap(check.OpenFilterCommand, DeliveryCheckType.Check);
@@ -284,10 +285,11 @@ namespace ElroVo.Tests
             Assert.Equal(new[] { cheddar.Sscc }, check.Filter.CheckFilter.FilteredSSCCs);
             Assert.Same(cheddar, check.FilteredDeliveryCheckList.CheckList.SelectMany(g => g).Single());
 
-            Tap(check.CompleteDeliveryCheckCommand);
+            Screen("tap Complete");
+            Assert.True(WaitFor(() => HeadlessHost.Screen.Text.Contains("Continue anyway")), HeadlessHost.Screen.Text);
             Assert.False(check.ReadOnlyMode);
-            Tap(check.ForceCompleteDeliveryCommand);
-            Assert.True(WaitFor(() => check.ReadOnlyMode));
+            Screen("tap Continue anyway");
+            Assert.True(WaitFor(() => check.ReadOnlyMode && HeadlessHost.Screen.Text.Contains("Completed")), HeadlessHost.Screen.Text);
             var checks = AppContainer.Resolve<Talteto.Shared.Services.Interfaces.IDeliveryCheckService>();
             Assert.True(WaitFor(() => System.Threading.Tasks.Task.Run(() => checks.IsDeliveryAlreadyCompleted(check.Delivery.DeliveryDate.Value)).Result), "the server did not take the check");
         }

@@ -176,6 +176,9 @@ namespace ElroVo.Controls
         {
             // Views are hidden only after the animations, so the fade-out is visible.
             await Task.WhenAll(Overlay.ScaleTo(0, 300, Easing.CubicInOut), BaseOverlayGrid.FadeTo(0, 100, Easing.Linear));
+            // An overlay shown again meanwhile (its animations cut this one short) stays visible.
+            if (ShowOverlay)
+                return;
             Overlay.IsVisible = false;
             BaseOverlayGrid.IsVisible = false;
 
