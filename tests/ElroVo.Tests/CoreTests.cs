@@ -75,7 +75,7 @@ namespace ElroVo.Tests
             var onboarding = AppSession.WaitForPageModel<OnboardingPageModel>();
             onboarding.GdprAccepted = true;
             AppSession.Tap(onboarding.AcceptGdprCommand);
-            Assert.True(AppSession.WaitFor(() => !onboarding.IsAcceptingGdpr && HeadlessHost.Screen.Text.Contains("Step 1 title")), HeadlessHost.Screen.Text);
+            Assert.True(AppSession.WaitFor(() => !onboarding.IsAcceptingGdpr && HeadlessHost.Screen.Text.Contains("Order with ease")), HeadlessHost.Screen.Text);
             AppSession.Tap(onboarding.CloseOnboardingCommand);
             AppSession.WaitForPageModel<DashboardPageModel>();
             HeadlessHost.Launch<MainApplication, MainActivity>();
@@ -138,7 +138,7 @@ namespace ElroVo.Tests
             AppSession.Screen("tap checkbox");
             Assert.True(onboarding.GdprAccepted);
             AppSession.Tap(onboarding.AcceptGdprCommand);
-            Assert.True(AppSession.WaitFor(() => HeadlessHost.Screen.Text.Contains("Step 1 title")), HeadlessHost.Screen.Text);
+            Assert.True(AppSession.WaitFor(() => HeadlessHost.Screen.Text.Contains("Order with ease")), HeadlessHost.Screen.Text);
             var state = HeadlessHost.RunAndWait(() => Resolve<IGdprService>().GetGdprAcceptanceState());
             Assert.False(state.HasToBeAcknowledged ?? true);
         }

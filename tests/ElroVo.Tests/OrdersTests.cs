@@ -287,6 +287,7 @@ namespace ElroVo.Tests
 
             Screen("tap Complete");
             Assert.True(WaitFor(() => HeadlessHost.Screen.Text.Contains("Continue anyway")), HeadlessHost.Screen.Text);
+            Assert.Contains($"Products still to check: {Count(check.DeliveryCheckList.CheckList)}.", HeadlessHost.Screen.Text);
             Assert.False(check.ReadOnlyMode);
             Screen("tap Continue anyway");
             Assert.True(WaitFor(() => check.ReadOnlyMode && HeadlessHost.Screen.Text.Contains("Completed")), HeadlessHost.Screen.Text);

@@ -94,6 +94,8 @@ namespace ElroVo.Tests
             var chilled = basket.DeliveryDates[1];
             AppSession.Tap(basket.SwitchDateCommand, chilled);
             Assert.Same(chilled, basket.SelectedDate);
+            var header = $"ORDER {chilled.CustomerOrders.Single().Key}\nPRODUCTS: {chilled.CustomerOrders.Single().Count}".ToUpperInvariant();
+            Assert.True(AppSession.WaitFor(() => HeadlessHost.Screen.Text.Contains(header)), HeadlessHost.Screen.Text);
             var cheddar = chilled.CustomerOrders.Single().Single(l => l.Product.SuKey == "200101");
             var lettuce = chilled.CustomerOrders.Single().Single(l => l.Product.SuKey == "200201");
             AppSession.Tap(basket.AddQuantityCommand, cheddar);
