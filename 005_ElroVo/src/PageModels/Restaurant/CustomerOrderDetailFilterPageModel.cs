@@ -182,7 +182,7 @@ namespace ElroVo.PageModels.Restaurant
 				// One option per enum value. Only the current sort field carries the direction;
 				// all others get None. Label keys have the form
 				// "customerorderdetailfilter.field.<lowercased name>.label".
-				foreach (var option in (OrderSortOption[])System.Enum.GetValues(typeof(OrderSortOption)))
+				foreach (var option in ((OrderSortOption[])System.Enum.GetValues(typeof(OrderSortOption))).Distinct())
 				{
 					SortOptions.Add(new SortOption(option,
 					                               GetTranslationForKey("customerorderdetailfilter.field." + option.ToString().ToLowerInvariant() + ".label"),

@@ -161,7 +161,7 @@ namespace ElroVo.PageModels.Restaurant
                 SortOptions = new ObservableCollection<SortOption>();
                 // Adds one option per enum value. Only the current SortField carries the filter's
                 // direction; all others start as None.
-                foreach (DeliverySortOption sortOption in Enum.GetValues(typeof(DeliverySortOption)))
+                foreach (DeliverySortOption sortOption in Enum.GetValues(typeof(DeliverySortOption)).Cast<DeliverySortOption>().Distinct())
                 {
                     SortOptions.Add(new SortOption(sortOption,
                                                    GetTranslationForKey($"deliverydetailfilter.field.{sortOption.ToString().ToLowerInvariant()}.label"),

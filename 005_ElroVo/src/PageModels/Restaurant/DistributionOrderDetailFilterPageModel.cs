@@ -150,7 +150,7 @@ namespace ElroVo.PageModels.Restaurant
                 };
 
                 SortOptions = new ObservableCollection<SortOption>();
-                foreach (var option in (OrderSortOption[])Enum.GetValues(typeof(OrderSortOption)))
+                foreach (var option in ((OrderSortOption[])Enum.GetValues(typeof(OrderSortOption))).Distinct())
                     SortOptions.Add(new SortOption(option, GetTranslationForKey($"distributionorderdetailfilter.field.{option.ToString().ToLowerInvariant()}.label"), option == viewModelFilter.SortField ? viewModelFilter.SortDirection : SortDirection.None));
 
                 UpdateFilterCount();
