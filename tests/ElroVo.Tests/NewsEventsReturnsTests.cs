@@ -91,11 +91,13 @@ namespace ElroVo.Tests
             Assert.True(AppSession.WaitFor(() => HeadlessHost.Screen.Text.Contains("[web] From next week the 9mm fries come from a new supplier")), HeadlessHost.Screen.Text);
             Assert.True(Eventually(() => Server(() => Service<INewsStreamService>().GetAllNewsItems(true)).SelectMany(m => m.Value).Single(i => i.StatContId == 601).IsRead));
 
-            AppSession.Screen("back");
-            AppSession.WaitForPageModel<NewsStreamPageModel>();
+            // 1002's news is still unread.
+            _app.Dashboard(restaurant: "1002");
+            news = Open<NewsStreamPageModel>(d => d.OpenNewsStreamCommand);
+            Assert.True(AppSession.WaitFor(() => news.TotalUnreadCount == 1), HeadlessHost.Screen.Text);
             AppSession.Tap(news.MarkAllAsReadCommand);
-            Assert.True(Eventually(() => Server(() => Service<INewsStreamService>().GetAllNewsItems(true)).SelectMany(m => m.Value).All(i => i.IsRead)));
             Assert.True(AppSession.WaitFor(() => news.TotalUnreadCount == 0));
+            Assert.True(Eventually(() => Server(() => Service<INewsStreamService>().GetAllNewsItems(true)).SelectMany(m => m.Value).All(i => i.IsRead)));
         }
 
         [Fact]

@@ -54,7 +54,8 @@ namespace ElroVo.Tests
             HeadlessHost.Run(() => catalog.SearchText = "LETTUCE");
             Assert.True(AppSession.WaitFor(() => catalog.Products.Count == 1, 10));
             var lettuce = Row(catalog, "200201");
-            AppSession.Tap(catalog.AddQuantityCommand, lettuce);
+            var plus = System.Text.RegularExpressions.Regex.Match(AppSession.Screen("show"), @"Entry """": 0\s+CS\s+\[(\d+)\]").Groups[1].Value;
+            AppSession.Screen($"tap {plus}");
             Assert.True(AppSession.WaitFor(() => lettuce.BasketVersion.HasValue, 10));
             Assert.Equal(1, QtyInBasket("200201"));
             var entry = System.Text.RegularExpressions.Regex.Match(AppSession.Screen("show"), @"\[(\d+)\] Entry """": 1").Groups[1].Value;

@@ -289,13 +289,13 @@ namespace ElroVo.PageModels.Restaurant
         async Task Search()
         {
             // The edited filter is handed back to the page that opened this one.
-            await PopPageModel(Filter);
+            await PopPageModel(Filter, true);
         }
 
         protected override async Task Back(object data)
         {
             // Pops with no data, so the caller does not receive the edited filter.
-            await PopPageModel();
+            await PopPageModel(null, true);
         }
         #endregion
     }

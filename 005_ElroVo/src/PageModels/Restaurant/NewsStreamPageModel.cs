@@ -310,7 +310,7 @@ namespace ElroVo.PageModels.Restaurant
                 _trackerService.TrackEvent("news stream", "mark all as read");
                 // Reloads with the refresh spinner so the read state shown matches the server
                 // after marking.
-                await LoadItems(true);
+                await LoadItems(true, true);
             }
             catch (Exception e)
             {

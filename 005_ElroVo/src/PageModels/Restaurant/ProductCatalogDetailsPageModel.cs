@@ -537,6 +537,8 @@ namespace ElroVo.PageModels.Restaurant
                 }
             }
 
+            RaisePropertyChanged(nameof(ShowOrderLogisiticsInfo));
+            RaisePropertyChanged(nameof(ShowDeliveryLogisiticsInfo));
             LogisticsIsLoading = false;
         }
 
