@@ -227,7 +227,9 @@ namespace Xamarin.Forms.Platform.Android
 
         void Walk(Element e, int depth)
         {
-            if (e == null || !_seen.Add(e) || e is VisualElement ve && !ve.IsVisible) return;
+            // A date picker hidden on the page still opens its date dialog when the code focuses it.
+            if (e is DatePicker hidden) { hidden.FocusChangeRequested -= AskDate; hidden.FocusChangeRequested += AskDate; }
+            if (e == null || !_seen.Add(e) || e is VisualElement ve && (!ve.IsVisible || OffScreen(ve))) return;
             var view = e as View;
             var taps = view?.GestureRecognizers.OfType<TapGestureRecognizer>().ToList() ?? new List<TapGestureRecognizer>();
             Action tapIt = () => taps.ForEach(t => t.SendTapped(view));
@@ -270,7 +272,7 @@ namespace Xamarin.Forms.Platform.Android
                     Line(depth, $"[{Add(p.Title, () => Open($"? {p.Title}\n" + string.Join("\n", names.Select((o, i) => $"  {i + 1}. {o}")), t => Pick(p, names, t)), t => Pick(p, names, t))}] Picker \"{p.Title}\": {(p.SelectedIndex >= 0 && p.SelectedIndex < names.Count ? names[p.SelectedIndex] : "")}");
                     return;
                 case DatePicker dp:
-                    Line(depth, $"[{Add("date", null, t => dp.Date = DateTime.Parse(t, CultureInfo.InvariantCulture))}] Date: {dp.Date:yyyy-MM-dd}");
+                    Line(depth, $"[{Add("date", () => dp.Focus(), t => { if (!SetDate(dp, t)) Print($"[type] '{t}' is not a date (yyyy-MM-dd)"); })}] Date: {dp.Date:yyyy-MM-dd}");
                     return;
                 case TimePicker tp:
                     Line(depth, $"[{Add("time", null, t => tp.Time = TimeSpan.Parse(t, CultureInfo.InvariantCulture))}] Time: {tp.Time:hh\\:mm}");
@@ -308,10 +310,42 @@ namespace Xamarin.Forms.Platform.Android
                         }
                     break;
             }
+            if (Scanner(e, depth)) return;
             var image = e.GetType().GetProperty("Source")?.GetValue(e) as ImageSource;
-            if (image != null) { Line(depth, Mark(Source(image)) + $"[image: {Source(image)}]"); taps.Clear(); }
-            if (taps.Count > 0) Line(depth++, $"[{Add(FirstText(e), tapIt)}] >");
+            if (image != null) Line(depth, Mark(Source(image)) + $"[image: {Source(image)}]");
+            else if (taps.Count > 0) Line(depth++, $"[{Add(FirstText(e), tapIt)}] >");
             foreach (var child in ((IElementController)e).LogicalChildren.ToList()) Walk(child, depth);
+        }
+
+        // The camera of a barcode scanner view (ZXing.Net.Mobile.Forms' stand-in): it sees the image file or the code typed.
+        bool Scanner(Element e, int depth)
+        {
+            var feed = e.GetType().GetMethod("Feed", new[] { typeof(string) });
+            if (feed == null) return false;
+            Line(depth, $"[{Add("scanner", null, t => { if (!(bool)feed.Invoke(e, new object[] { t })) Print($"[scanner] no barcode read from '{t}'"); })}] (scanner: type an image path or a code)");
+            return true;
+        }
+
+        // A view moved (TranslationX/Y) a whole screen away is out of sight.
+        static bool OffScreen(VisualElement v)
+        {
+            var m = global::Android.App.Application.Context.Resources.DisplayMetrics;
+            return Math.Abs(v.TranslationX) >= m.WidthPixels / (double)m.Density || Math.Abs(v.TranslationY) >= m.HeightPixels / (double)m.Density;
+        }
+
+        void AskDate(object sender, VisualElement.FocusRequestArgs a)
+        {
+            if (!a.Focus) return;
+            a.Result = true;
+            var dp = (DatePicker)sender;
+            Open($"? date (yyyy-MM-dd), now {dp.Date:yyyy-MM-dd}\n  (answer <date>; an empty answer cancels)", t => t == "" || SetDate(dp, t));
+        }
+
+        static bool SetDate(DatePicker dp, string t)
+        {
+            if (!DateTime.TryParseExact(t.Trim(), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date)) return false;
+            dp.Date = date;
+            return true;
         }
 
         static string Source(ImageSource s) =>

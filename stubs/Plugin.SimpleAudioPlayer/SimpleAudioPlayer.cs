@@ -1,9 +1,9 @@
 // Stand-in for Plugin.SimpleAudioPlayer (package not served here): no speaker is driven. Load
-// reads the sound into memory; Play reports "[sound] played N bytes" through Trace and the
-// SoundPlayed event, which a host or a test can listen to.
+// reads the sound into memory; Play prints "[sound] played N bytes" on the host's text screen and
+// raises the SoundPlayed event, which a host or a test can listen to.
 using System;
-using System.Diagnostics;
 using System.IO;
+using Xamarin.Forms.Platform.Android;
 
 namespace Plugin.SimpleAudioPlayer
 {
@@ -22,7 +22,7 @@ namespace Plugin.SimpleAudioPlayer
 
         internal static void OnPlayed(int bytes)
         {
-            Trace.WriteLine($"[sound] played {bytes} bytes");
+            TextScreen.Start().Print($"[sound] played {bytes} bytes");
             SoundPlayed?.Invoke(bytes);
         }
     }

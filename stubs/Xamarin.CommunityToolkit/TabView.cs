@@ -1,6 +1,7 @@
 // Stand-in for Xamarin.CommunityToolkit's TabView / TabViewItem (package not served): the tab
-// items with their texts, the selected index and the SelectionChanged event; the view shows the
-// selected item (whose Content is the tab's page) as its own content, for the text screen to print.
+// items with their texts, the selected index and the SelectionChanged event; the view shows a strip
+// of tab headers (the items' texts, tapped to select) above the selected item (whose Content is the
+// tab's page), for the text screen to print.
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
@@ -19,8 +20,12 @@ namespace Xamarin.CommunityToolkit.UI.Views
         public static readonly BindableProperty TabIndicatorViewProperty =
             BindableProperty.Create(nameof(TabIndicatorView), typeof(View), typeof(TabView));
 
+        readonly StackLayout _headers = new StackLayout { Orientation = StackOrientation.Horizontal };
+        readonly ContentView _selected = new ContentView();
+
         public TabView()
         {
+            Content = new StackLayout { Children = { _headers, _selected } };
             TabItems = new ObservableCollection<TabViewItem>();
             TabItems.CollectionChanged += OnTabItemsChanged;
         }
@@ -48,9 +53,16 @@ namespace Xamarin.CommunityToolkit.UI.Views
 
         void ShowSelected()
         {
+            _headers.Children.Clear();
             for (var i = 0; i < TabItems.Count; i++)
+            {
+                var index = i;
                 TabItems[i].IsSelected = i == SelectedIndex;
-            Content = SelectedIndex >= 0 && SelectedIndex < TabItems.Count ? TabItems[SelectedIndex] : null;
+                var header = new Label { Text = TabItems[i].Text + (TabItems[i].IsSelected ? " *" : "") };
+                header.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => SelectedIndex = index) });
+                _headers.Children.Add(header);
+            }
+            _selected.Content = SelectedIndex >= 0 && SelectedIndex < TabItems.Count ? TabItems[SelectedIndex] : null;
         }
     }
 

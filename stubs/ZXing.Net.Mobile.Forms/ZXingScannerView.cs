@@ -1,9 +1,10 @@
 // Stand-in for ZXing.Net.Mobile.Forms' ZXingScannerView (package not served). There is no camera:
 // the host's text screen feeds the view an image file (decoded for real by the served ZXing.Net on
-// SkiaSharp pixels) or a typed code with its format. A result is only reported while IsScanning and
+// SkiaSharp pixels) or a typed code (read as CODE_128 where the options allow it). A result is only reported while IsScanning and
 // IsAnalyzing are both on, as with the camera; it is raised through OnScanResult and ScanResultCommand.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Input;
 using SkiaSharp;
@@ -38,11 +39,16 @@ namespace ZXing.Net.Mobile.Forms
         public Result Result { get => (Result)GetValue(ResultProperty); set => SetValue(ResultProperty, value); }
         public ICommand ScanResultCommand { get => (ICommand)GetValue(ScanResultCommandProperty); set => SetValue(ScanResultCommandProperty, value); }
 
-        /// <summary>Decodes the barcode in an image file; true when one was found and reported.</summary>
+        /// <summary>Decodes the barcode in an image file, or reads a text that is no path as the code; true when one was reported.</summary>
         public bool Feed(string imagePath)
         {
             if (!IsScanning || !IsAnalyzing)
                 return false;
+            if (!File.Exists(imagePath) && imagePath.IndexOfAny(new[] { '/', '\\' }) < 0)
+            {
+                var allowed = AllowedFormats();
+                return Feed(imagePath, allowed.Count == 0 || allowed.Contains(BarcodeFormat.CODE_128) ? BarcodeFormat.CODE_128 : allowed[0]);
+            }
             using (var decoded = SKBitmap.Decode(imagePath))
             {
                 if (decoded == null)

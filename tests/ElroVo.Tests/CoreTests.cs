@@ -160,7 +160,8 @@ namespace ElroVo.Tests
         public void J07_a_restaurant_whose_store_has_no_release_is_refused_and_logs_out()
         {
             var page = PickRestaurant<NotAvailableInStoreOrCountryPageModel>(Carla, "1003");
-            for (var i = 0; i < 23; i++) AppSession.Tap(page.BoxTapCommand);
+            for (var i = 0; i < 23; i++) AppSession.Screen("tap img_error.png");
+            Assert.Contains("[sound] played", HeadlessHost.Screen.Transcript);
             Assert.Equal("puppy.jpg", page.Image);
             AppSession.Tap(page.LogoutCommand);
             AppSession.WaitForPageModel<LoginPageModel>();

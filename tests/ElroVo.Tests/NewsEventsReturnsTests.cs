@@ -196,7 +196,7 @@ namespace ElroVo.Tests
             Assert.True(AppSession.WaitFor(() => bags.Barcodes.Any(b => b.Barcode == "CA000123456")), HeadlessHost.Screen.Text);
 
             var scanner = OpenScanner(bags);
-            AppSession.Tap(scanner.ScanResultCommand, new ZXing.Result("CA000555001", null, null, ZXing.BarcodeFormat.CODE_128));
+            AppSession.Screen("type scanner CA000555001");
             AppSession.Tap(scanner.SwitchScannerTypeCommand, ScannerType.Manual);
             HeadlessHost.Run(() => scanner.ManualBarcode = "CA000555002");
             AppSession.Tap(scanner.ManualScanCommand);

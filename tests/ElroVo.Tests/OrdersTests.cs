@@ -279,8 +279,7 @@ namespace ElroVo.Tests
             var cheddar = lines.Single(l => l.DeliveryLine.Product.SuKey == "200101");
             Tap(check.OpenCameraCommand);
             WaitForPageModel<ScanCameraPageModel>();
-            var scanner = HeadlessHost.Run(() => (ZXing.Net.Mobile.Forms.ZXingScannerView)TopPage.FindByName("Scanner"));
-            Assert.True(HeadlessHost.Run(() => scanner.Feed(cheddar.Sscc, ZXing.BarcodeFormat.CODE_128)));
+            Screen("type scanner " + cheddar.Sscc);
             WaitForPageModel<DeliveryCheckPageModel>();
             Assert.Equal(new[] { cheddar.Sscc }, check.Filter.CheckFilter.FilteredSSCCs);
             Assert.Same(cheddar, check.FilteredDeliveryCheckList.CheckList.SelectMany(g => g).Single());
@@ -297,8 +296,12 @@ namespace ElroVo.Tests
         [Fact]
         public void J16_summary_of_a_closed_delivery()
         {
-            var group = OpenDelivery("DD-6901");
-            Tap(group.OpenDeliverySummaryCommand);
+            var timeline = Timeline();
+            Screen("tap Delivery history");
+            Assert.True(WaitFor(() => timeline.DeliveriesHistory.Any(d => d.DeliveryKey == "DD-6901") && HeadlessHost.Screen.Text.Contains("Delivered")), HeadlessHost.Screen.Text);
+            Screen("tap 3"); // the history's one delivery, below the two tab headers
+            Assert.Equal("DD-6901", WaitForPageModel<DeliveryGroupPageModel>().Delivery.DeliveryKey);
+            Screen("tap Summary");
             var summary = WaitForPageModel<DeliverySummaryPageModel>();
             Assert.True(WaitFor(() => summary.SummaryAvailable), HeadlessHost.Screen.Text);
             Assert.Contains("DD-6901", HeadlessHost.Screen.Text);

@@ -57,7 +57,9 @@ namespace ElroVo.Tests
             AppSession.Tap(catalog.AddQuantityCommand, lettuce);
             Assert.True(AppSession.WaitFor(() => lettuce.BasketVersion.HasValue, 10));
             Assert.Equal(1, QtyInBasket("200201"));
-            var entry = System.Text.RegularExpressions.Regex.Match(AppSession.Screen("show"), @"\[(\d+)\] Entry """": 1").Groups[1].Value;
+            AppSession.Screen("tap 1 CS"); // the quantity pill slides the quantity panel in
+            Assert.True(AppSession.WaitFor(() => HeadlessHost.Screen.Text.Contains("Entry \"\": 1")), HeadlessHost.Screen.Text);
+            var entry = System.Text.RegularExpressions.Regex.Match(HeadlessHost.Screen.Text, @"\[(\d+)\] Entry """": 1").Groups[1].Value;
             AppSession.Screen($"type {entry} 5");
             Assert.True(AppSession.WaitFor(() => lettuce.OriginalQuantity == 5));
             Assert.Equal(5, QtyInBasket("200201"));
