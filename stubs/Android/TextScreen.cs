@@ -423,6 +423,9 @@ namespace Xamarin.Forms.Platform.Android
             Decoration(iv, structured?.Header, structured?.HeaderTemplate, depth);
             var source = iv.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
             if (source.Count == 0) Decoration(iv, iv.EmptyView, iv.EmptyViewTemplate, depth);
+            // As the renderer's first layout and scrolling do: the carousel's current item follows its position.
+            else if (iv is CarouselView cv && !Equals(cv.CurrentItem, source[Math.Min(Math.Max(cv.Position, 0), source.Count - 1)]))
+                cv.CurrentItem = source[Math.Min(Math.Max(cv.Position, 0), source.Count - 1)];
             foreach (var entry in source)
             {
                 if (iv is GroupableItemsView gv && gv.IsGrouped)
@@ -455,7 +458,7 @@ namespace Xamarin.Forms.Platform.Android
                 ItemLine(depth, $"[{Add(label, () => Select(sel, item))}] {(selected ? "*" : "-")}{suffix}", view);
             }
             else if (iv is CarouselView cv)
-                ItemLine(depth, $"[{Add(label, () => cv.CurrentItem = item)}] {(Equals(cv.CurrentItem, item) ? ">" : "-")}{suffix}", view);
+                ItemLine(depth, $"[{Add(label, () => cv.Position = cv.ItemsSource.Cast<object>().ToList().IndexOf(item))}] {(Equals(cv.CurrentItem, item) ? ">" : "-")}{suffix}", view);
             else ItemLine(depth, "-" + suffix, view);
         }
 

@@ -59,7 +59,7 @@ namespace ElroVo.Pages.Restaurant
 			tempZoneList.SetBinding(BindableLayout.ItemsSourceProperty, "Filter.TempZones");
 			BindableLayout.SetItemTemplate(tempZoneList, new DataTemplate(LoadDataTemplate));
 
-			var materialGroupsTab = CreateTabItem("customerorderdetailfilter.tab.materialgroups.label");
+			var materialGroupsTab = CreateTabItem("productcatalogfilter.tab.tempzone.label");
 			materialGroupsTab.Padding = new Thickness(16, 0);
 			materialGroupsTab.Content = CreateTabContent(tempZoneList);
 			tabView.TabItems.Add(materialGroupsTab);
@@ -88,7 +88,7 @@ namespace ElroVo.Pages.Restaurant
 				}
 			};
 
-			var tempZoneTab = CreateTabItem("productcatalogfilter.tab.tempzone.label");
+			var tempZoneTab = CreateTabItem("customerorderdetailfilter.tab.materialgroups.label");
 			tempZoneTab.Content = CreateTabContent(tempZoneContent);
 			tabView.TabItems.Add(tempZoneTab);
 
