@@ -26,13 +26,17 @@ namespace Xamarin.Forms.Platform.Android
         static readonly object StartGate = new object();
         readonly Queue<(SendOrPostCallback cb, object state, bool background)> _queue = new Queue<(SendOrPostCallback, object, bool)>();
         readonly Stopwatch _clock = Stopwatch.StartNew();
-        long _lastWorkMs;
+        long _lastWorkMs, _lastAnswerMs;
+        // HTTP requests in flight; after the last answer the app may still be reading it on another
+        // thread, or asking its next request from there, for a while.
+        int _requests;
+        const int AnswerQuietMs = 500;
         bool _dirty, _running;
 
         public static MainLoop Current { get; private set; }
         public Thread Thread { get; private set; }
         public bool IsLoopThread => Thread.CurrentThread == Thread;
-        /// <summary>Runs on the loop when it has been quiet for <see cref="IdleDelay"/> after work.</summary>
+        /// <summary>Runs on the loop when it has been quiet for <see cref="IdleDelay"/> after work and no HTTP answer is awaited.</summary>
         public event Action Idle;
         public TimeSpan IdleDelay { get; set; } = TimeSpan.FromMilliseconds(20);
         /// <summary>Exceptions that escaped posted work (an Android app would have crashed).</summary>
@@ -51,6 +55,7 @@ namespace Xamarin.Forms.Platform.Android
                 loop.Thread = new Thread(() => { SetSynchronizationContext(loop); ready.Set(); loop.RunForever(); }) { IsBackground = true, Name = "main" };
                 loop.Thread.Start();
                 ready.Wait();
+                DiagnosticListener.AllListeners.Subscribe(new HttpWatch(loop));
                 return Current = loop;
             }
         }
@@ -77,7 +82,7 @@ namespace Xamarin.Forms.Platform.Android
             {
                 if (_queue.Count == 0)
                 {
-                    if (_dirty && _clock.ElapsedMilliseconds - _lastWorkMs >= IdleDelay.TotalMilliseconds)
+                    if (_dirty && _clock.ElapsedMilliseconds - _lastWorkMs >= IdleDelay.TotalMilliseconds && HttpQuiet)
                         item = (_ => { _dirty = false; Idle?.Invoke(); }, null, true);
                     else { Monitor.Wait(_queue, wait); return false; }
                 }
@@ -130,8 +135,9 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         /// <summary>
-        /// From another thread: waits until the loop has had no work for <paramref name="quiet"/>
-        /// and has repainted. Returns false if it never got quiet within the timeout.
+        /// From another thread: waits until the process's HTTP requests have answered and the loop
+        /// has then had no work for <paramref name="quiet"/> and has repainted. Returns false if it
+        /// never got quiet within the timeout.
         /// </summary>
         public bool Settle(TimeSpan? quiet = null, TimeSpan? timeout = null)
         {
@@ -141,10 +147,37 @@ namespace Xamarin.Forms.Platform.Android
             while (_clock.ElapsedMilliseconds < limit)
             {
                 lock (_queue)
-                    if (!_running && !_dirty && _queue.All(i => i.background) && _clock.ElapsedMilliseconds - _lastWorkMs >= q) return true;
+                    if (!_running && !_dirty && _queue.All(i => i.background) && _clock.ElapsedMilliseconds - _lastWorkMs >= q && HttpQuiet) return true;
                 Thread.Sleep(5);
             }
             return false;
+        }
+
+        bool HttpQuiet => _requests == 0 && _clock.ElapsedMilliseconds - _lastAnswerMs >= AnswerQuietMs;
+
+        /// <summary>Counts the requests of every HttpClient in the process from HttpClient's diagnostic events.</summary>
+        sealed class HttpWatch : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+        {
+            readonly MainLoop _loop;
+            public HttpWatch(MainLoop loop) { _loop = loop; }
+
+            public void OnNext(DiagnosticListener listener)
+            {
+                if (listener.Name == "HttpHandlerDiagnosticListener")
+                    listener.Subscribe(this, name => name == "System.Net.Http.Request" || name == "System.Net.Http.Response");
+            }
+
+            public void OnNext(KeyValuePair<string, object> e)
+            {
+                lock (_loop._queue)
+                {
+                    if (e.Key == "System.Net.Http.Request") _loop._requests++;
+                    else { _loop._requests--; _loop._lastAnswerMs = _loop._clock.ElapsedMilliseconds; }
+                }
+            }
+
+            public void OnCompleted() { }
+            public void OnError(Exception error) { }
         }
     }
 

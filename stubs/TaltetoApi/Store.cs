@@ -3,6 +3,7 @@
 // so "tomorrow" in the seed stays tomorrow.
 using System.Globalization;
 using System.Security.Cryptography;
+using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Talteto.Backend.Weblog;
@@ -110,7 +111,9 @@ namespace TaltetoApi
     {
         public Seed Seed;
         public string SeedFolder;
-        private readonly Dictionary<string, User> _tokens = new Dictionary<string, User>();
+        /// <summary>Signs the tokens; kept in token.key beside the seed, so a token stays valid across restarts until it expires.</summary>
+        private byte[] _tokenKey;
+        private readonly HashSet<string> _revoked = new HashSet<string>();
         private int _nextId = 900000;
 
         /// <summary>"{server}" in the seed becomes the server's own address (links to documents).</summary>
@@ -120,7 +123,11 @@ namespace TaltetoApi
             var baseDate = DateTime.Parse((string)json["baseDate"], CultureInfo.InvariantCulture);
             ShiftDates(json, DateTime.Today - baseDate.Date);
             var seed = json.ToObject<Seed>(JsonSerializer.Create(new JsonSerializerSettings { DateParseHandling = DateParseHandling.DateTime }));
-            return new Store { Seed = seed, SeedFolder = Path.GetDirectoryName(Path.GetFullPath(seedPath)) };
+            var store = new Store { Seed = seed, SeedFolder = Path.GetDirectoryName(Path.GetFullPath(seedPath)) };
+            var keyPath = Path.Combine(store.SeedFolder, "token.key");
+            if (!File.Exists(keyPath)) File.WriteAllBytes(keyPath, RandomNumberGenerator.GetBytes(32));
+            store._tokenKey = File.ReadAllBytes(keyPath);
+            return store;
         }
 
         /// <summary>Moves every date-time string of the seed (yyyy-MM-ddTHH:mm...) by the same number of days.</summary>
@@ -142,22 +149,27 @@ namespace TaltetoApi
             string.IsNullOrWhiteSpace(userName) ? null
                 : Seed.Users.FirstOrDefault(u => string.Equals(u.UserName, userName.Trim(), StringComparison.OrdinalIgnoreCase));
 
-        public string IssueToken(User user)
+        /// <summary>"{user name}|{expiry, unix seconds}" in hex, a dot, and its signature.</summary>
+        public string IssueToken(User user, int seconds)
         {
-            var token = Convert.ToBase64String(RandomNumberGenerator.GetBytes(24)).Replace('+', '-').Replace('/', '_');
-            _tokens[token] = user;
-            return token;
+            var payload = Convert.ToHexString(Encoding.UTF8.GetBytes(user.UserName + "|" + DateTimeOffset.UtcNow.AddSeconds(seconds).ToUnixTimeSeconds()));
+            return payload + "." + Sign(payload);
         }
+
+        private string Sign(string payload) => Convert.ToHexString(HMACSHA256.HashData(_tokenKey, Encoding.UTF8.GetBytes(payload)));
 
         public void RevokeToken(string token)
         {
-            if (token != null) _tokens.Remove(token);
+            if (token != null) _revoked.Add(token);
         }
 
         public User UserOfToken(string token)
         {
-            if (token == null) return null;
-            lock (this) return _tokens.TryGetValue(token, out var user) ? user : null;
+            var parts = token?.Split('.');
+            if (parts?.Length != 2 || parts[1] != Sign(parts[0])) return null;
+            lock (this) if (_revoked.Contains(token)) return null;
+            var claims = Encoding.UTF8.GetString(Convert.FromHexString(parts[0])).Split('|');
+            return long.Parse(claims[1]) > DateTimeOffset.UtcNow.ToUnixTimeSeconds() ? FindUser(claims[0]) : null;
         }
 
         public Restaurant Restaurant(string clocKey) => Seed.Restaurants.FirstOrDefault(r => r.ClocKey == clocKey);

@@ -52,13 +52,15 @@ namespace TaltetoApi
 
         private void MapWeblogOrders()
         {
-            // By view ("ACTUAL": delivery today or later, "HISTORY": before), or the one order asked for.
+            // By view ("ACTUAL": delivery today or later, "HISTORY": before), or the one order asked for, or the
+            // delivery group asked for by its Id (yyyyMMdd, as OrdDelis hands it out) with all its orders.
             Route("weblog", ApiRoutes.Weblog.ConnectOrdView_GetListOrdView, c =>
             {
                 var orderId = c.S("orderId");
                 if (!string.IsNullOrEmpty(orderId))
                     return new OrdViewDeliList { Delis = List(OrdDelis(c.Rest.Orders.Where(o => (o.Id.ToString() == orderId || o.Key == orderId)
-                        && (string.IsNullOrEmpty(c.S("orderType")) || o.Type.Equals(c.S("orderType"), StringComparison.OrdinalIgnoreCase))))) };
+                        && (string.IsNullOrEmpty(c.S("orderType")) || o.Type.Equals(c.S("orderType"), StringComparison.OrdinalIgnoreCase))
+                        || o.Lines.Count > 0 && o.DeliDate.ToString("yyyyMMdd") == orderId))) };
                 var view = (c.S("orderType") ?? "ACTUAL").ToUpperInvariant();
                 return new OrdViewDeliList { Delis = List(OrdDelis(c.Rest.Orders.Where(o => o.Lines.Count > 0 && OrderView(o) == view))) };
             });
