@@ -195,11 +195,13 @@ namespace ElroVo.Tests
             Assert.Single(sent.Images);
 
             var service = StartServiceClaim(list);
-            AppSession.Tap(service.CallCommand);
-            Assert.Contains("[dial] +31 30 1234599", HeadlessHost.Screen.Transcript);
             AppSession.Screen("type 2 Chef Anna");                   // the contact name, a text field
             AppSession.Screen("type E-MAIL kitchen@lorrevex.test");
             AppSession.Screen("tap YES");
+            AppSession.Screen("tap NEXT");                           // a guest involved: the emergency call step
+            AppSession.Screen("tap +31 30 1234599");
+            Assert.Contains("[dial] +31 30 1234599", HeadlessHost.Screen.Transcript);
+            AppSession.Screen("tap BACK");
             var before = Listed(list).Select(c => c.ClaimId).ToList();
             AppSession.Tap(service.SecondaryCommand);
             AppSession.Screen("tap SAVE DRAFT");
