@@ -210,14 +210,16 @@ namespace ElroVo.Tests
             var group = OpenDelivery("DD-7001");
             Assert.True(WaitFor(() => group.HasBlockedProducts));
             Assert.Contains(group.BlockedProducts, b => b.SuKey == "200102");
-            Tap(group.ShowBlockedProductsCommand);
-            Assert.True(group.IsOverlayVisible);
-            Tap(group.CloseOverlayCommand);
+            Screen("tap Blocked products");
+            Assert.True(WaitFor(() => group.IsOverlayVisible && HeadlessHost.Screen.Text.Contains("Whole milk 1 l")), HeadlessHost.Screen.Text);
+            Screen("tap Close");
+            Assert.True(WaitFor(() => !group.IsOverlayVisible));
 
             group = OpenDelivery("DD-7101", "1002");
-            Tap(group.ShowAcceptPopUpCommand);
-            Assert.True(group.IsOverlayVisible);
-            Tap(group.AcceptDeliveryCommand);
+            Screen("tap Accept");
+            Assert.True(WaitFor(() => group.IsOverlayVisible), HeadlessHost.Screen.Text);
+            // The pop-up's Accept, below the page's own.
+            Screen("tap " + System.Text.RegularExpressions.Regex.Matches(HeadlessHost.Screen.Text, @"\[(\d+)\] \(Accept\)").Last().Groups[1].Value);
             var timeline = WaitForPageModel<OrdersDeliveriesPageModel>();
             Assert.True(WaitFor(() => timeline.DeliveriesHistory.Any(d => d.DeliveryKey == "DD-7101")), HeadlessHost.Screen.Text);
             Assert.Equal(OrderDeliveryGroup.Delivered, timeline.DeliveriesHistory.Single(d => d.DeliveryKey == "DD-7101").Group);

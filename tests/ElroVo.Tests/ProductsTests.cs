@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using ElroVo.PageModels.Restaurant;
 using ElroVo.ViewModels;
 using Talteto.Models.Restaurant.ShoppingBasket;
@@ -45,6 +46,22 @@ namespace ElroVo.Tests
 
         static ProductShoppingBasketViewModel Row(ProductCatalogPageModel catalog, string suKey) => catalog.Products.Single(p => p.Product.SuKey == suKey);
 
+        /// <summary>Types the quantity into the only entry on the screen showing the given one.</summary>
+        static void TypeQuantity(int shown, int quantity)
+        {
+            var entry = new Regex($@"\[(\d+)\] Entry """": {shown}\n");
+            Assert.True(AppSession.WaitFor(() => entry.IsMatch(HeadlessHost.Screen.Text)), HeadlessHost.Screen.Text);
+            AppSession.Screen($"type {entry.Match(HeadlessHost.Screen.Text).Groups[1].Value} {quantity}");
+        }
+
+        /// <summary>Taps the multiples pop-up's suggested quantity: the first of its two choices, the last rows on the screen.</summary>
+        static void TapSuggestedMultiple(Talteto.Shared.PageModels.BasePageModel page)
+        {
+            Assert.True(AppSession.WaitFor(() => page.IsOverlayVisible), HeadlessHost.Screen.Text);
+            var rows = Regex.Matches(AppSession.Screen("show"), @"\[(\d+)\] >").Select(m => m.Groups[1].Value).ToList();
+            AppSession.Screen("tap " + rows[rows.Count - 2]);
+        }
+
         [Fact]
         public void J21_assortment_search_filter_and_fill_the_basket_then_open_the_related_order()
         {
@@ -62,6 +79,12 @@ namespace ElroVo.Tests
             Assert.True(AppSession.WaitFor(() => lettuce.OriginalQuantity == 5));
             Assert.Equal(5, QtyInBasket("200201"));
             Assert.Equal(5, catalog.BasketTotals.SumSU);
+
+            HeadlessHost.Run(() => catalog.SearchText = "MILK");
+            Assert.True(AppSession.WaitFor(() => catalog.Products.Count == 1 && catalog.Products[0].Product.SuKey == "200102", 10));
+            TypeQuantity(0, 4);
+            TapSuggestedMultiple(catalog);
+            Assert.True(AppSession.WaitFor(() => QtyInBasket("200102") == 6), HeadlessHost.Screen.Text);
 
             HeadlessHost.Run(() => catalog.SearchText = "");
             AppSession.Tap(catalog.OpenFilterCommand);
@@ -85,7 +108,7 @@ namespace ElroVo.Tests
         [Fact]
         public void J22_basket_switch_date_change_remove_and_place_the_order()
         {
-            StartWithBasket(("SU100201", 4), ("SU200101", 2), ("SU200201", 3));
+            StartWithBasket(("SU100201", 4), ("SU200101", 2), ("SU200201", 3), ("SU200102", 9));
             var catalog = OpenCatalog();
             AppSession.Tap(catalog.OpenCartCommand);
             var basket = AppSession.WaitForPageModel<ShoppingBasketPageModel>();
@@ -101,6 +124,13 @@ namespace ElroVo.Tests
             AppSession.Tap(basket.RemoveFromBasketCommand, lettuce);
             Assert.True(AppSession.WaitFor(() => QtyInBasket("200201") == null));
             Assert.Equal(3, QtyInBasket("200101"));
+            TypeQuantity(9, 4);
+            TapSuggestedMultiple(basket);
+            Assert.True(AppSession.WaitFor(() => QtyInBasket("200102") == 6), HeadlessHost.Screen.Text);
+
+            AppSession.Screen("tap Order info");
+            Assert.True(AppSession.WaitFor(() => basket.IsOverlayVisible && HeadlessHost.Screen.Text.Contains("(OK)")), HeadlessHost.Screen.Text);
+            AppSession.Screen("tap OK");
 
             AppSession.Tap(basket.AddToOrderCommand);
             AppSession.WaitForPageModel<ProductCatalogPageModel>();
@@ -124,8 +154,9 @@ namespace ElroVo.Tests
             var detail = AppSession.WaitForPageModel<TemplatesDetailPageModel>();
             Assert.True(AppSession.WaitFor(() => detail.TemplateLines.Count == 3), HeadlessHost.Screen.Text);
 
-            AppSession.Tap(detail.ShowDefaultQuantityOverlayCommand);
-            AppSession.Tap(detail.AddDefaultQuantityOverlayCommand);
+            AppSession.Screen("tap Add default quantity");
+            Assert.True(AppSession.WaitFor(() => detail.IsOverlayVisible), HeadlessHost.Screen.Text);
+            AppSession.Screen("tap Confirm");
             Assert.True(AppSession.WaitFor(() => detail.TemplateLines.Count == 3 && detail.TemplateLines.All(l => l.OrderTemplateLine.BasketVersion.HasValue)), HeadlessHost.Screen.Text);
             Assert.Equal(new[] { ("100101", 8.0), ("100201", 25.0), ("200201", 4.0) },
                 Basket().Select(l => (l.Su.SuKey, l.QuantityOrdered.Value)).OrderBy(l => l.SuKey));
@@ -223,11 +254,13 @@ namespace ElroVo.Tests
             StartWithBasket(("SU100101", 2), ("SU200201", 1));
             var basket = OpenBasket();
 
-            AppSession.Tap(basket.RemoveAllProductsConfirmationCommand);
-            Assert.True(basket.IsOverlayVisible);
+            // The title bar's menu icon, the last of the trash icons (the lines' remove buttons come first).
+            AppSession.Screen("tap " + Regex.Matches(HeadlessHost.Screen.Text, @"\[(\d+)\] \(\uE910\)").Last().Groups[1].Value);
+            AppSession.Screen("tap Remove all products");
+            Assert.True(AppSession.WaitFor(() => basket.IsOverlayVisible && HeadlessHost.Screen.Text.Contains("(Confirm)")), HeadlessHost.Screen.Text);
             Assert.Equal(2, Basket().Count);
 
-            AppSession.Tap(basket.RemoveAllProductsCommand);
+            AppSession.Screen("tap Confirm");
             Assert.True(AppSession.WaitFor(() => Basket().Count == 0));
             Assert.Empty(basket.DeliveryDates);
             Assert.False(basket.IsOverlayVisible);
