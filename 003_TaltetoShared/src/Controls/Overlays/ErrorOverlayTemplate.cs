@@ -25,6 +25,8 @@ namespace Talteto.Shared.Controls.Overlays
                 Padding = 24,
                 Children = { title, message, new ContentPresenter(), button }
             };
+            // A control template's root takes no binding context from the templated view: its content binds to the view's.
+            Content.SetBinding(BindingContextProperty, new Binding("BindingContext", source: RelativeBindingSource.TemplatedParent));
         }
     }
 }
