@@ -2,6 +2,7 @@
 // platform services: one loop thread runs all UI work; Device.PlatformServices and the system
 // resources provider are installed by Forms.Init.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -147,11 +148,15 @@ namespace Xamarin.Forms.Platform.Android
             while (_clock.ElapsedMilliseconds < limit)
             {
                 lock (_queue)
-                    if (!_running && !_dirty && _queue.All(i => i.background) && _clock.ElapsedMilliseconds - _lastWorkMs >= q && HttpQuiet) return true;
+                    if (!_running && !_dirty && _queue.All(i => i.background) && _clock.ElapsedMilliseconds - _lastWorkMs >= q && HttpQuiet
+                        && (!LoopTicker.Animating || _clock.ElapsedMilliseconds - _lastWorkMs >= AnimationMs)) return true;
                 Thread.Sleep(5);
             }
             return false;
         }
+
+        /// <summary>How long at most a line waits for running animations to end.</summary>
+        const int AnimationMs = 3000;
 
         bool HttpQuiet => _requests == 0 && _clock.ElapsedMilliseconds - _lastAnswerMs >= AnswerQuietMs;
 
@@ -183,9 +188,26 @@ namespace Xamarin.Forms.Platform.Android
 
     sealed class LoopTicker : Ticker
     {
+        static readonly FieldInfo Animations = typeof(AnimationExtensions).GetField("s_animations", BindingFlags.NonPublic | BindingFlags.Static);
         Timer _timer;
-        protected override void EnableTimer() => _timer = new Timer(_ => MainLoop.Current.PostBackground(() => SendSignals()), null, 0, 16);
-        protected override void DisableTimer() { _timer?.Dispose(); _timer = null; }
+
+        /// <summary>True while an animation that ends runs (a repeating one never does): a line waits for it as eyes would.</summary>
+        public static bool Animating { get; private set; }
+
+        protected override void EnableTimer() => _timer = new Timer(_ => MainLoop.Current.PostBackground(Frame), null, 0, 16);
+
+        // An animation that ended counts as work: what its awaiter does next gets a quiet spell too.
+        void Frame()
+        {
+            SendSignals();
+            var was = Animating;
+            Animating = Ending();
+            if (was && !Animating) MainLoop.Current.Post(() => { });
+        }
+        protected override void DisableTimer() { _timer?.Dispose(); _timer = null; Animating = false; }
+
+        static bool Ending() => Animations?.GetValue(null) is IDictionary running
+            && running.Values.Cast<object>().Any(info => info.GetType().GetField("Repeat")?.GetValue(info) == null);
     }
 
     sealed class SystemResourcesProvider : ISystemResourcesProvider

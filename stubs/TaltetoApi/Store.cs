@@ -111,20 +111,32 @@ namespace TaltetoApi
     {
         public Seed Seed;
         public string SeedFolder;
-        /// <summary>Signs the tokens; kept in token.key beside the seed, so a token stays valid across restarts until it expires.</summary>
+        /// <summary>Signs the tokens; kept in token.key in the data folder, so a token stays valid across restarts until it expires.</summary>
         private byte[] _tokenKey;
         private readonly HashSet<string> _revoked = new HashSet<string>();
         private int _nextId = 900000;
 
-        /// <summary>"{server}" in the seed becomes the server's own address (links to documents).</summary>
+        /// <summary>Where the server keeps its data as the calls change it, and its token key: $ELROVO_DATA/server (the app's data folder), else &lt;temp&gt;/elrovo-data/server.</summary>
+        private string _dataFolder;
+
+        /// <summary>
+        /// "{server}" in the seed becomes the server's own address (links to documents). The data kept
+        /// by an earlier run with the same data folder (state.json) is loaded instead of the seed.
+        /// </summary>
         public static Store Load(string seedPath, string serverUrl)
         {
-            var json = JObject.Parse(File.ReadAllText(seedPath).Replace("{server}", serverUrl.TrimEnd('/')));
-            var baseDate = DateTime.Parse((string)json["baseDate"], CultureInfo.InvariantCulture);
+            var data = Environment.GetEnvironmentVariable("ELROVO_DATA");
+            var dataFolder = Path.Combine(string.IsNullOrEmpty(data) ? Path.Combine(Path.GetTempPath(), "elrovo-data") : data, "server");
+            Directory.CreateDirectory(dataFolder);
+            var statePath = Path.Combine(dataFolder, "state.json");
+            var state = File.Exists(statePath) ? JObject.Parse(File.ReadAllText(statePath)) : null;
+            var json = (JObject)state?["Seed"] ?? JObject.Parse(File.ReadAllText(seedPath).Replace("{server}", serverUrl.TrimEnd('/')));
+            var baseDate = (DateTime)(json["baseDate"] ?? json["BaseDate"]);
             ShiftDates(json, DateTime.Today - baseDate.Date);
             var seed = json.ToObject<Seed>(JsonSerializer.Create(new JsonSerializerSettings { DateParseHandling = DateParseHandling.DateTime }));
-            var store = new Store { Seed = seed, SeedFolder = Path.GetDirectoryName(Path.GetFullPath(seedPath)) };
-            var keyPath = Path.Combine(store.SeedFolder, "token.key");
+            seed.BaseDate = DateTime.Today;
+            var store = new Store { Seed = seed, SeedFolder = Path.GetDirectoryName(Path.GetFullPath(seedPath)), _dataFolder = dataFolder, _nextId = (int?)state?["NextId"] ?? 900000 };
+            var keyPath = Path.Combine(dataFolder, "token.key");
             if (!File.Exists(keyPath)) File.WriteAllBytes(keyPath, RandomNumberGenerator.GetBytes(32));
             store._tokenKey = File.ReadAllBytes(keyPath);
             return store;
@@ -144,6 +156,9 @@ namespace TaltetoApi
         }
 
         public int NewId() => ++_nextId;
+
+        /// <summary>Keeps the data as the last call left it (state.json in the data folder).</summary>
+        public void Save() => File.WriteAllText(Path.Combine(_dataFolder, "state.json"), JsonConvert.SerializeObject(new { Seed, NextId = _nextId }));
 
         public User FindUser(string userName) =>
             string.IsNullOrWhiteSpace(userName) ? null
