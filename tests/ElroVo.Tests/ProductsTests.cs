@@ -46,9 +46,18 @@ namespace ElroVo.Tests
 
         static ProductShoppingBasketViewModel Row(ProductCatalogPageModel catalog, string suKey) => catalog.Products.Single(p => p.Product.SuKey == suKey);
 
-        /// <summary>Types the quantity into the only entry on the screen showing the given one.</summary>
-        static void TypeQuantity(int shown, int quantity)
+        /// <summary>Slides the product line's quantity panel in as a user does (its add button, or its quantity pill).</summary>
+        static void OpenQuantity(string product, int shown)
         {
+            var opener = new Regex($@"{product}\s+(?:\[\d+\] \([^)]*\) \(disabled\)\s+)?\[(\d+)\] (?:\([^)]*\)|>\s+{shown} CS)");
+            Assert.True(AppSession.WaitFor(() => opener.IsMatch(HeadlessHost.Screen.Text)), HeadlessHost.Screen.Text);
+            AppSession.Screen("tap " + opener.Match(HeadlessHost.Screen.Text).Groups[1].Value);
+        }
+
+        /// <summary>Opens the product line's quantity panel and types the quantity into its entry, which shows the given one.</summary>
+        static void TypeQuantity(string product, int shown, int quantity)
+        {
+            OpenQuantity(product, shown);
             var entry = new Regex($@"\[(\d+)\] Entry """": {shown}\n");
             Assert.True(AppSession.WaitFor(() => entry.IsMatch(HeadlessHost.Screen.Text)), HeadlessHost.Screen.Text);
             AppSession.Screen($"type {entry.Match(HeadlessHost.Screen.Text).Groups[1].Value} {quantity}");
@@ -71,21 +80,23 @@ namespace ElroVo.Tests
             HeadlessHost.Run(() => catalog.SearchText = "LETTUCE");
             Assert.True(AppSession.WaitFor(() => catalog.Products.Count == 1, 10));
             var lettuce = Row(catalog, "200201");
-            var plus = System.Text.RegularExpressions.Regex.Match(AppSession.Screen("show"), @"Entry """": 0\s+CS\s+\[(\d+)\]").Groups[1].Value;
-            AppSession.Screen($"tap {plus}");
+            OpenQuantity("Iceberg lettuce shredded", 0); // the add button puts one in the basket
             Assert.True(AppSession.WaitFor(() => lettuce.BasketVersion.HasValue, 10));
             Assert.Equal(1, QtyInBasket("200201"));
             AppSession.Screen("tap 1 CS"); // the quantity pill slides the quantity panel in
             Assert.True(AppSession.WaitFor(() => HeadlessHost.Screen.Text.Contains("Entry \"\": 1")), HeadlessHost.Screen.Text);
-            var entry = System.Text.RegularExpressions.Regex.Match(HeadlessHost.Screen.Text, @"\[(\d+)\] Entry """": 1").Groups[1].Value;
-            AppSession.Screen($"type {entry} 5");
+            AppSession.Screen("tap " + Regex.Match(HeadlessHost.Screen.Text, @"Entry """": 1\s+CS\s+\[(\d+)\]").Groups[1].Value); // +
+            Assert.True(AppSession.WaitFor(() => QtyInBasket("200201") == 2), HeadlessHost.Screen.Text);
+            TypeQuantity("Iceberg lettuce shredded", 2, 5);
             Assert.True(AppSession.WaitFor(() => lettuce.OriginalQuantity == 5));
             Assert.Equal(5, QtyInBasket("200201"));
             Assert.Equal(5, catalog.BasketTotals.SumSU);
 
             HeadlessHost.Run(() => catalog.SearchText = "MILK");
             Assert.True(AppSession.WaitFor(() => catalog.Products.Count == 1 && catalog.Products[0].Product.SuKey == "200102", 10));
-            TypeQuantity(0, 4);
+            OpenQuantity("Whole milk 1 l", 0); // the add button puts the least quantity, 3, in the basket
+            Assert.True(AppSession.WaitFor(() => QtyInBasket("200102") == 3), HeadlessHost.Screen.Text);
+            TypeQuantity("Whole milk 1 l", 3, 4);
             TapSuggestedMultiple(catalog);
             Assert.True(AppSession.WaitFor(() => QtyInBasket("200102") == 6), HeadlessHost.Screen.Text);
 
@@ -129,7 +140,7 @@ namespace ElroVo.Tests
             AppSession.Tap(basket.RemoveFromBasketCommand, lettuce);
             Assert.True(AppSession.WaitFor(() => QtyInBasket("200201") == null));
             Assert.Equal(3, QtyInBasket("200101"));
-            TypeQuantity(9, 4);
+            TypeQuantity("Whole milk 1 l", 9, 4);
             TapSuggestedMultiple(basket);
             Assert.True(AppSession.WaitFor(() => QtyInBasket("200102") == 6), HeadlessHost.Screen.Text);
 
