@@ -199,8 +199,8 @@ namespace Xamarin.Forms.Platform.Android
         // An animation that ended counts as work: what its awaiter does next gets a quiet spell too.
         void Frame()
         {
-            SendSignals();
             var was = Animating;
+            SendSignals();
             Animating = Ending();
             if (was && !Animating) MainLoop.Current.Post(() => { });
         }
