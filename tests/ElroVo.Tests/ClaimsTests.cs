@@ -58,7 +58,7 @@ namespace ElroVo.Tests
             return Wizard<ClaimWizardCreatePageModel>(w => w.ClaimFieldGroups.Count);
         }
 
-        /// <summary>Product claim for the chicken nuggets, reason "Damaged product", on the delivery it came with.</summary>
+        /// <summary>Product claim for the chicken nuggets, reason "Damaged product", on the delivery it came with; at the quantity step.</summary>
         static ClaimWizardCreatePageModel StartProductClaim(ClaimsPageModel list)
         {
             AppSession.Tap(list.CreateClaimCommand);
@@ -66,7 +66,7 @@ namespace ElroVo.Tests
             Assert.True(AppSession.WaitFor(() => create.HasProductClaim));
             AppSession.Tap(create.CreateProductClaimCommand);
             var product = AppSession.WaitForPageModel<PickClaimProductPageModel>();
-            HeadlessHost.Run(() => product.SearchText = "nugg");
+            AppSession.Screen("type Search nugg");
             Assert.True(AppSession.WaitFor(() => product.HasData), HeadlessHost.Screen.Text);
             AppSession.Tap(product.PickProductCommand, product.Products.Single(p => p.SuKey == "100102"));
             var type = AppSession.WaitForPageModel<PickClaimTypePageModel>();
@@ -79,6 +79,8 @@ namespace ElroVo.Tests
             Assert.True(AppSession.WaitFor(() => delivery.HasData));
             AppSession.Tap(delivery.PickDeliveryCommand, delivery.Deliveries.First());
             AppSession.WaitForPageModel<ClaimWizardCreatePageModel>();
+            Assert.True(HeadlessHost.WaitForText("3 CS / 1200 PC"), HeadlessHost.Screen.Text);
+            AppSession.Screen("tap NEXT");                           // the quantity and unit step
             return wizard;
         }
 
@@ -177,14 +179,15 @@ namespace ElroVo.Tests
         {
             var list = OpenClaims();
             var wizard = StartProductClaim(list);
-            Assert.Contains("3 CS / 1200 PC", HeadlessHost.Screen.Text);
-            AppSession.Tap(wizard.ReviewCommand);
+            AppSession.Screen("tap NEXT");
             Assert.Contains("Required field", HeadlessHost.Screen.Text);
-            Assert.NotNull(AppSession.PageModel<ClaimWizardCreatePageModel>());
+            Assert.Equal(1, wizard.CurrentPosition);
 
             AppSession.Screen("type QUANTITY 2");
             AppSession.Screen("tap PC");
+            AppSession.Screen("tap NEXT");
             AppSession.Screen("type date 2027-03-01");
+            AppSession.Screen("tap NEXT");
             AddPicture(wizard, Picture(80, 60));
             var sent = OnServer(ReviewAndSend(list, wizard));
             Assert.Equal("OPEN", sent.StateKey);

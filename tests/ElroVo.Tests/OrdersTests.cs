@@ -229,29 +229,41 @@ namespace ElroVo.Tests
         public void J14_delivery_detail_corrects_a_delivered_quantity_then_starts_and_cancels_a_line_claim()
         {
             var group = OpenDelivery("DD-7001");
-            Tap(group.OpenDeliveryCommand, group.Delivery.OrderGroups.Single(g => g.CustomerOrderGroupKey == "C"));
-            var detail = WaitForPageModel<DeliveryDetailPageModel>();
-            Assert.True(WaitFor(() => detail.DisplayGroups.Count > 0), HeadlessHost.Screen.Text);
-            var cheddar = detail.DisplayGroups.SelectMany(g => g).Single(l => l.Product.SuKey == "200101");
-            var delivered = cheddar.DeliveredCases.Value;
+            (DeliveryDetailPageModel, DeliveryLine) OneShort(string orderGroup, string suKey)
+            {
+                Tap(group.OpenDeliveryCommand, group.Delivery.OrderGroups.Single(g => g.CustomerOrderGroupKey == orderGroup));
+                var page = WaitForPageModel<DeliveryDetailPageModel>();
+                Assert.True(WaitFor(() => page.DisplayGroups.Count > 0), HeadlessHost.Screen.Text);
+                DeliveryLine Line() => page.DisplayGroups.SelectMany(g => g).Single(l => l.Product.SuKey == suKey);
+                var delivered = Line().DeliveredCases.Value;
+                Tap(page.ChangeQuantityCommand, Line());
+                Tap(page.RemoveQuantityCommand);
+                Tap(page.SaveNewQuantityCommand);
+                Assert.True(WaitFor(() => Line().DeliveredCases == delivered - 1), HeadlessHost.Screen.Text);
+                Assert.True(Line().NeedsClaim);
+                return (page, Line());
+            }
 
-            Tap(detail.ChangeQuantityCommand, cheddar);
-            Tap(detail.RemoveQuantityCommand);
-            Tap(detail.SaveNewQuantityCommand);
-            Assert.True(WaitFor(() => detail.DisplayGroups.SelectMany(g => g).Single().DeliveredCases == delivered - 1), HeadlessHost.Screen.Text);
-            cheddar = detail.DisplayGroups.SelectMany(g => g).Single();
-            Assert.True(cheddar.NeedsClaim);
-
+            var (detail, cheddar) = OneShort("C", "200101");
             Tap(detail.StartClaimCommand, cheddar);
             Assert.True(detail.IsOverlayVisible);
             Tap(detail.StartClaimWizardCommand);
             WaitForPageModel<PickClaimTypePageModel>();
-            Screen("back");
+            Screen("tap Quality");
+            Screen("tap Damaged product");
+            var wizard = WaitForPageModel<ClaimWizardCreatePageModel>();
+            Assert.DoesNotContain("DELIVERY", HeadlessHost.Screen.Text);   // the line gives delivery and quantity
+            Tap(wizard.SecondaryCommand);
+            Screen("tap SAVE DRAFT");
             WaitForPageModel<DeliveryDetailPageModel>();
+            Assert.True(WaitFor(() => detail.DisplayGroups.SelectMany(g => g).Single().CustomerClaimStateKey == "DRAFT"), HeadlessHost.Screen.Text);
 
-            Tap(detail.StartClaimCommand, cheddar);
-            Tap(detail.CancelClaimCommand);
-            Assert.True(WaitFor(() => detail.DisplayGroups.SelectMany(g => g).Single().IsLocked), HeadlessHost.Screen.Text);
+            Screen("back");
+            WaitForPageModel<DeliveryGroupPageModel>();
+            var (frozen, fries) = OneShort("F", "100201");
+            Tap(frozen.StartClaimCommand, fries);
+            Tap(frozen.CancelClaimCommand);
+            Assert.True(WaitFor(() => frozen.DisplayGroups.SelectMany(g => g).Single(l => l.Product.SuKey == "100201").IsLocked), HeadlessHost.Screen.Text);
         }
 
         [Fact]
