@@ -189,6 +189,7 @@ namespace Xamarin.Forms.Platform.Android
     sealed class LoopTicker : Ticker
     {
         static readonly FieldInfo Animations = typeof(AnimationExtensions).GetField("s_animations", BindingFlags.NonPublic | BindingFlags.Static);
+        static readonly FieldInfo Repeat = typeof(AnimationExtensions).GetNestedType("Info", BindingFlags.NonPublic)?.GetField("Repeat");
         Timer _timer;
 
         /// <summary>True while an animation that ends runs (a repeating one never does): a line waits for it as eyes would.</summary>
@@ -207,7 +208,7 @@ namespace Xamarin.Forms.Platform.Android
         protected override void DisableTimer() { _timer?.Dispose(); _timer = null; Animating = false; }
 
         static bool Ending() => Animations?.GetValue(null) is IDictionary running
-            && running.Values.Cast<object>().Any(info => info.GetType().GetField("Repeat")?.GetValue(info) == null);
+            && running.Values.Cast<object>().Any(info => Repeat?.GetValue(info) == null);
     }
 
     sealed class SystemResourcesProvider : ISystemResourcesProvider

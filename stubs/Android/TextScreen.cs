@@ -424,8 +424,8 @@ namespace Xamarin.Forms.Platform.Android
             var source = iv.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
             if (source.Count == 0) Decoration(iv, iv.EmptyView, iv.EmptyViewTemplate, depth);
             // As the renderer's first layout and scrolling do: the carousel's current item follows its position.
-            else if (iv is CarouselView cv && !Equals(cv.CurrentItem, source[Math.Min(Math.Max(cv.Position, 0), source.Count - 1)]))
-                cv.CurrentItem = source[Math.Min(Math.Max(cv.Position, 0), source.Count - 1)];
+            else if (iv is CarouselView cv && source[Math.Min(Math.Max(cv.Position, 0), source.Count - 1)] is var current && !Equals(cv.CurrentItem, current))
+                cv.CurrentItem = current;
             foreach (var entry in source)
             {
                 if (iv is GroupableItemsView gv && gv.IsGrouped)
