@@ -413,9 +413,11 @@ namespace TaltetoApi
             {
                 var req = c.Body<RetrunRequestCreationModel>();
                 if (req?.Barcodes == null || req.Barcodes.Count == 0) return new Reply(400, new { error = "no barcodes" });
-                foreach (var code in req.Barcodes.Select(b => b?.Trim()).Where(b => !string.IsNullOrEmpty(b)).Distinct())
+                var codes = req.Barcodes.Select(b => b?.Trim()).Where(b => !string.IsNullOrEmpty(b)).Distinct().ToList();
+                var wrong = codes.FirstOrDefault(code => !code.All(char.IsLetterOrDigit));
+                if (wrong != null) return new Reply(400, new { error = $"not a bag barcode: {wrong}" });
+                foreach (var code in codes)
                 {
-                    if (!code.All(char.IsLetterOrDigit)) return new Reply(400, new { error = $"not a bag barcode: {code}" });
                     if (c.Rest.ChildAid.Any(a => a.ScannedKey == code)) continue;
                     c.Rest.ChildAid.Add(new CustRetReqChildAid { Key = _store.NewId().ToString(), ScannedKey = code });
                 }

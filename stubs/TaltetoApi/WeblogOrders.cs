@@ -329,7 +329,7 @@ namespace TaltetoApi
                     line.CnsState = sent.CnsLineState ?? "CHECKED";
                     touched.Add(d);
                 }
-                foreach (var d in touched) { d.CnsState = "COMPLETED"; d.Version++; }
+                foreach (var d in touched) d.CnsState = "COMPLETED";
                 return Ok(null, $"{touched.Count} deliveries checked");
             });
         }

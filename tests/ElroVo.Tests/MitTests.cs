@@ -241,6 +241,7 @@ namespace ElroVo.Tests
             var path = SampleFile(text);
             Import(inventory, path);
             Assert.True(HeadlessHost.WaitForText("This file is not a count list."), HeadlessHost.Screen.Text);
+            Assert.Single(Regex.Matches(HeadlessHost.Screen.Text.Split("This file is not a count list.")[1], @"\[\d+\] \([^)]*\)"));   // its close button alone
             Assert.Null(Listed(inventory.InventoryCollection, path));
             AppSession.Tap(inventory.CloseOverlayCommand);
         }

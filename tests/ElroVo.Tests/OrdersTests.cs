@@ -108,6 +108,7 @@ namespace ElroVo.Tests
             Tap(timeline.OpenOrderDeliveryCommand, current.OfType<Order>().First(o => o.OrderHeaders.Any(h => h.OrderKey == "CO-5001")));
             var header = WaitForPageModel<OrderHeaderPageModel>();
             Assert.Equal(new[] { "CUSTORD", "DISTORD" }, header.Order.OrderHeaders.Select(h => h.OrderType).OrderBy(t => t));
+            Assert.Contains("#5001 + #DO-5004", HeadlessHost.Screen.Text);
             Tap(header.OpenOrderCommand, header.Order.OrderHeaders.Single(h => h.OrderType == "DISTORD"));
             WaitForPageModel<DistributionOrderDetailPageModel>();
 
@@ -215,7 +216,12 @@ namespace ElroVo.Tests
             Screen("tap Close");
             Assert.True(WaitFor(() => !group.IsOverlayVisible));
 
-            group = OpenDelivery("DD-7101", "1002");
+            // Checked first, then accepted from the same page.
+            OpenCheck("DD-7101", "1002");
+            Screen("tap Mark all done");
+            Screen("tap Complete");
+            Screen("tap Back");
+            group = WaitForPageModel<DeliveryGroupPageModel>();
             Screen("tap Accept");
             Assert.True(WaitFor(() => group.IsOverlayVisible), HeadlessHost.Screen.Text);
             // The pop-up's Accept, below the page's own.
@@ -297,6 +303,13 @@ namespace ElroVo.Tests
             WaitForPageModel<DeliveryCheckPageModel>();
             Assert.Equal(new[] { cheddar.Sscc }, check.Filter.CheckFilter.FilteredSSCCs);
             Assert.Same(cheddar, check.FilteredDeliveryCheckList.CheckList.SelectMany(g => g).Single());
+
+            // The quantity panel takes a typed quantity.
+            Tap(check.AdjustQuantityCommand, cheddar);
+            Screen("type " + System.Text.RegularExpressions.Regex.Match(HeadlessHost.Screen.Text, @"\[(\d+)\] Entry """": 3").Groups[1].Value + " 2");
+            Screen("tap Confirm");
+            Assert.True(WaitFor(() => check.DeliveryCheckList.CheckList.Concat(check.DeliveryCheckList.DoneList).Concat(check.DeliveryCheckList.IssuesList)
+                .SelectMany(g => g).Single(l => l.DeliveryLine.Product.SuKey == "200101").DeliveryLine.DeliveredCases == 2), HeadlessHost.Screen.Text);
 
             Screen("tap Complete");
             Assert.True(WaitFor(() => HeadlessHost.Screen.Text.Contains("Continue anyway")), HeadlessHost.Screen.Text);

@@ -280,11 +280,11 @@ namespace Talteto.Shared.Converters
             : value is Talteto.Models.Restaurant.Deliveries.Delivery delivery ? delivery.Group.ToString().Humanize() : value?.ToString().Humanize();
     }
 
-    /// <summary>An order group's title: its single order's id, or its category.</summary>
+    /// <summary>An order group's title: the ids of the orders it lists, e.g. "#5001 + #DO-5004".</summary>
     public class OrderGroupToSingleConverter : OneWayConverter
     {
         public override object Convert(object value, Type targetType, object parameter, CultureInfo culture) =>
-            value is Order order ? (order.OrderHeaders.Count == 1 ? order.Id : order.Category.ToString().Humanize()) : value?.ToString();
+            value is Order order ? string.Join(" + ", order.OrderHeaders.Select(h => "#" + h.HeaderOrderIdKey)) : value?.ToString();
     }
 
     /// <summary>Grey when the line carries no order exception, yellow when it does.</summary>
