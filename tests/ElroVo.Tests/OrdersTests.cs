@@ -217,7 +217,7 @@ namespace ElroVo.Tests
             Assert.True(WaitFor(() => !group.IsOverlayVisible));
 
             // Checked first, then accepted from the same page.
-            OpenCheck("DD-7101", "1002");
+            OpenCheck("DD-7102", "1002");
             Screen("tap Mark all done");
             Screen("tap Complete");
             Screen("tap Back");
@@ -227,8 +227,8 @@ namespace ElroVo.Tests
             // The pop-up's Accept, below the page's own.
             Screen("tap " + System.Text.RegularExpressions.Regex.Matches(HeadlessHost.Screen.Text, @"\[(\d+)\] \(Accept\)").Last().Groups[1].Value);
             var timeline = WaitForPageModel<OrdersDeliveriesPageModel>();
-            Assert.True(WaitFor(() => timeline.DeliveriesHistory.Any(d => d.DeliveryKey == "DD-7101")), HeadlessHost.Screen.Text);
-            Assert.Equal(OrderDeliveryGroup.Delivered, timeline.DeliveriesHistory.Single(d => d.DeliveryKey == "DD-7101").Group);
+            Assert.True(WaitFor(() => timeline.DeliveriesHistory.Any(d => d.DeliveryKey == "DD-7102")), HeadlessHost.Screen.Text);
+            Assert.Equal(OrderDeliveryGroup.Delivered, timeline.DeliveriesHistory.Single(d => d.DeliveryKey == "DD-7102").Group);
         }
 
         [Fact]
