@@ -14,11 +14,13 @@ namespace Talteto.Shared.Commands
     {
         readonly BasePageModel _page;
         readonly AsyncCommand _asyncCommand;
+        readonly Action<Exception> _onException;
 
         public BusyAsyncCommand(BasePageModel page, Func<Task> execute, Func<object, bool> canExecute = null, Action<Exception> onException = null, bool continueOnCapturedContext = false)
         {
             _page = page;
             _asyncCommand = new AsyncCommand(execute, canExecute, onException, continueOnCapturedContext);
+            _onException = onException;
         }
 
         public bool CanExecute(object parameter)
@@ -38,6 +40,10 @@ namespace Talteto.Shared.Commands
 
                 // The command parameter is ignored, because the wrapped command takes none.
                 await ExecuteAsync();
+            }
+            catch (Exception ex) when (_onException != null)
+            {
+                _onException(ex);
             }
             finally
             {
@@ -66,11 +72,13 @@ namespace Talteto.Shared.Commands
     {
         readonly BasePageModel _page;
         AsyncCommand<TParameter> _command;
+        readonly Action<Exception> _onException;
 
         public BusyAsyncCommand(BasePageModel page, Func<TParameter, Task> execute, Func<object, bool> canExecute = null, Action<Exception> onException = null, bool continueOnCapturedContext = false)
         {
             _page = page;
             _command = new AsyncCommand<TParameter>(execute, canExecute, onException, continueOnCapturedContext);
+            _onException = onException;
         }
 
         /// <summary>
@@ -96,6 +104,10 @@ namespace Talteto.Shared.Commands
                 // still set and cleared around it.
                 if (parameter is TParameter trueParameter)
                     await ExecuteAsync(trueParameter);
+            }
+            catch (Exception ex) when (_onException != null)
+            {
+                _onException(ex);
             }
             finally
             {
