@@ -418,7 +418,7 @@ namespace Talteto.Shared.Controls
             {
                 if (newValue != null)
                 {
-                    (bindable as TaltetoQuantitySelector).IncreaseButton.Command = (Command)newValue;
+                    (bindable as TaltetoQuantitySelector).IncreaseButton.Command = (ICommand)newValue;
                 }
             }
         }
@@ -449,7 +449,7 @@ namespace Talteto.Shared.Controls
             {
                 if (newValue != null)
                 {
-                    (bindable as TaltetoQuantitySelector).DecreaseButton.Command = (Command)newValue;
+                    (bindable as TaltetoQuantitySelector).DecreaseButton.Command = (ICommand)newValue;
                 }
             }
         }
