@@ -14,7 +14,7 @@ namespace Talteto.Shared.Extensions
         {
             DateTime utc = DateTime.UtcNow.ToLocalTime();
             TimeSpan span = utc.Subtract(dateTime);
-            return utc.AddMilliseconds(-span.TotalMilliseconds).Humanize(true);
+            return utc.AddMilliseconds(-span.TotalMilliseconds).Humanize(false);
         }
 
         /// <summary>
