@@ -10,7 +10,7 @@ namespace Talteto.Shared.Extensions
         /// </summary>
         public static string GetTripStopTaskState(this TripStop stop, string taskKey)
         {
-            var stopTask = stop?.TrxStopTasks.FirstOrDefault(x => x.TrxCfgTaskKey == taskKey);
+            var stopTask = stop?.TrxStopTasks?.FirstOrDefault(x => x.TrxCfgTaskKey == taskKey);
             var response = stopTask?.Response;
 
             if (response == null || response.StateKey == null)
