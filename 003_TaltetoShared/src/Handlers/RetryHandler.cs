@@ -25,8 +25,8 @@ namespace Talteto.Shared.Handlers
         }
 
         /// <summary>
-        /// Returns the first success. Otherwise it returns the last failing response, or null if
-        /// every attempt threw.
+        /// Returns the first success. Otherwise it returns the last failing response, or rethrows
+        /// the last exception if every attempt threw.
         /// </summary>
         protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
@@ -45,9 +45,17 @@ namespace Talteto.Shared.Handlers
                 // do nothing and try again if possible
                 catch (Exception ex)
                 {
-                    // Every exception, including cancellation, is reported and the loop moves on
-                    // to the next attempt.
+                    // Cancellation is rethrown at once; other exceptions are reported and the loop
+                    // moves on to the next attempt.
+                    if (cancellationToken.IsCancellationRequested)
+                    {
+                        throw;
+                    }
                     _errorReportingService.ReportError(ex);
+                    if (response == null && tryCount == MaxRetries - 1)
+                    {
+                        throw;
+                    }
                 }
             }
 
