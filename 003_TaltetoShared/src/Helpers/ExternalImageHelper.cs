@@ -123,6 +123,12 @@ namespace Talteto.Shared.Helpers
                     // We just created a new file, so we need to make a new fileInfo
                     fileInfo = new FileInfo(imageCompressionService.CompressImage(filePath, compressionQuality));
                 }
+
+                // Put the compressed result at the original path so callers receive it.
+                if (!string.Equals(fileInfo.FullName, Path.GetFullPath(filePath)))
+                {
+                    File.Copy(fileInfo.FullName, filePath, true);
+                }
             }
             catch (Exception)
             {
