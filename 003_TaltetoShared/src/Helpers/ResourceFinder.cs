@@ -46,7 +46,7 @@ namespace Talteto.Shared.Helpers
 
             if (Application.Current.Resources.ContainsKey(resourceName))
             {
-                return Application.Current.Resources.FirstOrDefault(x => x.Key == resourceName);
+                return Application.Current.Resources.FirstOrDefault(x => x.Key == resourceName).Value;
             }
 
             //Interate the other merged dictionaries
@@ -54,7 +54,7 @@ namespace Talteto.Shared.Helpers
             {
                 if (dict.ContainsKey(resourceName))
                 {
-                    return dict.FirstOrDefault(x => x.Key == resourceName);
+                    return dict.FirstOrDefault(x => x.Key == resourceName).Value;
                 }
             }
 
