@@ -56,7 +56,7 @@ namespace Talteto.Shared.Mappings
             // Runs of two or more space characters collapse to one, so "Fresh  basil   500g"
             // becomes "Fresh basil 500g". Tabs and single leading or trailing spaces are kept.
             var regex = new Regex("[ ]{2,}", options);
-            productNew.LongDescr = regex.Replace(titelString, " ");
+            productNew.LongDescr = titelString == null ? null : regex.Replace(titelString, " ");
 
             return productNew;
         }
