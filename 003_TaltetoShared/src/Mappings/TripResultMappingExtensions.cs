@@ -243,7 +243,8 @@ namespace Talteto.Shared.Mappings
             else if (taskKey == "TRIP.SIGNOFF")
             {
                 // Every recorded signature is copied. An empty list gives an empty collection.
-                trxTripTaskResponse.TrxSignatures = new ObservableCollection<Backend.TrxSignature>(
+                if (resp.TrxSignatures != null)
+                    trxTripTaskResponse.TrxSignatures = new ObservableCollection<Backend.TrxSignature>(
                                                                                            resp.TrxSignatures.Select(sign => new Backend.TrxSignature
                                                                                                                              {
                                                                                                                                  SignedBy = sign.SignedBy,
