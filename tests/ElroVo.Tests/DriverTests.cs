@@ -110,10 +110,15 @@ namespace ElroVo.Tests
 
             var delay = Delay(100102, "S-1001-2", 15);
             R<ILocalOperationsService>().AddLocalDelay(delay, true);
+            var uuid = delay.DistTripStopIdWithDelayEvent.DelayEvent.DelayRefUuid;
+            // Raised from 15 to 20 minutes, the stop's arrival moves by the 5 minutes between.
+            DateTime? Arrival() => R<ILocalOperationsService>().GetLocalDelays().Single(s => s.DelayEvents.Any(e => e.DelayRefUuid == uuid)).RevisedPlannedArrivDate;
+            var before = Arrival().Value;
+            R<ILocalOperationsService>().UpdateLocalDelay(uuid.Value, 20);
+            Assert.Equal(before.AddMinutes(5), Arrival());
             Assert.True(R<IDelayService>().CreateTripDelayEvent(delay));
             Synced(R<ISyncService>().SyncQueue.Last());
 
-            var uuid = delay.DistTripStopIdWithDelayEvent.DelayEvent.DelayRefUuid;
             var onServer = Run(() => R<IDelayService>().GetTripDelayEvents("T-1001")).SelectMany(s => s.DistTripStop.DelayEvents).Single(e => e.DelayRefUuid == uuid);
             Assert.Equal(15, onServer.DelayMinutes);
             Assert.Equal("Traffic jam", onServer.DelayReason.LongDescr);

@@ -1985,7 +1985,7 @@ namespace Talteto.Shared.Services.Driver
 
                     if(item.RevisedPlannedArrivDate != null)
                     {
-                        item.RevisedPlannedArrivDate = item.RevisedPlannedArrivDate.Value.AddMinutes((delay.DelayMinutes == null ? -(old==null? 0 : old.Value) : delay.DelayMinutes).GetValueOrDefault());
+                        item.RevisedPlannedArrivDate = item.RevisedPlannedArrivDate.Value.AddMinutes(minutes - old.GetValueOrDefault());
                     }
                 }
             }
