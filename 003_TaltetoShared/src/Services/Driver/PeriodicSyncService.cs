@@ -105,7 +105,10 @@ namespace Talteto.Shared.Services.Driver
                 // at once lets the item survive an app restart.
                 ValidateAndUpdateCache(activity);
 
-                SyncQueue.Add(activity);
+                lock (_syncQueueLock)
+                {
+                    SyncQueue.Add(activity);
+                }
                 SaveSyncQueue();
 
                 // Each add cancels the previous pending delay, so only the last add within 500 ms
@@ -183,12 +186,18 @@ namespace Talteto.Shared.Services.Driver
             // Success items and items with 10 or more attempts are left out, and the rest are
             // sorted by NextRetryAttempt so the earliest due goes first. Items that reached 10
             // stay queued but are sent again only after ResetRetryAttempts.
-            return SyncQueue.Where(item => item.SyncActivityState != SyncActivityState.Success && item.RetryAttempts < 10).OrderBy(item => item.NextRetryAttempt);
+            lock (_syncQueueLock)
+            {
+                return SyncQueue.Where(item => item.SyncActivityState != SyncActivityState.Success && item.RetryAttempts < 10).OrderBy(item => item.NextRetryAttempt).ToList();
+            }
         }
 
         private bool HaveItemsToSent()
         {
-            return SyncQueue.Any(item => item.SyncActivityState != SyncActivityState.Success && item.RetryAttempts < 10);
+            lock (_syncQueueLock)
+            {
+                return SyncQueue.Any(item => item.SyncActivityState != SyncActivityState.Success && item.RetryAttempts < 10);
+            }
         }
 
         private async Task ProcessSyncItem(SyncActivity activity)
@@ -221,7 +230,11 @@ namespace Talteto.Shared.Services.Driver
                 // While offline or signed out the item is left as it is and no attempt is counted.
                 if (_connectivityService.IsConnected && Settings.AuthToken != null && Settings.ContextToken != null)
                 {
-                    var dependencyItemsPending = SyncQueue.Any(x => x.SyncActivityState != SyncActivityState.Success);
+                    var dependencyItemsPending = false;
+                    lock (_syncQueueLock)
+                    {
+                        dependencyItemsPending = SyncQueue.Any(x => x.SyncActivityState != SyncActivityState.Success);
+                    }
 
                     //Avoid processing the item if it is already being processed
                     if (dependencyItemsPending && activity?.SyncItem != null && activity.SyncActivityState != SyncActivityState.InProgress)
