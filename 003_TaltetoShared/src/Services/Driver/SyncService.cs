@@ -98,7 +98,7 @@ namespace Talteto.Shared.Services.Driver
                 // Past-due retries are clamped to zero, because Task.Delay rejects negative spans.
                 var timespan = nextRetry.NextRetryAttempt - DateTime.Now;
                 Task.Delay(timespan <= TimeSpan.Zero ? new TimeSpan(0) : timespan)
-                    .ContinueWith(async (t, o) => { BackOffRetry(nextRetry); }, RetryCancelToken).ConfigureAwait(false);
+                    .ContinueWith(async (t, o) => { BackOffRetry(nextRetry); }, null, RetryCancelToken.Token).ConfigureAwait(false);
             }
         }
 
