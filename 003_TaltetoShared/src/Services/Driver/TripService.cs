@@ -226,7 +226,7 @@ namespace Talteto.Shared.Services.Driver
             // StreetCity.
             SyncActivity syncActivity = new SyncActivity()
             {
-                TaskName = string.Format(_translationService.GetTranslationForKey("activitiessync.posttriptask.posttriptaskid.label", Settings.CurrentCulture), tripStop.DistTripStop?.DistBusp?.DistBuspKey) + " " + tripStop.DistTripStop.DistBusp.Address.StreetCity,
+                TaskName = string.Format(_translationService.GetTranslationForKey("activitiessync.posttriptask.posttriptaskid.label", Settings.CurrentCulture), tripStop.DistTripStop?.DistBusp?.DistBuspKey) + " " + tripStop.DistTripStop?.DistBusp?.Address?.StreetCity,
                 SyncItem = tripStopResult,
                 SyncingDate = DateTime.Now
             };
