@@ -165,9 +165,9 @@ namespace Talteto.Shared.Services
         /// <returns></returns>
         public async Task<IEnumerable<BusinessEvent>> GetBusinessEvents(DateTime startDate, DateTime endDate, bool force = false)
         {
-            // The tag depends only on ClocKey, so a cached list is returned for any startDate and
-            // endDate.
-            string eventsTag = $"events-{_contextService.ClocKey}";
+            // The tag depends on ClocKey and the requested date range, so each range is cached
+            // separately.
+            string eventsTag = $"events-{_contextService.ClocKey}-{startDate:yyyyMMdd}-{endDate:yyyyMMdd}";
             // The cache is used when not forced, or when forced while offline. A forced refresh
             // without a connection therefore still falls back to cached data.
             if ((Barrel.Current.Exists(eventsTag) && !force) ||
@@ -190,9 +190,10 @@ namespace Talteto.Shared.Services
                 if (_connectivityService.IsConnected == true)
                 {
                     var eventDates = await GetBusinessEventsFromRemote(startDate, endDate);
-                    // Whatever the remote call returns is cached for one day, including the empty
-                    // list it returns after an error.
-                    Barrel.Current.Add(eventsTag, eventDates, TimeSpan.FromDays(1));
+                    // A non-empty result is cached for one day. An empty or null result, which is
+                    // also what an error yields, is not cached.
+                    if (eventDates != null && eventDates.Any())
+                        Barrel.Current.Add(eventsTag, eventDates, TimeSpan.FromDays(1));
                     return eventDates;
                 }
             }
