@@ -171,7 +171,7 @@ namespace Talteto.Shared.Services
                             { "Method", "MarkAllMessagesAsRead"}
                         });
                 }
-                return true;
+                return false;
             }
             catch (Exception ex)
             {
