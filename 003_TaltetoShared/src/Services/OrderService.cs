@@ -132,7 +132,7 @@ namespace Talteto.Shared.Services
                 var response =
                     await _weblogService.ConnectOrdView_GetListOrdViewAsync("ACTUAL".ToUpperInvariant());
 
-                if (deliveries != null && response != null && response.Result.Delis.Any())
+                if (deliveries != null && response?.Result?.Delis != null && response.Result.Delis.Any())
                     foreach (var delivery in response.Result.Delis)
                         deliveries.Add(delivery.ToOrder());
             }
@@ -150,7 +150,7 @@ namespace Talteto.Shared.Services
                 var response =
                     await _weblogService.ConnectOrdView_GetListOrdViewAsync("HISTORY".ToUpperInvariant());
 
-                if (deliveries != null && response != null && response.Result.Delis.Any())
+                if (deliveries != null && response?.Result?.Delis != null && response.Result.Delis.Any())
                     foreach (var delivery in response.Result.Delis)
                         deliveries.Add(delivery.ToOrder());
             }
