@@ -27,6 +27,7 @@ namespace Talteto.Shared.Services
         /// </summary>
         private DateTime _nextRefreshTime;
         private IEnumerable<Product> _products = new List<Product>();
+        private string _productsContextKey;
 
         public ProductService(WeblogClient weblogClient, IErrorReportingService errorReportingService, IConnectivityService connectivityService, IContextService contextService, IAnalyticsService analyticsService)
         {
@@ -74,11 +75,13 @@ namespace Talteto.Shared.Services
 
         public async Task<Product> GetProductBySuKey(string suKey)
         {
-            // Filled once. An empty result leaves it empty, so the next call retries. Later cache
+            // Filled once per context key. An empty result leaves it empty, so the next call retries. Later cache
             // refreshes do not update it.
-            if (!this._products.Any())
+            var contextKey = $"{_contextService.ClocKey}";
+            if (!this._products.Any() || this._productsContextKey != contextKey)
             {
                 this._products = await this.GetAllProducts();
+                this._productsContextKey = contextKey;
             }
 
             return this._products.FirstOrDefault(product => product.SuKey == suKey);
