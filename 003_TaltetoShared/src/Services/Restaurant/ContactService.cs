@@ -25,7 +25,7 @@ namespace Talteto.Shared.Services.Restaurant
 
         /// <summary>
         /// There is no expiry check here. Any stored entry is returned, and a remote fetch happens
-        /// only when no entry exists. Fetched data is kept for 90 days.
+        /// only when no entry exists or a refresh is forced while online. Fetched data is kept for 90 days.
         /// </summary>
         public async Task<IEnumerable<TaltetoLocation>> GetContactInformation(bool force = false)
         {
@@ -36,7 +36,7 @@ namespace Talteto.Shared.Services.Restaurant
                 return Barrel.Current.Get<IEnumerable<TaltetoLocation>>(key: cacheTag);
             }
 
-            if (!Barrel.Current.Exists(key: cacheTag) && _connectivityService.IsConnected)
+            if ((!Barrel.Current.Exists(key: cacheTag) || force) && _connectivityService.IsConnected)
             {
                 var remoteData = await GetContactInformationFromRemote();
 
