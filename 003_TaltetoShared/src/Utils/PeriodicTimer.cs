@@ -69,9 +69,14 @@ namespace Talteto.Shared.Utils
             catch (OperationCanceledException)
             {
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                throw e;
+                // A failed callback ends the loop, so the timer no longer counts as working
+                // unless a Stop has already handed the state to a newer run.
+                if (!token.IsCancellationRequested)
+                    SafeChangeWorkingState(false);
+
+                throw;
             }
         }
 
