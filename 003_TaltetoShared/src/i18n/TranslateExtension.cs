@@ -46,7 +46,7 @@ namespace Talteto.Shared.i18n
                 return string.Empty;
 
             // Keys are looked up in lower case, so "Save" and "SAVE" find the same entry.
-            string translation = _translationService.GetTranslationForKey(Text.ToLowerInvariant(), ci.Name);
+            string translation = _translationService.GetTranslationForKey(Text.ToLowerInvariant(), ci?.Name ?? string.Empty);
 
             // When no translation exists, the key text itself is shown.
             if (translation == null || string.IsNullOrEmpty(translation))
