@@ -269,16 +269,15 @@ namespace ElroVo.Controls
                     y = 0;
                     break;
                 case GestureStatus.Running:
-                    // Sums each update's running total, so the threshold applies to that sum
-                    // rather than the final offset.
-                    x += e.TotalX;
-                    y += e.TotalY;
+                    // Each update carries the total offset, so the latest one is kept.
+                    x = e.TotalX;
+                    y = e.TotalY;
                     break;
                 case GestureStatus.Completed:
                     var xAbs = Math.Abs(x);
                     var yAbs = Math.Abs(y);
                     // Positive Y is downward. A swipe counts only when it is mostly vertical and
-                    // the sum is more than 20 down.
+                    // the offset is more than 20 down.
                     if (xAbs <= yAbs && y > 20)
                     {
                         ToggleTaskMenu();
