@@ -204,6 +204,7 @@ namespace ElroVo.Tests
             AppSession.Screen("tap NEXT");                           // a guest involved: the emergency call step
             AppSession.Screen("tap +31 30 1234599");
             Assert.Contains("[dial] +31 30 1234599", HeadlessHost.Screen.Transcript);
+            AppSession.Screen("tap checkbox");                       // the emergency was called
             AppSession.Screen("tap BACK");
             var before = Listed(list).Select(c => c.ClaimId).ToList();
             AppSession.Tap(service.SecondaryCommand);
@@ -214,6 +215,12 @@ namespace ElroVo.Tests
             Assert.Equal("kitchen@lorrevex.test", Spec(draft, "EMAIL"));
             Assert.Equal("True", Spec(draft, "GUESTINVOLVED"));
             Assert.Equal("Chef Anna", Spec(draft, "CONTACTNAME"));
+            Assert.Equal("True", Spec(draft, "GUESTEMERGENCY"));
+
+            // Reopened, the ticked box stays ticked.
+            var edit = OpenDraft(list, draft.ClaimId);
+            AppSession.Screen("tap NEXT");
+            Assert.Equal(true, edit.GetFieldByKey("GUESTEMERGENCY").Value);
         }
 
         [Fact]

@@ -50,11 +50,9 @@ namespace ElroVo.Controls.Cells.Claims
 
         private static void OnValidationMessagePropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            // A null message is not forwarded, so the checkbox keeps the last message it was
-            // given.
-            if (newValue != null)
-                if (newValue is string _value)
-                   (bindable as GuestCallClaimFieldViewCell).CheckBox.ValidationMessage = _value;
+            // A null message is forwarded as well, so a cleared message clears the checkbox.
+            if (newValue == null || newValue is string)
+                   (bindable as GuestCallClaimFieldViewCell).CheckBox.ValidationMessage = newValue as string;
         }
 
         private static void OnValuePropertyChanged(BindableObject bindable, object oldValue, object newValue)
@@ -76,13 +74,12 @@ namespace ElroVo.Controls.Cells.Claims
 
         #region Event Handlers
         /// <summary>
-        /// Value is toggled rather than read from the event, so it matches the checkbox only while
-        /// both start equal. A bound Value change also re-sets IsChecked, which is a no-op once
-        /// they already agree.
+        /// Value is read from the checkbox state, so it stays in step with the checkbox. A bound
+        /// Value change also re-sets IsChecked, which is a no-op once they already agree.
         /// </summary>
         public void Handle_Tapped(object sender, CheckedEventArgs e)
         {
-            Value = !Value;
+            Value = CheckBox.IsChecked;
         }
 
         #endregion
