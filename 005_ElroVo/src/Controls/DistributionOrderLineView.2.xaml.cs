@@ -23,14 +23,14 @@ namespace ElroVo.Controls
             // against this view.
             BindingContext = this;
 
-            // Resources are assigned only after the layout is built, so lookups during building
-            // fall through to the application dictionary.
-            InitializeComponent();
-
+            // Resources are assigned before the layout is built, so lookups during building
+            // find the control's own entries first.
             Resources = new ResourceDictionary
             {
                 {"NegateBooleanConverter", new InvertedBoolConverter()}
             };
+
+            InitializeComponent();
         }
 
         void InitializeComponent()
@@ -193,7 +193,7 @@ namespace ElroVo.Controls
             quantitySelector.SetValue(TaltetoQuantitySelector.AllowManualEntryProperty, true);
             quantitySelector.SetBinding(TaltetoQuantitySelector.LinkedItemIdProperty, ".");
             quantitySelector.SetBinding(TaltetoQuantitySelector.ManualQuantityCommandProperty, new Binding("ManualChangeCommand", source: this));
-            quantitySelector.SetBinding(TaltetoQuantitySelector.UnitTypeProperty, "Product.SuUomKey");
+            quantitySelector.SetBinding(TaltetoQuantitySelector.UnitTypeProperty, "Product.SuUOMKey");
             quantitySelector.SetBinding(TaltetoQuantitySelector.IsEnabledProperty, new Binding("IsSaving", converter: negateConverter));
             quantitySelector.SetBinding(TaltetoQuantitySelector.ValueProperty, "RevisedAmount");
             quantitySelector.SetBinding(TaltetoQuantitySelector.IncreaseCommandProperty, new Binding("AddQuantityCommand", source: this));
