@@ -144,10 +144,10 @@ namespace ElroVo.Controls
             _onTextChanged = Observable.FromEventPattern<TextChangedEventArgs>(
                     handler => EntryField.TextChanged += handler,
                     handler => EntryField.TextChanged -= handler)
-                .ThrottleFirst(TimeSpan.FromMilliseconds(100), null)
+                .Throttle(TimeSpan.FromMilliseconds(100))
                 .Subscribe(pattern =>
                 {
-                    OnTextChanged(pattern.EventArgs?.NewTextValue);
+                    Device.BeginInvokeOnMainThread(() => OnTextChanged(pattern.EventArgs?.NewTextValue));
                 });
         }
 
