@@ -12,7 +12,7 @@ namespace ElroVo.Controls
     {
         public static BindableProperty SelectCommandProperty = BindableProperty.Create(
           propertyName: "SelectCommand",
-          returnType: typeof(Command),
+          returnType: typeof(ICommand),
           declaringType: typeof(TaltetoRoundSelector),
           defaultValue: null,
           propertyChanged: (bindable, oldVal, newval) =>
@@ -25,7 +25,7 @@ namespace ElroVo.Controls
 
         public ICommand SelectCommand
         {
-            get { return (Command)GetValue(SelectCommandProperty); }
+            get { return (ICommand)GetValue(SelectCommandProperty); }
             set
             {
                 if (object.Equals(this.SelectCommand, value)) return;
