@@ -731,6 +731,7 @@ namespace ElroVo.PageModels
                 }
                 catch (Exception e)
                 {
+                    _isOpening = false;
                     _errorReportingService.ReportError(e);
                 }
             });
@@ -768,6 +769,7 @@ namespace ElroVo.PageModels
                 }
                 catch (Exception e)
                 {
+                    _isOpening = false;
                     _errorReportingService.ReportError(e);
                 }
             });
