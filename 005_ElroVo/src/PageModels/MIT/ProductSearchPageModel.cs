@@ -8,6 +8,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Reactive.Linq;
+using System.Threading;
 using System.Windows.Input;
 
 namespace ElroVo.PageModels.MIT
@@ -136,6 +137,7 @@ namespace ElroVo.PageModels.MIT
 				)
 				.Where(pattern => pattern.EventArgs.PropertyName == nameof(SearchText))
 				.Throttle(TimeSpan.FromMilliseconds(300))
+				.ObserveOn(SynchronizationContext.Current)
 				.Subscribe(arg => ApplyFilter(SearchText));
 		}
 
