@@ -656,6 +656,10 @@ namespace ElroVo.PageModels.Restaurant
                     }
                 }
             }
+            catch (Exception ex)
+            {
+                _errorReportingService.ReportError(ex);
+            }
             finally
             {
                 // The loading indicator is cleared even if a step above throws.
