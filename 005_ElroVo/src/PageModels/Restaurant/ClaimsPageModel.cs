@@ -460,6 +460,8 @@ namespace ElroVo.PageModels.Restaurant
 							HasCachedData = false;
 							RaisePropertyChanged(nameof(HasCachedData));
 						}
+
+						Repopulate();
 					}
 				}
 			}
