@@ -101,8 +101,8 @@ namespace ElroVo.PageModels.Restaurant
 
                 var serviceClaimCharacter = _customClaimCharacters
                     .FirstOrDefault(y => y.CharacterKey.ToLowerInvariant() == "serviceclaim");
-                // With no matching character the command does nothing.
-                if (serviceClaimCharacter != null)
+                // With no matching character, or one without claim types, the command does nothing.
+                if (serviceClaimCharacter != null && serviceClaimCharacter.ClaimTypes.Any())
                 {
                     // A service claim carries the first claim type and its id. A product claim
                     // carries the whole character instead.
