@@ -456,7 +456,7 @@ namespace ElroVo.PageModels.Restaurant
                 decimal aux4 = Math.Ceiling(aux3 ?? 1);
                 decimal? aux5 = this.Product.OrdLayerQty;
                 decimal? aux6 = aux5 * aux4;
-                int result = (int)aux6;
+                int result = (int)(aux6 ?? 0);
 
                 // Input of 0, or a negative amount above minus one step, rounds to 0. For example,
                 // -5 with a step of 6 gives 0, so one step is offered instead.
