@@ -160,8 +160,8 @@ namespace ElroVo.PageModels.Restaurant
 
 				_products.ReplaceRange(products.OrderBy(x => x.SuKey));
 
-				// Shows every addable product. The current search text is applied only by Filter.
-				Products = new ObservableRangeCollection<Product>(products.Where(x => x.CustOrdAddSw == true));
+				// Shows the addable products that match the current search text.
+				Filter();
 
 				RaisePropertyChanged(nameof(HasData));
 
