@@ -162,8 +162,10 @@ namespace ElroVo.PageModels.Restaurant
 			if (initData is CustomerOrderLineFilterViewModel model)
 			{
 				// The lists are copied so toggles leave the caller's filter alone until Search.
-				// TempZones is not copied, so zone toggles and resets change the same objects the
-				// caller holds, even after Back.
+				// TempZones is not copied; the caller's zone flags are recorded here and restored
+				// on Back.
+				var zoneStates = model.TempZones?.Select(z => new { Zone = z, z.IsActive }).ToList();
+				_restoreTempZones = () => zoneStates?.ForEach(s => s.Zone.IsActive = s.IsActive);
 				Filter = new CustomerOrderLineFilterViewModel
 				         {
 					         SortField = model.SortField,
@@ -339,6 +341,7 @@ namespace ElroVo.PageModels.Restaurant
 
 		protected override async Task Back(object data)
 		{
+			_restoreTempZones?.Invoke();
 			await PopPageModel(null, true);
 		}
 		
@@ -346,6 +349,7 @@ namespace ElroVo.PageModels.Restaurant
 		private ICommand _toggleMaterialGroupCommand;
 		private ICommand _toggleQuantityCommand;
 		private ICommand _searchCommand;
+		private System.Action _restoreTempZones;
 		private int _filterCount;
 		/// <summary>
 		/// A default instance keeps Filter non-null before Init runs.
