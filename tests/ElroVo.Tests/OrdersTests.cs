@@ -165,6 +165,20 @@ namespace ElroVo.Tests
         }
 
         [Fact]
+        public void J11_a_step_whose_wait_a_typed_quantity_cancels_leaves_back_free()
+        {
+            var order = OpenCustomerOrder("1002");
+            var start = CustomerLine(order, "100102").OriginalQuantity;
+            HeadlessHost.Run(() =>
+            {
+                order.AddQuantityCommand.Execute(CustomerLine(order, "100102"));
+                order.ManualChangeCommand.Execute(Tuple.Create(start, (object)CustomerLine(order, "100102")));
+            });
+            Tap(order.BackCommand);
+            WaitForPageModel<OrderHeaderPageModel>();
+        }
+
+        [Fact]
         public void J11_confirming_is_refused_without_the_confirm_permission()
         {
             var order = OpenCustomerOrder("1002");

@@ -842,7 +842,7 @@ namespace ElroVo.PageModels.Restaurant
 
                         await AddOrUpdateQuantity(orderLineToChange);
                     }
-                    else if (quantityChangeType == QuantityChangeType.Remove && orderLineToChange.CanAdd)
+                    else if (quantityChangeType == QuantityChangeType.Remove && orderLineToChange.CanCut)
                     {
                         // A step that would fall below the minimum (0 when unset) drops the line
                         // to zero instead. For example, minimum 12 with Factor 6 at 12 goes to 0,
@@ -961,6 +961,10 @@ namespace ElroVo.PageModels.Restaurant
             }
             catch
             {
+                if (obj.Cts.IsCancellationRequested)
+                {
+                    _delayIsTriggered = false;
+                }
             }
         }
 
@@ -1618,7 +1622,7 @@ namespace ElroVo.PageModels.Restaurant
                 // 14/6 = 2.33, ceiling 3, suggested 18.
                 decimal ceiling = Math.Ceiling((decimal)item1 / SelectedItem.Factor ?? 1);
                 var someConstant = (ceiling * SelectedItem.Factor);
-                t = (int)someConstant;
+                t = (int)(someConstant ?? 0);
                 // A rounded result of 0, e.g. -3 with Factor 6 giving ceiling 0, falls back to one
                 // multiple.
                 RoundedQty = t != 0 ? t : SelectedItem.Factor.GetValueOrDefault();
