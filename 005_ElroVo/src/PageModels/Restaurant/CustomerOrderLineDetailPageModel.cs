@@ -516,7 +516,7 @@ namespace ElroVo.PageModels.Restaurant
                 Interlocked.Exchange(ref _cts, new CancellationTokenSource()).Cancel();
                 // Debounce: every tap cancels the previous 2-second wait and starts a new one, so
                 // only the last tap in a burst saves. A cancelled wait throws
-                // TaskCanceledException, which the empty catch swallows, and OnlyOnRanToCompletion
+                // TaskCanceledException, which the cancellation catch swallows, and OnlyOnRanToCompletion
                 // keeps its continuation from running.
                 await Task.Delay(TimeSpan.FromMilliseconds(2000), _cts.Token)
                   .ContinueWith(async (t) =>
@@ -524,11 +524,15 @@ namespace ElroVo.PageModels.Restaurant
                       _delayIsTriggered = false;
                       await SaveQuantity();
                   }, CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion,
-                  TaskScheduler.FromCurrentSynchronizationContext()).ConfigureAwait(false);
+                  TaskScheduler.FromCurrentSynchronizationContext()).Unwrap().ConfigureAwait(false);
             }
-            catch
+            catch (OperationCanceledException)
             {
 
+            }
+            catch (Exception ex)
+            {
+                _errorReportingService.ReportError(ex);
             }
         }
 
@@ -537,16 +541,17 @@ namespace ElroVo.PageModels.Restaurant
         /// </summary>
         public async Task SaveQuantity()
         {
+            // A save requested while another is in flight is dropped.
+            if (IsChangingQuantity)
+            {
+                return;
+            }
             try
             {
-                // A save requested while another is in flight is dropped.
-                if (IsChangingQuantity)
-                {
-                    return;
-                }
                 // Nothing is sent when the quantity is unchanged or the line does not allow
                 // changes.
-                if (NewQuantity != OrderLine.QuantityToOrder && !IsChangingQuantity && OrderLine.CanChangeQuantity)
+                if (NewQuantity != OrderLine.QuantityToOrder && !IsChangingQuantity && OrderLine.CanChangeQuantity
+                    && OrderLine.HeaderVersion != null && OrderLine.Version != null)
                 {
                     IsChangingQuantity = true;
 
@@ -659,9 +664,8 @@ namespace ElroVo.PageModels.Restaurant
             if (OrderLine != null)
             {
                 // Rounds up to the next multiple of Factor. Example: 14 with Factor 6 gives 14/6 =
-                // 2.33, ceiling 3, so 18. The ?? applies to the division result, not to Factor
-                // alone.
-                int wholeNumber = (int)(Math.Ceiling(item1 / (decimal?)OrderLine.Factor ?? 1) * (decimal?)OrderLine.Factor);
+                // 2.33, ceiling 3, so 18. A null Factor counts as 1.
+                int wholeNumber = (int)(Math.Ceiling(item1 / (decimal)(OrderLine.Factor ?? 1)) * (OrderLine.Factor ?? 1));
 
                 // Only a non-positive entry can round to zero. For example, -3 with Factor 6 gives
                 // 0, and then one multiple (6) is suggested.
