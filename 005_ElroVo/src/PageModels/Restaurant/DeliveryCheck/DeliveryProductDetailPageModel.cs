@@ -239,7 +239,7 @@ namespace ElroVo.PageModels.Restaurant.DeliveryCheck
             {
                 // Nothing is sent unless the count differs from the loaded one. IsSavingQuantity
                 // is set only when a call is made, and the finally block always clears it.
-                if (NewQuantity != (int) DeliveryLine.DeliveredCases.Value)
+                if (NewQuantity != (int) DeliveryLine.DeliveredCases.GetValueOrDefault())
                 {
                     IsSavingQuantity = true;
                     
