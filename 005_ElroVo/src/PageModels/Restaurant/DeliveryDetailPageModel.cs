@@ -794,7 +794,7 @@ namespace ElroVo.PageModels.Restaurant
                 {
                     // The service is called only when the quantity differs from the delivered
                     // cases. An unchanged value simply closes the overlay in the finally block.
-                    if (NewQuantity != (int)DeliveryToChange.DeliveredCases.Value)
+                    if (NewQuantity != (int)DeliveryToChange.DeliveredCases.GetValueOrDefault())
                     {
                         ShowIsBusyOverlay(GetTranslationForKey("generic.info.saving.label"));
 
