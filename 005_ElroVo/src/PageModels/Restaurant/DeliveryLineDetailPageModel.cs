@@ -202,7 +202,7 @@ namespace ElroVo.PageModels.Restaurant
             {
                 // When the count equals the stored value, no request is sent, and the finally
                 // block still clears the saving flag.
-                if (NewQuantity != (int)DeliveryLine.DeliveredCases.Value)
+                if (NewQuantity != (int)DeliveryLine.DeliveredCases.GetValueOrDefault())
                 {
                     IsSavingQuantity = true;
                     // A DeliveryLineId that does not parse as an integer is sent as -1.
