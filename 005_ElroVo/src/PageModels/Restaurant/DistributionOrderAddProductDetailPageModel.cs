@@ -463,7 +463,7 @@ namespace ElroVo.PageModels.Restaurant
         /// </summary>
         private void ManualChangeQuantity(int item1, object item2)
         {
-            if (item1 >= 0 && (Product.QtyRuleSet.Factor == 1 || item1 % Product.QtyRuleSet.Factor == 0 || Product.QtyRuleSet.Factor == 1))
+            if (item1 >= 0 && (Product.QtyRuleSet.Factor == 1 || item1 % Product.QtyRuleSet.Factor == 0 || Product.QtyRuleSet.Factor == null))
             {
                 QuantityToAdd = item1;
                 RaisePropertyChanged(nameof(Increasable));
@@ -511,7 +511,7 @@ namespace ElroVo.PageModels.Restaurant
                 // so 12. For -3 with factor 6 the result is 0, which the next line replaces by one
                 // factor.
                 var rounded = (int)(Math.Ceiling(item1 / (decimal?)Product.QtyRuleSet.Factor ?? decimal.One) *
-                                    (decimal?)Product.QtyRuleSet.Factor);
+                                    (Product.QtyRuleSet.Factor ?? 1));
                 RoundedQty = rounded != 0 ? rounded : Product.QtyRuleSet.Factor ?? 0;
                 MultiplesQty = string.Format("{0}", Product.QtyRuleSet.Factor);
                 SuggestedQty = string.Format("{0}", RoundedQty);
