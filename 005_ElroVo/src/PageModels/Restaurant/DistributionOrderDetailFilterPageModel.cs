@@ -21,6 +21,8 @@ namespace ElroVo.PageModels.Restaurant
 
         DistributionOrderLineFilterViewModel _filter = new DistributionOrderLineFilterViewModel();
 
+        List<KeyValuePair<TemperatureZoneViewModel, bool>> _initialZoneStates;
+
         public DistributionOrderLineFilterViewModel Filter
         {
             get => _filter;
@@ -134,6 +136,9 @@ namespace ElroVo.PageModels.Restaurant
             base.Init(initData);
             if (initData is DistributionOrderLineFilterViewModel viewModelFilter)
             {
+                // The zones are shared with the caller, so their states are kept for Back to restore.
+                _initialZoneStates = viewModelFilter.TempZones?.Select(z => new KeyValuePair<TemperatureZoneViewModel, bool>(z, z.IsActive)).ToList();
+
                 // The group and line lists are new lists, so toggles here leave the caller's lists
                 // untouched until Search returns this filter.
                 Filter = new DistributionOrderLineFilterViewModel
@@ -288,6 +293,13 @@ namespace ElroVo.PageModels.Restaurant
 
         protected override async Task Back(object data)
         {
+            if (_initialZoneStates != null)
+            {
+                foreach (var state in _initialZoneStates)
+                {
+                    state.Key.IsActive = state.Value;
+                }
+            }
             await PopPageModel(null, true);
         }
     }
