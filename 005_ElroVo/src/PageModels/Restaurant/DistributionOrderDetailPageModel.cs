@@ -1138,7 +1138,13 @@ namespace ElroVo.PageModels.Restaurant
                     await SaveQuantity(obj);
                 }, CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext()).ConfigureAwait(false);
             }
-            catch { }
+            catch
+            {
+                if (obj.Cts.IsCancellationRequested)
+                {
+                    _delayIsTriggered = false;
+                }
+            }
         }
 
         private async Task ChangeQuantity(DistributionOrderLineViewModel orderLineToChange, Talteto.Models.Enums.QuantityChangeType quantityChangeType)
@@ -1186,15 +1192,15 @@ namespace ElroVo.PageModels.Restaurant
 
         public async Task SaveQuantity(DistributionOrderLineViewModel obj)
         {
+            // Only one save per line at a time. A second request while one is running is
+            // dropped.
+            if (obj.IsSaving)
+            {
+                return;
+            }
+
             try
             {
-                // Only one save per line at a time. A second request while one is running is
-                // dropped.
-                if (obj.IsSaving)
-                {
-                    return;
-                }
-
                 obj.ShowOverlay = false;
                 obj.IsSaving = true;
                 // Cancels any debounced save still pending for this line, so it cannot fire again
