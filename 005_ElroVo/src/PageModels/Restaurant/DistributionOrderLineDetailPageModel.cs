@@ -23,6 +23,7 @@ namespace ElroVo.PageModels.Restaurant
         private readonly IBusinessChangeLogService _changeLogService;
         private bool _changesMade;
         private bool _delayIsTriggered;
+        private bool _saveQueued;
 
         private DistributionOrderLineViewModel _orderLine;
 
@@ -367,7 +368,17 @@ namespace ElroVo.PageModels.Restaurant
             _changeLogService = changeLogService;
 
             ManualChangeCommand =
-                new Command<Tuple<int, object>>(async x => { await ManualChangeQuantity(x.Item1, x.Item2); });
+                new Command<Tuple<int, object>>(async x =>
+                {
+                    try
+                    {
+                        await ManualChangeQuantity(x.Item1, x.Item2);
+                    }
+                    catch (Exception ex)
+                    {
+                        _errorReportingService.ReportError(ex);
+                    }
+                });
 
             AddQuantityCommand =
                 new Command(async x => { await ChangeQuantity(QuantityChangeType.Addition); },
@@ -378,7 +389,17 @@ namespace ElroVo.PageModels.Restaurant
                     x => OrderLine.CanCut);
 
             SaveQuantityCommand =
-                new Command(async x => { await SaveQuantity(); });
+                new Command(async x =>
+                {
+                    try
+                    {
+                        await SaveQuantity();
+                    }
+                    catch (Exception ex)
+                    {
+                        _errorReportingService.ReportError(ex);
+                    }
+                });
 
             ManualChangeCorrectionCommand =
                 new Command<int>((val) => { ManualChangeCorrectionQty(val); });
@@ -581,23 +602,30 @@ namespace ElroVo.PageModels.Restaurant
                 {
                     _delayIsTriggered = false;
                     await SaveQuantity();
-                }, CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext()).ConfigureAwait(false);
+                }, CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext()).Unwrap().ConfigureAwait(false);
             }
-            catch
+            catch (OperationCanceledException)
             {
 
+            }
+            catch (Exception ex)
+            {
+                _errorReportingService.ReportError(ex);
             }
 
         }
 
         public async Task SaveQuantity()
         {
+            // Only one update request is in flight at a time. A call during a save is sent again
+            // once that save ends.
+            if (IsChangingQuantity)
+            {
+                _saveQueued = true;
+                return;
+            }
             try
             {
-                // Only one update request is in flight at a time. A call during a save returns
-                // without saving.
-                if (IsChangingQuantity)
-                    return;
                 // Nothing is sent when the quantity already matches the server's revised amount.
                 if (NewQuantity != (int) OrderLine.RevisedAmount && !IsChangingQuantity &&
                     OrderLine.CanChangeQuantity)
@@ -654,6 +682,11 @@ namespace ElroVo.PageModels.Restaurant
                 // Runs even when the request throws, so later saves are not blocked.
                 IsChangingQuantity = false;
                 RaisePropertyChanged(nameof(IsChangingQuantity));
+                if (_saveQueued)
+                {
+                    _saveQueued = false;
+                    await SaveQuantity();
+                }
             }
         }
 
