@@ -149,6 +149,7 @@ namespace ElroVo.PageModels.Restaurant
             }
             catch (Exception)
             {
+                IsLoading = false;
                 await _dialogService.ShowAlertAsync(
                     GetTranslationForKey("eventdetail.alert.eventnotopenedmessage.label"),
                     GetTranslationForKey("eventdetail.alert.eventnotopenedtitle.label"),
