@@ -60,12 +60,12 @@ namespace ElroVo.PageModels.Restaurant
 			{
 				var selectedDate = (DateTime)obj;
 
-				// This fetches the 28 days after the current end, then moves the end to 28 days
-				// past the selected date. Example: end at day 21, selection on day 22, fetch days
-				// 21 to 49, new end day 50.
+				// This fetches from the current end up to 28 days past the selected date, then moves
+				// the end there. Example: end at day 21, selection on day 22, fetch days
+				// 21 to 50, new end day 50.
 				if (selectedDate.Date > LoadedEventsEndDate.Date)
 				{
-					await LoadEventData(LoadedEventsEndDate, LoadedEventsEndDate.Date.AddDays(28), true);
+					await LoadEventData(LoadedEventsEndDate, selectedDate.Date.AddDays(28), true);
 					this.LoadedEventsEndDate = selectedDate.Date.AddDays(28);
 				}
 				else if (selectedDate.Date < LoadedEventsStartDate.Date)
@@ -426,10 +426,17 @@ namespace ElroVo.PageModels.Restaurant
 				{
 					this.IsOverlayVisible = false;
 					IsLoading = true;
-					var result = await _orderService.GetSingleOrder("CUSTORD", this.SelectedEvent.OrderId.ToString(), this.SelectedEvent.CustOrdGrp);
-					await this.PushPageModel<CustomerOrderDetailPageModel>(result.OrderHeader);
-					// The loading flag is cleared only after the detail page has been pushed.
-					IsLoading = false;
+					try
+					{
+						var result = await _orderService.GetSingleOrder("CUSTORD", this.SelectedEvent.OrderId.ToString(), this.SelectedEvent.CustOrdGrp);
+						await this.PushPageModel<CustomerOrderDetailPageModel>(result.OrderHeader);
+					}
+					catch (Exception e) { _errorReportingService.ReportError(e); }
+					finally
+					{
+						// The loading flag is cleared after the detail page has been pushed, or after an error.
+						IsLoading = false;
+					}
 				}
 				else if (this.SelectedEvent.Type == EventType.Delivery)
 				{
