@@ -215,6 +215,8 @@ namespace ElroVo.PageModels.Restaurant
                 }
                 Filter.SearchString = value;
                 Repopulate();
+                RaisePropertyChanged(nameof(TotalUnreadCount));
+                RaisePropertyChanged(nameof(ShowTotalUnreadCount));
                 RaisePropertyChanged(nameof(SearchText));
                 RaisePropertyChanged(nameof(Filter));
             }
