@@ -235,8 +235,8 @@ namespace ElroVo.PageModels.Restaurant
 
             // get the data on the model init and show loading for first
             await Task.WhenAll(
-                LoadItems(),
-                LoadHistoryItems()
+                LoadItems(force: IsConnected),
+                LoadHistoryItems(force: IsConnected)
             );
         }
 
@@ -354,8 +354,8 @@ namespace ElroVo.PageModels.Restaurant
                 GroupedOrdersDeliveries = ordersDeliveries;
 
                 // Offline, a forced load returns early above. So this is reached offline only when
-                // force is false.
-                if (!IsConnected)
+                // force is false, and the overlay shows only when nothing was cached.
+                if (!IsConnected && !deliveries.Any() && !orders.Any())
                 {
                     HasCachedData = false;
                     RaisePropertyChanged(nameof(HasCachedData));
