@@ -67,6 +67,8 @@ namespace ElroVo.PageModels.Restaurant
 
             // Only a string key triggers a load, and only while connected. When offline,
             // ConnectionRestored loads the list later.
+            if (initData is string key)
+                _suKey = key;
             if (initData is string && IsConnected)
             {
                 _suKey = initData.ToString();
@@ -93,6 +95,10 @@ namespace ElroVo.PageModels.Restaurant
                 Deliveries.ReplaceRange(_deliveries);
 
                 RaisePropertyChanged(nameof(HasData));
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine(ex);
             }
             finally
             {
