@@ -134,6 +134,9 @@ namespace ElroVo.PageModels.Restaurant
 
 		readonly ILookupService _lookupService;
 
+		// Zone states as passed in, put back when the page is left without applying.
+		List<KeyValuePair<TemperatureZoneViewModel, bool>> _initialZoneStates;
+
 
 		public ProductCatalogFilterPageModel(ILookupService lookupService)
 		{
@@ -158,6 +161,7 @@ namespace ElroVo.PageModels.Restaurant
 			// stays null.
 			if (initData is ProductCatalogFilterViewModel filter)
 			{
+				_initialZoneStates = filter.TempZones?.Select(z => new KeyValuePair<TemperatureZoneViewModel, bool>(z, z.IsActive)).ToList();
 				// The group and product lists are copied, so group toggles stay local until Search
 				// returns this Filter; Back returns null instead.
 				Filter = new ProductCatalogFilterViewModel()
@@ -189,6 +193,9 @@ namespace ElroVo.PageModels.Restaurant
 		protected override async Task Back(object data)
 		{
 			// Null tells the caller the filter was not applied.
+			if (_initialZoneStates != null)
+				foreach (var s in _initialZoneStates)
+					s.Key.IsActive = s.Value;
 			await PopPageModel(null, true);
 		}
 
