@@ -104,7 +104,16 @@ namespace ElroVo.PageModels.Restaurant
                 _id = claim.ClaimId;
                 // The claim and its change log load concurrently. Nothing loads unless initData is
                 // a Claim.
-                await Task.WhenAll(LoadClaim(),LoadChangeLog());
+                try
+                {
+                    await Task.WhenAll(LoadClaim(),LoadChangeLog());
+                }
+                catch (Exception e)
+                {
+                    IsLoading = false;
+                    _errorReportingService.ReportError(e);
+                    await ShowGenericErrorMessage();
+                }
             }
         }
 
