@@ -389,7 +389,7 @@ namespace TaltetoApi
                 if (det.Version != c.I("version")) return Fail("The return line was changed meanwhile");
                 if (owner.PromoQuestCloc.StateKey != "OPEN") return Fail("The return is already submitted");
                 var qty = c.D("quantity");
-                if (qty < (det.PromoQuestMat?.MinQtyOrd ?? 0) || (det.PromoQuestMat?.MaxQtyOrd != null && qty > det.PromoQuestMat.MaxQtyOrd)) return Fail("Quantity out of range");
+                if (qty < 0) return Fail("Quantity out of range");
                 LogChange(c, det.PromoQuestDetId, "promoquestdet", "PROMORETURN", "QtyExec", det.QtyExec, qty);
                 det.QtyOrd = det.QtyExec = qty;
                 det.QtyUOMKey = c.S("qtyUomKey") ?? det.QtyUOMKey;

@@ -183,7 +183,7 @@ namespace ElroVo.Tests
             AppSession.WaitForPageModel<ReturnsDetailPageModel>();
             var saved = Server(() => Service<IReturnsService>().GetReturnDetails(id));
             Assert.Equal("Pick up at the back door", saved.PromoReturn.UserComment);
-            Assert.Equal(("PC", 5.0), (saved.PromoReturnLines.First().QtyUOMKey, saved.PromoReturnLines.First().QtyOrd.Value));
+            Assert.Equal(("PC", 452.0), (saved.PromoReturnLines.First().QtyUOMKey, saved.PromoReturnLines.First().QtyOrd.Value));
 
             Assert.True(AppSession.WaitFor(() => detail.SubmitAvailable && !detail.IsLoading), HeadlessHost.Screen.Text);
             AppSession.Tap(detail.SubmitReturnsCommand);
@@ -302,9 +302,9 @@ namespace ElroVo.Tests
             AppSession.Tap(line.ManualChangeQuantityCommand, Tuple.Create(-1, (object)null));
             Assert.Equal(5, line.QuantityToChange);
 
-            // 5 CS is 480 PC, clamped to the cap; back to the stored unit restores the stored quantity.
+            // 5 CS is 480 PC, clamped to the cap in PC (94 % of 480, rounded up); back to the stored unit restores the stored quantity.
             AppSession.Tap(line.UomChangedCommand, "PC");
-            Assert.Equal(5, line.QuantityToChange);
+            Assert.Equal(452, line.QuantityToChange);
             AppSession.Tap(line.UomChangedCommand, stored.QtyUOMKey);
             Assert.Equal((int)stored.QtyOrd.Value, line.QuantityToChange);
         }

@@ -248,8 +248,8 @@ namespace ElroVo.PageModels.Restaurant
                 var tQtyFcst = SelectedUom == PromoReturnLine.PromoReturnProduct.IndUOMKey ? PromoReturnLine.QtyFcst * conv : PromoReturnLine.QtyFcst;
 
                 // MinQtyOrd and MaxQtyOrd act as percentages off the forecast, and the result is
-                // rounded up. The bounds are derived once here, from the unit selected at open,
-                // and later unit switches keep them.
+                // rounded up. The bounds are derived here from the unit selected at open, and
+                // again for the new unit on each unit switch.
                 var minQty = PromoReturnLine.PromoReturnProduct.MinQtyOrd;
                 if (minQty != null)
                 {
@@ -312,6 +312,7 @@ namespace ElroVo.PageModels.Restaurant
 
         private void UomChanged(string newUom)
         {
+            SetQuantityBounds(newUom);
             // Going back to the line's stored unit restores the saved QtyOrd instead of converting
             // back. This avoids stacking truncation from repeated switches.
             if (PromoReturnLine.QtyUOMKey == newUom)
@@ -324,7 +325,7 @@ namespace ElroVo.PageModels.Restaurant
                 {
                     // Converting into the individual unit multiplies and truncates, then clamps to
                     // the same limit the stepper uses. For example, 5 * 12 = 60.
-                    var qty = (QuantityToChange * PromoReturnLine.PromoReturnProduct.Ind2SUConv);
+                    var qty = (QuantityToChange * (PromoReturnLine.PromoReturnProduct.Ind2SUConv ?? 1));
                     var qtyInt = (int)qty;
                     if (qtyInt < (_maxQty > 0 ? _maxQty : 10000))
                         QuantityToChange = qtyInt;
@@ -335,7 +336,7 @@ namespace ElroVo.PageModels.Restaurant
                 {
                     // Converting out of the individual unit divides and truncates, then floors at
                     // _minQty. For example, 30 / 12 = 2.5 becomes 2.
-                    var qty = (QuantityToChange / PromoReturnLine.PromoReturnProduct.Ind2SUConv);
+                    var qty = (QuantityToChange / (PromoReturnLine.PromoReturnProduct.Ind2SUConv ?? 1));
                     var qtyInt = (int)qty;
                     if (qtyInt > _minQty)
                     {
@@ -347,6 +348,24 @@ namespace ElroVo.PageModels.Restaurant
                     }
                 }
             }
+        }
+
+        private void SetQuantityBounds(string uom)
+        {
+            double conv = (PromoReturnLine.PromoReturnProduct.Ind2SUConv ?? 1);
+            var tQtyFcst = uom == PromoReturnLine.PromoReturnProduct.IndUOMKey ? PromoReturnLine.QtyFcst * conv : PromoReturnLine.QtyFcst;
+            if (PromoReturnLine.PromoReturnProduct.MinQtyOrd != null)
+            {
+                var min = (1 - ((PromoReturnLine.PromoReturnProduct.MinQtyOrd ?? 0) / 100));
+                _minQty = (int)Math.Ceiling((decimal)(tQtyFcst * min));
+            }
+            if (PromoReturnLine.PromoReturnProduct.MaxQtyOrd != null)
+            {
+                var max = (1 - ((PromoReturnLine.PromoReturnProduct.MaxQtyOrd ?? 0) / 100));
+                _maxQty = (int)Math.Ceiling((decimal)(tQtyFcst * max));
+            }
+            RaisePropertyChanged(nameof(Decreasable));
+            RaisePropertyChanged(nameof(Increasable));
         }
 
         private async Task LoadChangeLog()
