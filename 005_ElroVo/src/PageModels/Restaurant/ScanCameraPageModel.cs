@@ -275,7 +275,7 @@ namespace ElroVo.PageModels.Restaurant
         {
             // A manual submit is ignored outside Manual mode. ManualBarcode must be non-null here,
             // because ParseScanResult calls Replace on it.
-            if (SelectedScannerType == ScannerType.Manual)
+            if (SelectedScannerType == ScannerType.Manual && ManualBarcode != null)
             {
                 await ParseScanResult(ManualBarcode, manual: true);
             }
