@@ -616,6 +616,7 @@ namespace ElroVo.PageModels.Restaurant
                         {
                             //the overlay is disappearing. Cancel any pending change call if there is one
                             _previousItem.Cts.Cancel();
+                            _delayIsTriggered = false;
                             //if there is a pending change call, immediately execute changebasket to sync up item before update
                             if (_previousItem.OriginalQuantity != _previousItem.QuantityToOrder)
                             {
@@ -696,7 +697,15 @@ namespace ElroVo.PageModels.Restaurant
                 {
                     // Cleared before saving so Back works again even while the save is in flight.
                     _delayIsTriggered = false; 
-                    await ChangeBasket(obj);
+                    try
+                    {
+                        await ChangeBasket(obj);
+                    }
+                    catch (Exception e)
+                    {
+                        obj.QuantityToOrder = obj.OriginalQuantity;
+                        _errorReportingService.ReportError(e);
+                    }
                 }, CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext()).ConfigureAwait(false);
             }
             catch
