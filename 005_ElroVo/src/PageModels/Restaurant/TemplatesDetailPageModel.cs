@@ -1004,7 +1004,7 @@ namespace ElroVo.PageModels.Restaurant
                 SelectedItem = item;
             }
 
-            if (item1 >= 0 && (item.OrderTemplateLine.QtyRuleSet.Factor == 1 || item1 % item.OrderTemplateLine.QtyRuleSet.Factor == 0 || item.OrderTemplateLine.QtyRuleSet.Factor == 1))
+            if (item1 >= 0 && ((item.OrderTemplateLine.QtyRuleSet.Factor ?? 1) == 1 || item1 % item.OrderTemplateLine.QtyRuleSet.Factor == 0 || item.OrderTemplateLine.QtyRuleSet.Factor == 1))
             {
                 item.QuantityToOrder = item1;
                 await ChangeBasket(item);
@@ -1061,7 +1061,15 @@ namespace ElroVo.PageModels.Restaurant
                 await Task.Delay(TimeSpan.FromMilliseconds(2000), obj.Cts.Token)
                 .ContinueWith(async (task) =>
                 {
-                    await ChangeBasket(obj);
+                    try
+                    {
+                        await ChangeBasket(obj);
+                    }
+                    catch (Exception e)
+                    {
+                        _errorReportingService.ReportError(e);
+                        obj.QuantityToOrder = obj.OriginalQuantity;
+                    }
                 }, CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext()).ConfigureAwait(false);
             }
             catch
@@ -1315,7 +1323,7 @@ namespace ElroVo.PageModels.Restaurant
                 // Rounds the typed quantity up to the next multiple of Factor. For example, 14
                 // with Factor 6 gives ceil(2.33) = 3, so 3 * 6 = 18.
                 int newQty = (int)Math.Ceiling((decimal)item1 / (SelectedItem.OrderTemplateLine.QtyRuleSet.Factor ?? 1m)) *
-                          (int)SelectedItem.OrderTemplateLine.QtyRuleSet.Factor.Value;
+                          (int)(SelectedItem.OrderTemplateLine.QtyRuleSet.Factor ?? 1);
                 // A result of 0 falls back to one Factor. For example, -5 with Factor 6 gives
                 // ceil(-0.83) = 0, so RoundedQty becomes 6.
                 RoundedQty = newQty != 0 ? newQty : SelectedItem.OrderTemplateLine.QtyRuleSet.Factor.GetValueOrDefault();
