@@ -247,6 +247,13 @@ namespace ElroVo.Tests
                 AppSession.WaitForPageModel<DashboardPageModel>();
                 Assert.Equal("nl-NL", Settings.CurrentCulture);
                 Assert.Equal("Restaurant", AppSession.App.GetTranslationForKey("context.page.title.label"));
+
+                // Reopened, the picker shows the language chosen, not the first one listed.
+                UseLanguage("en-US", true);
+                AppSession.Tap(OpenProfile().SecondaryCommand);
+                AppSession.Tap(AppSession.WaitForPageModel<SettingsPageModel>().LanguagePickerTappedCommand);
+                var reopened = AppSession.WaitForPageModel<PickLanguagePageModel>();
+                Assert.True(AppSession.WaitFor(() => reopened.SelectedCulture?.Name == "en-US"), HeadlessHost.Screen.Text);
             }
             finally { UseLanguage("en-US", false); }
         }

@@ -161,7 +161,7 @@ namespace ElroVo.PageModels.Shared
                 });
             }
 
-            if (Settings.LanguageSpecificallySelected)
+            if (!Settings.LanguageSpecificallySelected)
             {
                 SelectedCulture =
                     AvailableCultures.FirstOrDefault();
