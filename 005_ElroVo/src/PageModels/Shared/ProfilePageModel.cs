@@ -560,6 +560,7 @@ namespace ElroVo.PageModels.Shared
                             // LoadStream takes a factory that returns Task<Stream>, so the encoded
                             // stream is wrapped in an already completed task.
                             var imageTcs = new TaskCompletionSource<Stream>();
+                            memStream.Position = 0;
                             imageTcs.TrySetResult(memStream);
 
                             // The image is downsampled to 90×90 and re-encoded as JPEG at quality
