@@ -1,6 +1,6 @@
 // Stand-in for FormsToolkit's MessagingService (package not served here): a process-wide message
 // hub. Every Subscribe adds a handler; Unsubscribe drops all handlers of that message (and
-// argument type). A message is delivered at once, on the sender's thread, to the handlers of its
+// argument type), or with a subscriber only the handlers that subscriber added. A message is delivered at once, on the sender's thread, to the handlers of its
 // name whose argument type accepts the value sent.
 using System;
 using System.Collections.Generic;
@@ -16,6 +16,10 @@ namespace FormsToolkit
         void Subscribe<TArgs>(string message, Action<IMessagingService, TArgs> callback);
         void Unsubscribe(string message);
         void Unsubscribe<TArgs>(string message);
+        void Subscribe(object subscriber, string message, Action<IMessagingService> callback);
+        void Subscribe<TArgs>(object subscriber, string message, Action<IMessagingService, TArgs> callback);
+        void Unsubscribe(object subscriber, string message);
+        void Unsubscribe<TArgs>(object subscriber, string message);
     }
 
     public class MessagingService : IMessagingService
@@ -25,6 +29,7 @@ namespace FormsToolkit
         class Handler
         {
             public string Message;
+            public object Subscriber; // null unless subscribed with one
             public Type ArgsType; // null for a message without argument
             public Action<IMessagingService, object> Invoke;
         }
@@ -46,14 +51,24 @@ namespace FormsToolkit
 
         public void Unsubscribe<TArgs>(string message) => Remove(message, typeof(TArgs));
 
+        public void Subscribe(object subscriber, string message, Action<IMessagingService> callback)
+            => Add(new Handler { Message = message, Subscriber = subscriber, Invoke = (service, _) => callback(service) });
+
+        public void Subscribe<TArgs>(object subscriber, string message, Action<IMessagingService, TArgs> callback)
+            => Add(new Handler { Message = message, Subscriber = subscriber, ArgsType = typeof(TArgs), Invoke = (service, args) => callback(service, (TArgs)args) });
+
+        public void Unsubscribe(object subscriber, string message) => Remove(message, null, subscriber);
+
+        public void Unsubscribe<TArgs>(object subscriber, string message) => Remove(message, typeof(TArgs), subscriber);
+
         void Add(Handler handler)
         {
             lock (_lock) _handlers.Add(handler);
         }
 
-        void Remove(string message, Type argsType)
+        void Remove(string message, Type argsType, object subscriber = null)
         {
-            lock (_lock) _handlers.RemoveAll(h => h.Message == message && h.ArgsType == argsType);
+            lock (_lock) _handlers.RemoveAll(h => h.Message == message && h.ArgsType == argsType && (subscriber == null || h.Subscriber == subscriber));
         }
 
         void Send(string message, Type argsType, object args)

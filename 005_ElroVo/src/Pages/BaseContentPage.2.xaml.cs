@@ -222,13 +222,6 @@ namespace ElroVo.Pages
             ConnectionStatus.Text = _connectivityService.IsConnected ? "\uE922" : "\uE912";
             ConnectionStatus.TextColor = _connectivityService.IsConnected ? ResourceFinder.Get<Color>("fresh_green") : ResourceFinder.Get<Color>("tomato_red");
 
-            // This repeats the initial indicator state above for each connectivity message.
-            MessagingService.Current.Subscribe<bool>("ConnectivityChanged", (service, isConnected) =>
-            {
-                ConnectionStatus.Text = isConnected ? "\uE922" : "\uE912"; 
-                ConnectionStatus.TextColor = isConnected ? ResourceFinder.Get<Color>("fresh_green") : ResourceFinder.Get<Color>("tomato_red"); ;
-            });
-            MessagingService.Current.Subscribe("ToggleTaskMenu", (service) => ToggleTaskMenu());
         }
 
         protected void SetUseSafeArea(bool useSafeArea)
@@ -256,6 +249,17 @@ namespace ElroVo.Pages
             AppContainer.Resolve<ITrackerService>().TrackPage(GetType().Name);
             EnsureMenuHeight();
 
+            ConnectionStatus.Text = _connectivityService.IsConnected ? "\uE922" : "\uE912";
+            ConnectionStatus.TextColor = _connectivityService.IsConnected ? ResourceFinder.Get<Color>("fresh_green") : ResourceFinder.Get<Color>("tomato_red");
+
+            // This repeats the initial indicator state above for each connectivity message.
+            MessagingService.Current.Subscribe<bool>(this, "ConnectivityChanged", (service, isConnected) =>
+            {
+                ConnectionStatus.Text = isConnected ? "\uE922" : "\uE912"; 
+                ConnectionStatus.TextColor = isConnected ? ResourceFinder.Get<Color>("fresh_green") : ResourceFinder.Get<Color>("tomato_red"); ;
+            });
+            MessagingService.Current.Subscribe(this, "ToggleTaskMenu", (service) => ToggleTaskMenu());
+
             // The negating converter shows the indicator only while IsConnected is false. Both
             // bindings are set again on every appearance.
             ConnectionIndicator.SetBinding(IsVisibleProperty, new Binding("IsConnected", converter: new NegateBooleanConverter()));
@@ -264,6 +268,8 @@ namespace ElroVo.Pages
 
         protected override void OnDisappearing(){
             base.OnDisappearing();
+            MessagingService.Current.Unsubscribe<bool>(this, "ConnectivityChanged");
+            MessagingService.Current.Unsubscribe(this, "ToggleTaskMenu");
             // The indicator and overlay are forced hidden while the page is off screen.
             ConnectionIndicator.IsVisible = false;
             BaseOverlayGrid.IsVisible = false;
