@@ -19,6 +19,9 @@ namespace ElroVo.Pages.Restaurant
 
 			_analyticsService.LogEvent("ProductCatalogDetailsPage");
 
+			// One details page is open at a time, so the handler of an earlier page is dropped first.
+			MessagingService.Current.Unsubscribe<Tuple<bool,bool>>("BasketStatusChanged");
+
 			// Item1 picks animated versus instant change, and Item2 picks showing versus hiding.
 			MessagingService.Current.Subscribe<Tuple<bool,bool>>("BasketStatusChanged", async (service, shouldShow) =>
 			{
