@@ -23,7 +23,8 @@ namespace ElroVo.Droid.Renderers
         while (view.ContentHeight == 0 && retry-- > 0)
           await System.Threading.Tasks.Task.Delay(100);
 
-        _renderer.Element.HeightRequest = view.ContentHeight;
+        if (_renderer.Element != null)
+          _renderer.Element.HeightRequest = view.ContentHeight;
       }
 
       base.OnPageFinished(view, url);
