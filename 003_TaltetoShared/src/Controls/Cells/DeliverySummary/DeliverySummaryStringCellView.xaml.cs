@@ -14,8 +14,7 @@ namespace Talteto.Shared.Controls.Cells.DeliverySummary
 
         public string Title
         {
-            // Title must not be null, because the getter calls ToString on the stored value.
-            get => GetValue(TitleProperty).ToString();
+            get => (string)GetValue(TitleProperty);
             set
             {
                 if (string.Equals(Title, value))

@@ -17,7 +17,7 @@ namespace Talteto.Shared.Controls.Cells.TripStopSummary
            BindingMode.TwoWay);
         public string Title
         {
-            get { return GetValue(TitleProperty).ToString(); }
+            get { return (string)GetValue(TitleProperty); }
             set
             {
                 // An ordinal match returns early, so assigning the same text raises no change

@@ -17,7 +17,7 @@ namespace Talteto.Shared.Controls.Cells.TripStopSummary
            BindingMode.TwoWay);
         public string Title
         {
-            get { return GetValue(TitleProperty).ToString(); }
+            get { return (string)GetValue(TitleProperty); }
             set
             {
                 if (string.Equals(Title, value, StringComparison.Ordinal))

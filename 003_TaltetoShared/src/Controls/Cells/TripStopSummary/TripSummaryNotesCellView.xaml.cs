@@ -16,7 +16,7 @@ namespace Talteto.Shared.Controls.Cells.TripStopSummary
            BindingMode.TwoWay);
         public string Title
         {
-            get { return GetValue(TitleProperty).ToString(); }
+            get { return (string)GetValue(TitleProperty); }
             set
             {
                 if (string.Equals(Title, value, StringComparison.Ordinal))
@@ -37,7 +37,7 @@ namespace Talteto.Shared.Controls.Cells.TripStopSummary
            BindingMode.TwoWay);
         public string Data
         {
-            get { return GetValue(DataProperty).ToString(); }
+            get { return (string)GetValue(DataProperty); }
             set
             {
                 // Ordinal comparison, so text that differs only in letter case still counts as a
