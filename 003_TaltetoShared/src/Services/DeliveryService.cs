@@ -219,7 +219,7 @@ namespace Talteto.Shared.Services
                 //now get the filtered list of delivery groups
                 var serviceResponse = await _weblogService.ConnectDeliView_GetListOrdViewAsync("ACTUAL");
 
-                if (deliveries != null && serviceResponse != null &&
+                if (deliveries != null && serviceResponse?.Result?.Delis != null &&
                     serviceResponse.Result.Delis.Any())
                 {
                     foreach (var item in serviceResponse.Result.Delis)
@@ -241,7 +241,7 @@ namespace Talteto.Shared.Services
                 //now get the filtered list of delivery groups
                 var serviceResponse = await _weblogService.ConnectDeliView_GetListOrdViewAsync("HISTORY");
 
-                if (deliveries != null && serviceResponse != null && serviceResponse.Result.Delis.Any())
+                if (deliveries != null && serviceResponse?.Result?.Delis != null && serviceResponse.Result.Delis.Any())
                 {
                     foreach (var item in serviceResponse.Result.Delis)
                     {
