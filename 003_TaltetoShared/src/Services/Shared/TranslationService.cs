@@ -35,8 +35,7 @@ namespace Talteto.Shared.Services.Shared
         private IDictionary<string, string> _languageVersions;
 
         /// <summary>
-        /// Assigned only on iOS and Android. The constructor reads ci.Name unconditionally, so
-        /// construction relies on one of those platforms.
+        /// Assigned only on iOS and Android. Elsewhere the constructor uses an empty culture name.
         /// </summary>
         private readonly System.Globalization.CultureInfo ci;
 
@@ -69,13 +68,13 @@ namespace Talteto.Shared.Services.Shared
 
             // Blocks the constructor until loading finishes, which may include network calls.
             // Task.Run keeps the awaits inside off the calling context that .Result is blocking.
-            var success = Task.Run(() => SetTranslationLanguage(ci.Name)).Result;
+            var success = Task.Run(() => SetTranslationLanguage(ci?.Name ?? string.Empty)).Result;
 
             // Failure is only reported. The service then answers from en-US or returns the keys
             // themselves.
             if (!success)
             {
-                _errorReportingService.ReportError(new Exception("Translations not loading for " + ci.Name));
+                _errorReportingService.ReportError(new Exception("Translations not loading for " + ci?.Name));
             }
         }
 
