@@ -24,6 +24,8 @@ namespace ElroVo.PageModels.Restaurant
     {
         private Talteto.Shared.Services.Interfaces.ILookupService _lookupService;
         private DeliveryLineFilterViewModel _filter = new DeliveryLineFilterViewModel();
+
+        List<KeyValuePair<TemperatureZoneViewModel, bool>> _initialZoneStates;
         private int _filterCount;
         private ObservableCollection<SortOption> _sortOptions;
         private ObservableRangeCollection<DisplayGroupViewModel> _displayGroups = new ObservableRangeCollection<DisplayGroupViewModel>();
@@ -142,6 +144,9 @@ namespace ElroVo.PageModels.Restaurant
 
             if (initData is DeliveryLineFilterViewModel filter)
             {
+                // The zones are shared with the caller, so their states are kept for Back to restore.
+                _initialZoneStates = filter.TempZones?.Select(z => new KeyValuePair<TemperatureZoneViewModel, bool>(z, z.IsActive)).ToList();
+
                 // The group and line lists are copied, so toggling groups leaves the caller's
                 // lists unchanged until Search. TempZones is the caller's list itself, so zone
                 // toggles change the same zone objects.
@@ -295,6 +300,13 @@ namespace ElroVo.PageModels.Restaurant
         protected override async Task Back(object data)
         {
             // Pops with no data, so the caller does not receive the edited filter.
+            if (_initialZoneStates != null)
+            {
+                foreach (var state in _initialZoneStates)
+                {
+                    state.Key.IsActive = state.Value;
+                }
+            }
             await PopPageModel(null, true);
         }
         #endregion
