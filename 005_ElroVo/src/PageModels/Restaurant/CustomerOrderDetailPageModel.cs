@@ -974,13 +974,13 @@ namespace ElroVo.PageModels.Restaurant
         /// </summary>
         public async Task SaveQuantity(CustomerOrderLineViewModel obj)
         {
+            if (obj.IsSaving)
+            {
+                return;
+            }
+
             try
             {
-                if (obj.IsSaving)
-                {
-                    return;
-                }
-
                 obj.ShowOverlay = false;
 
                 obj.IsSaving = true;

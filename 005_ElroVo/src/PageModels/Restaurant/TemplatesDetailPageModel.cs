@@ -1274,15 +1274,15 @@ namespace ElroVo.PageModels.Restaurant
         /// </summary>
         private async Task RemoveFromBasket(OrderTemplateLineViewModel obj)
         {
+            if (obj.IsSaving)
+            {
+                // Handle case when User Quantity changed after Saving started but before it finished.
+
+                return;
+            }
+
             try
             {
-                if (obj.IsSaving)
-                {
-                    // Handle case when User Quantity changed after Saving started but before it finished.
-
-                    return;
-                }
-
                 // Cancel any currently active requests to the service
                 obj.ShowOverlay = false;
                 obj.IsSaving = true;
