@@ -613,11 +613,11 @@ namespace ElroVo.PageModels.Restaurant
 
 		async Task RemoveFromBasket()
         {
+            if (SelectedItem.IsSaving)
+                return;
+
             try
             {
-                if (SelectedItem.IsSaving)
-                    return;
-
 				//Ensures there are no changes in case user set the quantity to 0
 				quantityThrottleCts.Cancel();
 
@@ -669,26 +669,32 @@ namespace ElroVo.PageModels.Restaurant
                 Interlocked.Exchange(ref quantityThrottleCts, new CancellationTokenSource()).Cancel();
                 // The delay reads the field after the swap, so it waits on the new token. A
                 // cancelled delay skips the continuation, and awaiting that cancelled continuation
-                // throws; the empty catch swallows it.
+                // throws; the catch swallows it.
                 await Task.Delay(TimeSpan.FromMilliseconds(2000), quantityThrottleCts.Token)
                           .ContinueWith(async (Task) => {
-                            // Cleared only when the delay runs to completion. A cancelled step
-                            // leaves it true until a later step completes.
+                            // Cleared when the delay runs to completion, or in the catch when the
+                            // pending delay was cancelled without a newer step.
                             _delayIsTriggered = false;
                             await ChangeBasket();
                         }, CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext())
                           .ConfigureAwait(false);
             }
-            catch { }
+            catch
+            {
+                if (quantityThrottleCts.IsCancellationRequested)
+                {
+                    _delayIsTriggered = false;
+                }
+            }
         }
 
 		async Task ChangeBasket()
         {
+            if (SelectedItem.IsSaving)
+                return;
+            
             try
             {
-                if (SelectedItem.IsSaving)
-                    return;
-                
                 RaisePropertyChanged(nameof(ShowCartIcon));
 
                 // Quantities below the minimum are never sent.
@@ -755,9 +761,9 @@ namespace ElroVo.PageModels.Restaurant
 			{
 				// Rounds the typed value up to the next multiple. Example: 10 with a layer of 6
 				// gives 10/6 ≈ 1.67, ceiling 2, suggestion 12.
-				var items = Decimal.Divide(item1, (decimal)SelectedItem.Product.OrdLayerQty);
+				var items = Decimal.Divide(item1, (decimal)(SelectedItem.Product.OrdLayerQty ?? 1));
 				decimal roundedItems = Math.Ceiling(items);
-				var rounded = (int)(roundedItems * (decimal)SelectedItem.Product.OrdLayerQty);
+				var rounded = (int)(roundedItems * (decimal)(SelectedItem.Product.OrdLayerQty ?? 1));
 				// A result of 0 falls back to one layer, so the suggestion is never zero. Example:
 				// -4 with a layer of 6 rounds to 0 and becomes 6.
 				RoundedQty = rounded != 0 ? rounded : SelectedItem.Product.OrdLayerQty.GetValueOrDefault();
