@@ -1335,7 +1335,7 @@ namespace ElroVo.PageModels.Restaurant
                 var decimalValue = (decimal)item1;
                 var roundedDecimal = decimalValue / SelectedItem.Factor;
                 var roundedDecimalValue = Math.Ceiling(roundedDecimal ?? 1);
-                var newValue = (int)(roundedDecimalValue * SelectedItem.Factor);
+                var newValue = (int)(roundedDecimalValue * (SelectedItem.Factor ?? 1));
 
                 // A result of 0, such as -2 with Factor 3 rounding up to 0, is replaced by one
                 // Factor, so the suggestion is never zero.

@@ -748,7 +748,7 @@ namespace ElroVo.PageModels.Restaurant
                 // Rounds up to the next multiple. With 14 and Factor 6, Ceiling(2.33) = 3 and the
                 // result is 18.
                 var roundedQty = (int) (Math.Ceiling(item1 / (decimal?) OrderLine.Factor ?? 1) *
-                                        OrderLine.Factor);
+                                        (OrderLine.Factor ?? 1));
                 // A result of 0 comes from negative input, for example -3 with Factor 6 gives
                 // Ceiling(-0.5) = 0. One Factor is suggested instead.
                 RoundedQty = roundedQty == 0 ? OrderLine.Factor.GetValueOrDefault() : roundedQty;

@@ -1445,7 +1445,7 @@ namespace ElroVo.PageModels.Restaurant
 
             if (SelectedItem is not null)
             {
-                var rounded = (int)(Math.Ceiling((decimal)item1 / SelectedItem.Product.OrdLayerQty ?? 1) * SelectedItem.Product.OrdLayerQty);
+                var rounded = (int)(Math.Ceiling((decimal)item1 / SelectedItem.Product.OrdLayerQty ?? 1) * (SelectedItem.Product.OrdLayerQty ?? 1));
 
                 RoundedQty = !rounded.Equals(0) ? rounded : SelectedItem.Product.OrdLayerQty.GetValueOrDefault();
                 MultiplesQty = $"{SelectedItem.Product.OrdLayerQty} {SelectedItem.Product.SuUomKey}";
