@@ -159,7 +159,7 @@ namespace ElroVo.PageModels.Restaurant
                 IsLoading = true;
                 var products = await _orderService.GetAvailableDistOrdProducts(distOrdId, grpKey);
                 _products.ReplaceRange(products);
-                Products = new ObservableRangeCollection<DistributionOrderLineCandidate>(products);
+                Filter();
                 RaisePropertyChanged(nameof(HasData));
                 IsLoading = false;
             }
