@@ -30,6 +30,7 @@ namespace ElroVo.PageModels.Restaurant
         bool _changesMade;
         CancellationTokenSource _cts = new CancellationTokenSource();
         bool _delayIsTriggered;
+        bool _saveQueued;
         CustomerOrderLineViewModel _orderLine;
         DateTime? _countdownDate;
         int _countdownDay;
@@ -303,7 +304,14 @@ namespace ElroVo.PageModels.Restaurant
 
             ManualChangeCommand = new Command<Tuple<int, object>>(async x =>
             {
-                await ManualChangeQuantity(x.Item1, x.Item2);
+                try
+                {
+                    await ManualChangeQuantity(x.Item1, x.Item2);
+                }
+                catch (Exception ex)
+                {
+                    _errorReportingService.ReportError(ex);
+                }
             });
 
             AddQuantityCommand = new Command(async x =>
@@ -318,7 +326,14 @@ namespace ElroVo.PageModels.Restaurant
 
             SaveQuantityCommand = new Command(async x =>
             {
-                await SaveQuantity();
+                try
+                {
+                    await SaveQuantity();
+                }
+                catch (Exception ex)
+                {
+                    _errorReportingService.ReportError(ex);
+                }
             });
 
             ManualChangeCorrectionCommand = new Command<int>(val =>
@@ -541,9 +556,10 @@ namespace ElroVo.PageModels.Restaurant
         /// </summary>
         public async Task SaveQuantity()
         {
-            // A save requested while another is in flight is dropped.
+            // A save requested while another is in flight is sent again once that save ends.
             if (IsChangingQuantity)
             {
+                _saveQueued = true;
                 return;
             }
             try
@@ -602,6 +618,11 @@ namespace ElroVo.PageModels.Restaurant
             {
                 IsChangingQuantity = false;
                 RaisePropertyChanged(nameof(IsChangingQuantity));
+                if (_saveQueued)
+                {
+                    _saveQueued = false;
+                    await SaveQuantity();
+                }
             }
         }
 
