@@ -1754,7 +1754,7 @@ namespace ElroVo.PageModels.Restaurant.DeliveryCheck
         {
             CurrentProduct = vm;
             // The quantity editor starts from the current delivered cases.
-            NewQuantity = (int)vm.DeliveryLine.DeliveredCases.Value;
+            NewQuantity = (int)vm.DeliveryLine.DeliveredCases.GetValueOrDefault();
             RaisePropertyChanged(nameof(CurrentProduct));
             RaisePropertyChanged(nameof(CanConfirm));
             ShowMarkAsDone = false;
