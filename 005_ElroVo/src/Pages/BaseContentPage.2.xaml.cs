@@ -368,8 +368,9 @@ namespace ElroVo.Pages
                     y = 0;
                     break;
                 case GestureStatus.Running:
-                    x += e.TotalX;
-                    y += e.TotalY;
+                    // Each update carries the total offset, so the latest one is kept.
+                    x = e.TotalX;
+                    y = e.TotalY;
                     break;
                 case GestureStatus.Completed:
                     double lengthX = Math.Abs(x);
