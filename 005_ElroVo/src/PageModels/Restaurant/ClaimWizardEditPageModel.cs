@@ -491,6 +491,10 @@ namespace ElroVo.PageModels.Restaurant
                     }
                 }
             }
+            catch (Exception ex)
+            {
+                _errorReportingService.ReportError(ex);
+            }
             finally
             {
                 IsLoading = false;

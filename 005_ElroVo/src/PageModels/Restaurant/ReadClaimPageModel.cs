@@ -247,7 +247,15 @@ namespace ElroVo.PageModels.Restaurant
 
         protected async void ClaimsPageModel_ConnectionRestored(object sender, EventArgs e)
         {
-            await LoadClaim();
+            try
+            {
+                await LoadClaim();
+            }
+            catch (Exception ex)
+            {
+                IsLoading = false;
+                _errorReportingService.ReportError(ex);
+            }
         }
     }
 }
