@@ -127,7 +127,12 @@ namespace Talteto.Shared.Services.Driver
 
         private void AssertSentItems()
         {
-            foreach (var sendItem in SyncQueue)
+            List<SyncActivity> items;
+            lock (_syncQueueLock)
+            {
+                items = SyncQueue.ToList();
+            }
+            foreach (var sendItem in items)
             {
                 ValidateAndUpdateCache(sendItem);
             }           
@@ -420,7 +425,12 @@ namespace Talteto.Shared.Services.Driver
         /// </summary>
         private void ResetRetryAttempts()
         {
-            foreach (var item in SyncQueue.Where(x => x.SyncActivityState != SyncActivityState.Success))
+            List<SyncActivity> items;
+            lock (_syncQueueLock)
+            {
+                items = SyncQueue.Where(x => x.SyncActivityState != SyncActivityState.Success).ToList();
+            }
+            foreach (var item in items)
             {
                 item.RetryAttempts = 0;
                 item.SyncActivityState = SyncActivityState.Pending;
