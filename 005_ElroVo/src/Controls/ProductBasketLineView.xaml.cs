@@ -1,175 +1,299 @@
-using Talteto.Shared.Controls;
-using ElroVo.ViewModels;
-using System.Windows.Input;
+using Talteto.Models;
+using Talteto.Shared.Utils;
+using System;
+using Xamarin.Essentials;
 using Xamarin.Forms;
-using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
+using Task = System.Threading.Tasks.Task;
 
 namespace ElroVo.Controls
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
-	public partial class ProductBasketLineView : ContentView
-	{
-		/// <summary>
-		/// Binds two-way by default, so an edit made in the line is written back to the item's
-		/// QuantityToOrder without an explicit mode on the binding.
-		/// </summary>
-		public static readonly BindableProperty QuantityProperty =
-			BindableProperty.Create(nameof(Quantity), typeof(int),
-				typeof(ProductBasketLineView),
-				defaultBindingMode: BindingMode.TwoWay,
-				defaultValue: 0);
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ProductBasketLineView : ContentView
+    {
+        /// <summary>
+        /// XAML binds each command with the line's binding context as the parameter, so handlers
+        /// receive the line item.
+        /// </summary>
+        public static BindableProperty AddToBasketCommandProperty = BindableProperty.Create(nameof(AddToBasketCommand), typeof(Command), typeof(ProductBasketLineView));
+        public Command AddToBasketCommand
+        {
+            get => (Command)GetValue(AddToBasketCommandProperty);
+            set
+            {
+                // XAML bindings call SetValue directly and skip this setter. So this equality
+                // check and the extra change notice apply only when the property is assigned from
+                // code. The same holds for every property below.
+                if (Equals(AddToBasketCommand, value))
+                {
+                    return;
+                }
+                SetValue(AddToBasketCommandProperty, value);
+                OnPropertyChanged(nameof(AddToBasketCommand));
+            }
+        }
 
-		public static readonly BindableProperty ItemSelectedCommandProperty =
-			BindableProperty.Create(nameof(ItemSelectedCommand), typeof(ICommand),
-				typeof(ProductBasketLineView), null);
+        public static BindableProperty ManualChangeFocusedCommandProperty = BindableProperty.Create(nameof(ManualChangeFocusedCommand), typeof(Command), typeof(ProductBasketLineView));
+        public Command ManualChangeFocusedCommand
+        {
+            get => (Command)GetValue(ManualChangeFocusedCommandProperty);
+            set
+            {
+                if (Equals(ManualChangeFocusedCommand, value))
+                {
+                    return;
+                }
+                SetValue(ManualChangeFocusedCommandProperty, value);
+                OnPropertyChanged(nameof(ManualChangeFocusedCommand));
+            }
+        }
 
-		public static readonly BindableProperty AddToBasketCommandProperty =
-			BindableProperty.Create(nameof(AddToBasketCommand), typeof(ICommand),
-				typeof(ProductBasketLineView), null);
+        public static BindableProperty ManualChangeCommandProperty = BindableProperty.Create(nameof(ManualChangeCommand), typeof(Command), typeof(ProductBasketLineView));
+        public Command ManualChangeCommand
+        {
+            get => (Command)GetValue(ManualChangeCommandProperty);
+            set
+            {
+                if (Equals(ManualChangeCommand, value))
+                {
+                    return;
+                }
+                SetValue(ManualChangeCommandProperty, value);
+                OnPropertyChanged(nameof(ManualChangeCommand));
+            }
+        }
 
-		public static readonly BindableProperty RemoveFromBasketCommandProperty =
-			BindableProperty.Create(nameof(RemoveFromBasketCommand), typeof(ICommand),
-				typeof(ProductBasketLineView), null);
+        public static BindableProperty AddQuantityCommandProperty = BindableProperty.Create(nameof(AddQuantityCommand), typeof(Command), typeof(ProductBasketLineView));
+        public Command AddQuantityCommand
+        {
+            get => (Command)GetValue(AddQuantityCommandProperty);
+            set
+            {
+                if (Equals(AddQuantityCommand, value))
+                {
+                    return;
+                }
+                SetValue(AddQuantityCommandProperty, value);
+                OnPropertyChanged(nameof(AddQuantityCommand));
+            }
+        }
 
-		public static readonly BindableProperty RemoveQuantityCommandProperty =
-			BindableProperty.Create(nameof(RemoveQuantityCommand), typeof(ICommand),
-				typeof(ProductBasketLineView), null);
-		public static readonly BindableProperty AddQuantityCommandProperty =
-			BindableProperty.Create(nameof(AddQuantityCommand), typeof(ICommand),
-				typeof(ProductBasketLineView), null);
+        public static BindableProperty RemoveQuantityCommandProperty = BindableProperty.Create(nameof(RemoveQuantityCommand), typeof(Command), typeof(ProductBasketLineView));
+        public Command RemoveQuantityCommand
+        {
+            get => (Command)GetValue(RemoveQuantityCommandProperty);
+            set
+            {
+                if (Equals(RemoveQuantityCommand, value))
+                {
+                    return;
+                }
+                SetValue(RemoveQuantityCommandProperty, value);
+                OnPropertyChanged(nameof(RemoveQuantityCommand));
+            }
+        }
 
-		public static readonly BindableProperty ToggleOverlayCommandProperty =
-			BindableProperty.Create(nameof(ToggleOverlayCommand), typeof(ICommand),
-				typeof(ProductBasketLineView), null);
+        public static BindableProperty RemoveFromBasketCommandProperty = BindableProperty.Create(nameof(RemoveFromBasketCommand), typeof(Command), typeof(ProductBasketLineView));
+        public Command RemoveFromBasketCommand
+        {
+            get => (Command)GetValue(RemoveFromBasketCommandProperty);
+            set
+            {
+                if (Equals(RemoveFromBasketCommand, value))
+                {
+                    return;
+                }
+                SetValue(RemoveFromBasketCommandProperty, value);
+                OnPropertyChanged(nameof(RemoveFromBasketCommand));
+            }
+        }
 
-		public static readonly BindableProperty ShowOverlayProperty =
-			BindableProperty.Create(nameof(ShowOverlay), typeof(bool),
-				typeof(ProductBasketLineView), false);
+        public static BindableProperty ToggleOverlayCommandProperty = BindableProperty.Create(nameof(ToggleOverlayCommand), typeof(Command), typeof(ProductBasketLineView));
+        public Command ToggleOverlayCommand
+        {
+            get => (Command)GetValue(ToggleOverlayCommandProperty);
+            set
+            {
+                if (Equals(ToggleOverlayCommand, value))
+                {
+                    return;
+                }
+                SetValue(ToggleOverlayCommandProperty, value);
+                OnPropertyChanged(nameof(ToggleOverlayCommand));
+            }
+        }
 
-		public static readonly BindableProperty ShowAmountProperty =
-			BindableProperty.Create(nameof(ShowAmount), typeof(bool),
-				typeof(ProductBasketLineView), false);
+        public static BindableProperty ItemSelectedCommandProperty = BindableProperty.Create(nameof(ItemSelectedCommand), typeof(Command), typeof(ProductBasketLineView));
+        public Command ItemSelectedCommand
+        {
+            get => (Command)GetValue(ItemSelectedCommandProperty);
+            set
+            {
+                if (Equals(ItemSelectedCommand, value))
+                {
+                    return;
+                }
+                SetValue(ItemSelectedCommandProperty, value);
+                OnPropertyChanged(nameof(ItemSelectedCommand));
+            }
+        }
 
-		/// <summary>
-		/// Nullable so a line can be in a third, unset state; null is the default until a binding
-		/// supplies a value.
-		/// </summary>
-		public static readonly BindableProperty CanBeOrderedProperty =
-			BindableProperty.Create(nameof(CanBeOrdered), typeof(bool?),
-				typeof(ProductBasketLineView), null);
+        /// <summary>
+        /// Changing ShowOverlay starts the show or hide animation through OnShowOverlayChanged.
+        /// Setting it to its current value replays nothing.
+        /// </summary>
+        public static BindableProperty ShowOverlayProperty = BindableProperty.Create(nameof(ShowOverlay), typeof(bool), typeof(ProductBasketLineView), false, propertyChanged: OnShowOverlayChanged);
+        public bool ShowOverlay
+        {
+            get => (bool)GetValue(ShowOverlayProperty);
+            set
+            {
+                if (ShowOverlay == value)
+                {
+                    return;
+                }
+                SetValue(ShowOverlayProperty, value);
+                OnPropertyChanged(nameof(ShowOverlay));
+            }
+        }
 
-		/// <summary>
-		/// Receives quantities the user types in directly, as opposed to the step-wise add and
-		/// remove commands.
-		/// </summary>
-		public static readonly BindableProperty ManualChangeCommandProperty =
-			BindableProperty.Create(nameof(ManualChangeCommand), typeof(ICommand),
-				typeof(ProductBasketLineView), defaultValue: null);
+        /// <summary>
+        /// Callbacks from any other bindable type, or with a non-bool value, are ignored.
+        /// </summary>
+        private static void OnShowOverlayChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            if (bindable == null)
+            {
+                return;
+            }
+            if (!(bindable is ProductBasketLineView view))
+            {
+                return;
+            }
+            if (!(newValue is bool showOverlay))
+            {
+                return;
+            }
+            if (showOverlay)
+            {
+                view.ShowOverlayBox();
+            }
+            else
+            {
+                view.HideOverlayBox();
+            }
+        }
 
+        /// <summary>
+        /// Defaults to true. Only the disabled icon button in the XAML is bound to it.
+        /// </summary>
+        public static BindableProperty CanBeOrderedProperty = BindableProperty.Create(nameof(CanBeOrdered), typeof(bool), typeof(ProductBasketLineView), true);
+        public bool CanBeOrdered
+        {
+            get => (bool)GetValue(CanBeOrderedProperty);
+            set
+            {
+                if (CanBeOrdered == value)
+                {
+                    return;
+                }
+                SetValue(CanBeOrderedProperty, value);
+                OnPropertyChanged(nameof(CanBeOrdered));
+            }
+        }
 
-		/// <summary>
-		/// Defaults to 10 when no binding sets it, so a line with an unbound step still changes the
-		/// quantity by 10.
-		/// </summary>
-		public static readonly BindableProperty StepSizeProperty =
-			BindableProperty.Create(nameof(StepSize), typeof(int),
-				typeof(ProductBasketLineView), 10);
+        /// <summary>
+        /// Defaults to true and controls whether the tappable quantity pill is shown.
+        /// </summary>
+        public static BindableProperty ShowAmountProperty = BindableProperty.Create(nameof(ShowAmount), typeof(bool), typeof(ProductBasketLineView), true);
+        public bool ShowAmount
+        {
+            get => (bool)GetValue(ShowAmountProperty);
+            set
+            {
+                if (ShowAmount == value)
+                {
+                    return;
+                }
+                SetValue(ShowAmountProperty, value);
+                OnPropertyChanged(nameof(ShowAmount));
+            }
+        }
 
-		/// <summary>
-		/// Separate from ManualChangeCommand so the view model can react when the entry gains
-		/// focus, before any value is committed.
-		/// </summary>
-		public static readonly BindableProperty ManualChangeFocusedCommandProperty =
-			BindableProperty.Create(nameof(ManualChangeFocusedCommand), typeof(ICommand),
-				typeof(ProductBasketLineView), null);
+        /// <summary>
+        /// Passed to the quantity selector as its step. The default is 0.
+        /// </summary>
+        public static BindableProperty StepSizeProperty = BindableProperty.Create(nameof(StepSize), typeof(int), typeof(ProductBasketLineView), 0);
+        public int StepSize
+        {
+            get => (int)GetValue(StepSizeProperty);
+            set
+            {
+                if (StepSize == value)
+                {
+                    return;
+                }
+                SetValue(StepSizeProperty, value);
+                OnPropertyChanged(nameof(StepSize));
+            }
+        }
 
-		public int Quantity
-		{
-			get => (int)GetValue(QuantityProperty);
-			set => SetValue(QuantityProperty, value);
-		}
+        /// <summary>
+        /// Shown in the pill and fed to the quantity selector as its value. The default is 0.
+        /// </summary>
+        public static BindableProperty QuantityProperty = BindableProperty.Create(nameof(Quantity), typeof(int), typeof(ProductBasketLineView), 0);
+        public int Quantity
+        {
+            get => (int)GetValue(QuantityProperty);
+            set
+            {
+                if (Quantity == value)
+                {
+                    return;
+                }
+                SetValue(QuantityProperty, value);
+                OnPropertyChanged(nameof(Quantity));
+            }
+        }
 
-		public ICommand ItemSelectedCommand
-		{
-			get => (ICommand)GetValue(ItemSelectedCommandProperty);
-			set => SetValue(ItemSelectedCommandProperty, value);
-		}
+        public ProductBasketLineView()
+        {
+            InitializeComponent();
+        }
 
-		public ICommand AddToBasketCommand
-		{
-			get => (ICommand)GetValue(AddToBasketCommandProperty);
-			set => SetValue(AddToBasketCommandProperty, value);
-		}
+        private void HideOverlayBox()
+        {
+            // The returned task is not awaited, so the property callback returns at once and the
+            // animation runs on the main thread. IsVisible is cleared only after both animations
+            // finish, about 800 ms later because the slide is slower than the 400 ms fade. The
+            // dimming layer therefore keeps receiving taps until the panel has left.
+            MainThread.InvokeOnMainThreadAsync(async () =>
+            {
+                // An X offset of 1000 matches the starting TranslationX in the XAML and moves the
+                // quantity panel off the right edge. This assumes the row is narrower than 1000
+                // units.
+                await Task.WhenAll(
+                        BaseOverlayColor.FadeTo(0, 400, Easing.CubicInOut),
+                        QuantityView.TranslateTo(1000, 0, 800, Easing.CubicInOut)
+                    );
 
-		public ICommand RemoveFromBasketCommand
-		{
-			get => (ICommand)GetValue(RemoveFromBasketCommandProperty);
-			set => SetValue(RemoveFromBasketCommandProperty, value);
-		}
+                BaseOverlayColor.IsVisible = false;
+            });
+        }
 
-		public ICommand RemoveQuantityCommand
-		{
-			get => (ICommand)GetValue(RemoveQuantityCommandProperty);
-			set => SetValue(RemoveQuantityCommandProperty, value);
-		}
+        private void ShowOverlayBox()
+        {
+            MainThread.InvokeOnMainThreadAsync(async () =>
+            {
+                // The dimming layer is made visible before the fade so that the fade from 0 to 0.4
+                // can be seen and the layer can take taps. Tapping it runs AddToBasketCommand.
+                BaseOverlayColor.IsVisible = true;
 
-		public ICommand AddQuantityCommand
-		{
-			get => (ICommand)GetValue(AddQuantityCommandProperty);
-			set => SetValue(AddQuantityCommandProperty, value);
-		}
-
-		public ICommand ToggleOverlayCommand
-		{
-			get => (ICommand)GetValue(ToggleOverlayCommandProperty);
-			set => SetValue(ToggleOverlayCommandProperty, value);
-		}
-
-		public bool ShowOverlay
-		{
-			get => (bool)GetValue(ShowOverlayProperty);
-			set => SetValue(ShowOverlayProperty, value);
-		}
-
-		public bool ShowAmount
-		{
-			get => (bool)GetValue(ShowAmountProperty);
-			set => SetValue(ShowAmountProperty, value);
-		}
-
-		/// <summary>
-		/// Holds the inverted product flag set by the catalog page, so true here means the product
-		/// cannot be ordered despite the property name.
-		/// </summary>
-		public bool? CanBeOrdered
-		{
-			get => (bool?)GetValue(CanBeOrderedProperty);
-			set => SetValue(CanBeOrderedProperty, value);
-		}
-
-		public ICommand ManualChangeCommand
-		{
-			get => (ICommand)GetValue(ManualChangeCommandProperty);
-			set => SetValue(ManualChangeCommandProperty, value);
-		}
-
-		/// <summary>
-		/// A value of zero or below from the bound product is passed through unchanged; nothing
-		/// here enforces a positive step.
-		/// </summary>
-		public int StepSize
-		{
-			get => (int)GetValue(StepSizeProperty);
-			set => SetValue(StepSizeProperty, value);
-		}
-
-		public ICommand ManualChangeFocusedCommand
-		{
-			get => (ICommand)GetValue(ManualChangeFocusedCommandProperty);
-			set => SetValue(ManualChangeFocusedCommandProperty, value);
-		}
-	}
+                await Task.WhenAll(
+                        BaseOverlayColor.FadeTo(0.4, 400, Easing.CubicInOut),
+                        QuantityView.TranslateTo(0, 0, 400, Easing.CubicInOut)
+                    );
+            });
+        }
+    }
 }
