@@ -1,4 +1,4 @@
-// Jobs of the news area (issue 13): news stream (J24), business calendar (J25), local events
+// Jobs of the news area: news stream (J24), business calendar (J25), local events
 // (J26), promotion returns (J28) and child-aid safe bags (J29), and the rules they rest on.
 using System;
 using System.Globalization;
