@@ -6,7 +6,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 read -r -a flags <<< "${ELROVO_BUILD_FLAGS:-}"
-url="http://127.0.0.1:5080"   # where 005's environment.json points
+url="http://127.0.0.1:5080"   # where ElroVo's environment.json points
 
 log=$(mktemp)
 build() { echo "building $1 ..." >&2; dotnet build "$1" -nologo -v q "${flags[@]}" > "$log" 2>&1 || { cat "$log" >&2; exit 1; }; }

@@ -1,5 +1,5 @@
-// Stands in for Mono.Android: the Android types and members that 004_TaltetoSharedDroid and
-// 006_ElroVoDroid call (Android.App, Content, OS, Runtime, Views, Widget, Graphics, Webkit, Java.*).
+// Stands in for Mono.Android: the Android types and members that Talteto.Shared.Droid and
+// ElroVo.Droid call (Android.App, Content, OS, Runtime, Views, Widget, Graphics, Webkit, Java.*).
 // There is no device: views keep their state in fields, contexts share one data folder.
 using System;
 using System.Collections.Generic;

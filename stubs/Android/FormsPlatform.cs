@@ -1,5 +1,5 @@
 // Stands in for Xamarin.Forms.Platform.Android: Forms.Init, FormsAppCompatActivity, the renderer
-// base classes that 004/006 subclass, ExportRendererAttribute and ColorExtensions. Forms.Init installs
+// base classes that Talteto.Shared.Droid/ElroVo.Droid subclass, ExportRendererAttribute and ColorExtensions. Forms.Init installs
 // headless platform services (HeadlessPlatform.cs) instead of Android ones; renderers are registered
 // but the text screen (TextScreen.cs) shows pages without running them.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the FreshMvvm package (not served here): page models, the page-model-first
-// resolver, the core navigation methods and the navigation container that 003/005 use.
+// resolver, the core navigation methods and the navigation container that Talteto.Shared/ElroVo use.
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -1,5 +1,5 @@
-// Stands in for ADAL (Microsoft.IdentityModel.Clients.ActiveDirectory): the members that 004's
-// Authenticator and 003/005 call. Interactive sign-in asks the user name on the text screen and
+// Stands in for ADAL (Microsoft.IdentityModel.Clients.ActiveDirectory): the members that Talteto.Shared.Droid's
+// Authenticator and Talteto.Shared/ElroVo call. Interactive sign-in asks the user name on the text screen and
 // posts it to `{authority}/oauth2/token` (form fields username, resource, client_id) of the backend
 // stand-in; tokens are kept in one cache shared by every AuthenticationContext, in a file of the data folder.
 using System;

@@ -208,7 +208,7 @@ namespace TaltetoApi
         {
             var result = new Dictionary<string, string>();
             var path = new[] { Path.Combine(SeedFolder, "en-US.json"), Path.Combine(AppContext.BaseDirectory, "en-US.json"),
-                Path.Combine(SeedFolder, "../../003_TaltetoShared/src/Localization/en-US.json") }.FirstOrDefault(File.Exists);
+                Path.Combine(SeedFolder, "../../Talteto.Shared/src/Localization/en-US.json") }.FirstOrDefault(File.Exists);
             if (path == null) return result;
             // The app's file: {"language_id":..,"records":[{"name":..,"value":..},..]}; the first of a name wins.
             foreach (var record in JObject.Parse(File.ReadAllText(path))["records"] ?? new JArray())

@@ -1,4 +1,4 @@
-// Stands in for Xamarin.Essentials: the members that 003_TaltetoShared, 005_ElroVo and 006_ElroVoDroid
+// Stands in for Xamarin.Essentials: the members that Talteto.Shared, ElroVo and ElroVo.Droid
 // call. Preferences live in a JSON file in the data folder, MainThread is the host's main loop, and
 // every OS request (browser, launcher, dialer, e-mail, settings, permission, file pick) is shown on
 // the text screen; a file pick takes a path the user types.

@@ -1,6 +1,6 @@
 namespace Talteto.Backend.Weblog
 {
-    // Weblog DTOs that 003 reads and the first commit does not hold; members as their readers
+    // Weblog DTOs that Talteto.Shared reads and the first commit does not hold; members as their readers
     // use them.
 
     /// <summary>The delay fields the Transport API sends with each event of a trip stop.</summary>

@@ -2,7 +2,7 @@ namespace Talteto.Backend.Driver
 {
     using System = global::System;
 
-    // Driver DTOs that the Driver API files and 003's mappings use and that the first commit
+    // Driver DTOs that the Driver API files and Talteto.Shared's mappings use and that the first commit
     // does not hold; members as their readers use them.
 
     public class TripWithAllocation : Trip
