@@ -450,13 +450,12 @@ namespace ElroVo.PageModels.Restaurant
             {
                 // Rounds up to the next multiple. For example, 13 with a step of 6 gives 13/6 ≈
                 // 2.17, then 3, then 18. Decimal is used so the division is not truncated.
-                decimal aux1 = (decimal)item1;
-                decimal? aux2 = this.Product.OrdLayerQty;
-                decimal? aux3 = aux1 / aux2;
-                decimal aux4 = Math.Ceiling(aux3 ?? 1);
-                decimal? aux5 = this.Product.OrdLayerQty;
-                decimal? aux6 = aux5 * aux4;
-                int result = (int)(aux6 ?? 0);
+                decimal typedQuantity = item1;
+                decimal? layerQuantity = this.Product.OrdLayerQty;
+                decimal? layers = typedQuantity / layerQuantity;
+                decimal wholeLayers = Math.Ceiling(layers ?? 1);
+                decimal? roundedQuantity = layerQuantity * wholeLayers;
+                int result = (int)(roundedQuantity ?? 0);
 
                 // Input of 0, or a negative amount above minus one step, rounds to 0. For example,
                 // -5 with a step of 6 gives 0, so one step is offered instead.

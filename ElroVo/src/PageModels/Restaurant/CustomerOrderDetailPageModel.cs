@@ -1617,15 +1617,14 @@ namespace ElroVo.PageModels.Restaurant
 
             if (!(SelectedItem is null))
             {
-                int t;
                 // The ?? applies to the quotient, not to Factor. Example: 14 with Factor 6 gives
                 // 14/6 = 2.33, ceiling 3, suggested 18.
                 decimal ceiling = Math.Ceiling((decimal)item1 / SelectedItem.Factor ?? 1);
-                var someConstant = (ceiling * SelectedItem.Factor);
-                t = (int)(someConstant ?? 0);
+                var roundedQuantity = ceiling * SelectedItem.Factor;
+                int rounded = (int)(roundedQuantity ?? 0);
                 // A rounded result of 0, e.g. -3 with Factor 6 giving ceiling 0, falls back to one
                 // multiple.
-                RoundedQty = t != 0 ? t : SelectedItem.Factor.GetValueOrDefault();
+                RoundedQty = rounded != 0 ? rounded : SelectedItem.Factor.GetValueOrDefault();
                 MultiplesQty = $"{SelectedItem.Factor} {SelectedItem.Product.SuUOMKey}";
                 SuggestedQty = $"{RoundedQty} {SelectedItem.Product.SuUOMKey}";
                 // Shows the last saved quantity, not the rejected input.

@@ -1352,12 +1352,12 @@ namespace ElroVo.PageModels.Restaurant
                 int roundedQty;
                 decimal? itemQtyMultiple;
                 decimal smallestMultiple;
-                decimal? aux;
+                decimal? multiples;
                 // For example, 20 with Factor 6 gives 20 / 6 = 3.33. That rounds up to 4, and 4 ×
                 // 6 = 24.
-                aux = (decimal)item1 / SelectedItem.QuantityRuleSet?.Factor;
+                multiples = (decimal)item1 / SelectedItem.QuantityRuleSet?.Factor;
                 // With no rule set, the quotient is null and falls back to 1.
-                smallestMultiple = Math.Ceiling(aux ?? 1);
+                smallestMultiple = Math.Ceiling(multiples ?? 1);
                 itemQtyMultiple = smallestMultiple * SelectedItem?.QuantityRuleSet?.Factor;
                 roundedQty = (int)(itemQtyMultiple ?? 1);
                 // A result of 0, such as for 0 or small negative entries, is replaced with Factor.
