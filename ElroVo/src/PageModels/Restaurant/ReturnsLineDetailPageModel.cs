@@ -241,38 +241,7 @@ namespace ElroVo.PageModels.Restaurant
                 // FixSw is nullable. Null leaves the quantity editable, and only true locks it.
                 CanEditQuantity = !PromoReturnLine.FixSw ?? true;
 
-                double conv = (promoReturnLine.PromoReturnProduct.Ind2SUConv ?? 1);
-
-                // The forecast is scaled into the individual unit when that unit is selected. For
-                // example, QtyFcst 10 with Ind2SUConv 12 gives 120.
-                var tQtyFcst = SelectedUom == PromoReturnLine.PromoReturnProduct.IndUOMKey ? PromoReturnLine.QtyFcst * conv : PromoReturnLine.QtyFcst;
-
-                // MinQtyOrd and MaxQtyOrd act as percentages off the forecast, and the result is
-                // rounded up. The bounds are derived here from the unit selected at open, and
-                // again for the new unit on each unit switch.
-                var minQty = PromoReturnLine.PromoReturnProduct.MinQtyOrd;
-                if (minQty != null)
-                {
-                    // For example, forecast 120 with MinQtyOrd 25 gives ceiling(120 * 0.75) = 90.
-                    var min = (1 - ((PromoReturnLine.PromoReturnProduct.MinQtyOrd ?? 0) / 100));
-                    var minQcalc = tQtyFcst * min;
-                    _minQty = (int)Math.Ceiling((decimal)minQcalc);
-                }
-
-                var maxQty = PromoReturnLine.PromoReturnProduct.MaxQtyOrd;
-                if (maxQty != null)
-                {
-                    // The same formula applies to the maximum, so a negative MaxQtyOrd puts the
-                    // cap above the forecast. For example, -50 on 120 gives 180.
-                    var max = (1 - ((PromoReturnLine.PromoReturnProduct.MaxQtyOrd ?? 0) / 100));
-                    var maxQcalc = tQtyFcst * max;
-                    _maxQty = (int)Math.Ceiling((decimal)maxQcalc);
-                }
-
-                // _minQty and _maxQty are plain fields that raise no notifications, so the derived
-                // flags are refreshed by hand once they are set.
-                RaisePropertyChanged(nameof(Decreasable));
-                RaisePropertyChanged(nameof(Increasable));
+                SetQuantityBounds(SelectedUom);
                 await LoadChangeLog();
             }
         }
@@ -353,17 +322,35 @@ namespace ElroVo.PageModels.Restaurant
         private void SetQuantityBounds(string uom)
         {
             double conv = (PromoReturnLine.PromoReturnProduct.Ind2SUConv ?? 1);
+
+            // The forecast is scaled into the individual unit when that unit is selected. For
+            // example, QtyFcst 10 with Ind2SUConv 12 gives 120.
             var tQtyFcst = uom == PromoReturnLine.PromoReturnProduct.IndUOMKey ? PromoReturnLine.QtyFcst * conv : PromoReturnLine.QtyFcst;
-            if (PromoReturnLine.PromoReturnProduct.MinQtyOrd != null)
+
+            // MinQtyOrd and MaxQtyOrd act as percentages off the forecast, and the result is
+            // rounded up. The bounds are derived here from the unit selected at open, and
+            // again for the new unit on each unit switch.
+            var minQty = PromoReturnLine.PromoReturnProduct.MinQtyOrd;
+            if (minQty != null)
             {
+                // For example, forecast 120 with MinQtyOrd 25 gives ceiling(120 * 0.75) = 90.
                 var min = (1 - ((PromoReturnLine.PromoReturnProduct.MinQtyOrd ?? 0) / 100));
-                _minQty = (int)Math.Ceiling((decimal)(tQtyFcst * min));
+                var minQcalc = tQtyFcst * min;
+                _minQty = (int)Math.Ceiling((decimal)minQcalc);
             }
-            if (PromoReturnLine.PromoReturnProduct.MaxQtyOrd != null)
+
+            var maxQty = PromoReturnLine.PromoReturnProduct.MaxQtyOrd;
+            if (maxQty != null)
             {
+                // The same formula applies to the maximum, so a negative MaxQtyOrd puts the
+                // cap above the forecast. For example, -50 on 120 gives 180.
                 var max = (1 - ((PromoReturnLine.PromoReturnProduct.MaxQtyOrd ?? 0) / 100));
-                _maxQty = (int)Math.Ceiling((decimal)(tQtyFcst * max));
+                var maxQcalc = tQtyFcst * max;
+                _maxQty = (int)Math.Ceiling((decimal)maxQcalc);
             }
+
+            // _minQty and _maxQty are plain fields that raise no notifications, so the derived
+            // flags are refreshed by hand once they are set.
             RaisePropertyChanged(nameof(Decreasable));
             RaisePropertyChanged(nameof(Increasable));
         }
