@@ -105,6 +105,6 @@ namespace Talteto.Shared.Styles
         public const string icon_time_filled = "\ue959"; //Time Outline Filled
         public const string icon_no_connection = "\ue95a"; //No connection
         public const string icon_calculator = "\ue95b";
-        public const string icon_inventory = "\ue95a"; //Inventory
+        public const string icon_inventory = "\ue95c"; //Inventory
     }
 }
