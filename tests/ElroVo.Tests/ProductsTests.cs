@@ -210,6 +210,45 @@ namespace ElroVo.Tests
             AppSession.Tap(catalog.ManualChangeCommand, Tuple.Create(0, (object)milk));
             Assert.True(AppSession.WaitFor(() => QtyInBasket("200102") == null));
             Assert.Null(milk.BasketVersion);
+
+            // A product sent without a layer maps to layer 0, which takes any quantity.
+            var patty = Row(catalog, "100101");
+            patty.Product.OrdLayerQty = 0;
+            AppSession.Tap(catalog.ManualChangeCommand, Tuple.Create(4, (object)patty));
+            Assert.True(AppSession.WaitFor(() => QtyInBasket("100101") == 4), HeadlessHost.Screen.Text);
+        }
+
+        [Fact]
+        public void Catalog_quantities_typed_while_the_line_saves_leave_that_save_alone()
+        {
+            StartWithBasket(("SU100101", 2));
+            var catalog = OpenCatalog();
+            var patty = Row(catalog, "100101");
+            HeadlessHost.Run(() =>
+            {
+                foreach (var qty in new[] { 3, 4, 5 })
+                    catalog.ManualChangeCommand.Execute(Tuple.Create(qty, (object)patty));
+            });
+            Assert.True(AppSession.WaitFor(() => patty.OriginalQuantity == 3 && !patty.IsSaving), HeadlessHost.Screen.Text);
+            Assert.False(AppSession.WaitFor(() => HeadlessHost.Screen.OpenDialogs > 0, 3), HeadlessHost.Screen.Text);
+            Assert.Equal(3, QtyInBasket("100101"));
+        }
+
+        [Fact]
+        public void Details_hand_back_the_saved_line_after_the_same_quantity_is_typed_again()
+        {
+            StartWithBasket(("SU100101", 2));
+            var catalog = OpenCatalog();
+            var patty = Row(catalog, "100101");
+            AppSession.Tap(catalog.ItemSelectedCommand, patty);
+            var details = AppSession.WaitForPageModel<ProductCatalogDetailsPageModel>();
+            Assert.True(AppSession.WaitFor(() => details.SelectedItem?.BasketVersion != null), HeadlessHost.Screen.Text);
+            AppSession.Tap(details.ManualChangeCommand, Tuple.Create(5, (object)null));
+            Assert.True(AppSession.WaitFor(() => details.SelectedItem.OriginalQuantity == 5 && !details.SelectedItem.IsSaving), HeadlessHost.Screen.Text);
+            AppSession.Tap(details.ManualChangeCommand, Tuple.Create(5, (object)null));
+            AppSession.Tap(details.BackCommand);
+            AppSession.WaitForPageModel<ProductCatalogPageModel>();
+            Assert.True(AppSession.WaitFor(() => patty.OriginalQuantity == 5), HeadlessHost.Screen.Text);
         }
 
         [Fact]

@@ -396,10 +396,9 @@ namespace ElroVo.PageModels.Restaurant
         void ManualChangeQuantity(int item1, object item2)
         {
             // A typed amount is accepted only if it is at least 1 and is a multiple of
-            // OrdLayerQty, or the step is 1. A null OrdLayerQty makes the modulo null, so the
-            // amount is rejected.
+            // OrdLayerQty, or the layer is 1, 0 or missing.
             if (item1 >= 1 &&
-                ((Product.OrdLayerQty == 1 || item1 % Product.OrdLayerQty == 0) ||
+                (((Product.OrdLayerQty ?? 0) <= 1 || item1 % Product.OrdLayerQty == 0) ||
                 Product.OrdLayerQty == 1)
                 )
             {

@@ -387,9 +387,9 @@ namespace ElroVo.PageModels.Restaurant
 		async Task ManualChangeQuantity(int item1, object item2)
         {
             // Accepts zero or a positive multiple of OrdLayerQty, or any non-negative value when
-            // the layer is 1. With a layer of 6, 12 is saved and 10 opens the overlay. A null
-            // layer makes the modulo null, so the value goes to the overlay.
-            if (item1 >= 0 && (SelectedItem.Product.OrdLayerQty == 1 || item1 % SelectedItem.Product.OrdLayerQty == 0 || SelectedItem.Product.OrdLayerQty == 1))
+            // the layer is 1, 0 or missing. With a layer of 6, 12 is saved and 10 opens the
+            // overlay.
+            if (item1 >= 0 && ((SelectedItem.Product.OrdLayerQty ?? 0) <= 1 || item1 % SelectedItem.Product.OrdLayerQty == 0 || SelectedItem.Product.OrdLayerQty == 1))
             {
                 SelectedItem.QuantityToOrder = item1;
                 await ChangeBasket();
@@ -625,10 +625,11 @@ namespace ElroVo.PageModels.Restaurant
 				SelectedItem.IsSaving = true;
                 RaisePropertyChanged(nameof(ShowCartIcon));
 
-                _savedProduct = await _shoppingService.RemoveFromShoppingBasket(SelectedItem.Product.SuId, SelectedItem.BasketVersion.Value) as Talteto.Models.Restaurant.ShoppingBasket.BasketOrderHeaderWithLine;
+                var removedProduct = await _shoppingService.RemoveFromShoppingBasket(SelectedItem.Product.SuId, SelectedItem.BasketVersion.Value) as Talteto.Models.Restaurant.ShoppingBasket.BasketOrderHeaderWithLine;
 
-                if (_savedProduct != null)
+                if (removedProduct != null)
                 {
+                    _savedProduct = removedProduct;
                     // The result is given the product's ids here, since Back passes this object to
                     // the previous page.
                     _savedProduct.SuId = SelectedItem.Product.SuId;
@@ -701,8 +702,8 @@ namespace ElroVo.PageModels.Restaurant
                 if(SelectedItem.QuantityToOrder < SelectedItem.MinimumBasketQuantity)
                     return;
 
-                // Cleared before every call, so it only holds the result of this save.
-                _savedProduct = null;
+                // Holds only the result of this save; _savedProduct keeps the last line saved.
+                Talteto.Models.Restaurant.ShoppingBasket.BasketOrderHeaderWithLine savedProduct = null;
 
                 if (SelectedItem.QuantityToOrder <= 0 && SelectedItem.BasketVersion != null)
                 {
@@ -712,7 +713,7 @@ namespace ElroVo.PageModels.Restaurant
                 else if (SelectedItem.BasketVersion == null)
                 {
                     SelectedItem.IsSaving = true;
-                    _savedProduct = await _shoppingService.AddToShoppingBasket(SelectedItem.Product.SuId, SelectedItem.QuantityToOrder) as Talteto.Models.Restaurant.ShoppingBasket.BasketOrderHeaderWithLine;
+                    savedProduct = await _shoppingService.AddToShoppingBasket(SelectedItem.Product.SuId, SelectedItem.QuantityToOrder) as Talteto.Models.Restaurant.ShoppingBasket.BasketOrderHeaderWithLine;
                 }
                 else
                 {
@@ -721,12 +722,13 @@ namespace ElroVo.PageModels.Restaurant
                         return;
 
                     SelectedItem.IsSaving = true;
-                    _savedProduct = await _shoppingService.UpdateShoppingBasket(SelectedItem.Product.SuId, SelectedItem.QuantityToOrder, SelectedItem.BasketVersion.Value) as Talteto.Models.Restaurant.ShoppingBasket.BasketOrderHeaderWithLine;
+                    savedProduct = await _shoppingService.UpdateShoppingBasket(SelectedItem.Product.SuId, SelectedItem.QuantityToOrder, SelectedItem.BasketVersion.Value) as Talteto.Models.Restaurant.ShoppingBasket.BasketOrderHeaderWithLine;
                 }
 
                 // A null result is reported to the user as a version conflict.
-                if (_savedProduct != null)
+                if (savedProduct != null)
                 {
+                    _savedProduct = savedProduct;
                     // The returned version is the one the next update or removal must send.
                     SelectedItem.BasketVersion = _savedProduct.Version;
                     // A null QtyOrd counts as 0.

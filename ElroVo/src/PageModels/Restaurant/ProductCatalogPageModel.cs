@@ -796,13 +796,13 @@ namespace ElroVo.PageModels.Restaurant
         /// </summary>
         private async Task RemoveFromBasket(ProductShoppingBasketViewModel obj)
         {
+            if (obj.IsSaving)
+            {
+                return;
+            }
+
             try
             {
-                if (obj.IsSaving)
-                {
-                    return;
-                }
-
                 obj.ShowOverlay = false;
                 obj.IsSaving = true;
                 // Cancel any debounced save still pending, so it cannot re-add the line after
@@ -851,8 +851,8 @@ namespace ElroVo.PageModels.Restaurant
 
             // Accepted only when not negative and a whole multiple of the order layer. Example:
             // layer 6 accepts 0, 6 and 12 and rejects 14, which opens the rounding overlay
-            // instead.
-            if (item1 >= 0 && (obj.Product.OrdLayerQty == 1 || item1 % obj.Product.OrdLayerQty == 0 || obj.Product.OrdLayerQty == 1))
+            // instead. A missing or zero layer accepts any quantity.
+            if (item1 >= 0 && ((obj.Product.OrdLayerQty ?? 0) <= 1 || item1 % obj.Product.OrdLayerQty == 0 || obj.Product.OrdLayerQty == 1))
             {
                 obj.QuantityToOrder = item1;
 
@@ -896,17 +896,18 @@ namespace ElroVo.PageModels.Restaurant
         /// Single place that persists a row's QuantityToOrder. Below the minimum, or unchanged, it
         /// only restores OriginalQuantity. Zero on a basket line removes the line, a row without
         /// BasketVersion is added, and a changed quantity is updated with the stored version.
-        /// IsSaving blocks concurrent saves of the same row and is always cleared at the end.
+        /// IsSaving blocks concurrent saves of the same row; a save that finds it set returns before
+        /// the try, so only the running save clears it.
         /// </summary>
         private async Task ChangeBasket(ProductShoppingBasketViewModel obj)
         {
+            if (obj.IsSaving)
+            {
+                return;
+            }
+
             try
             {
-                if (obj.IsSaving)
-                {
-                    return;
-                }
-
                 obj.ShowOverlay = false;
                 obj.Cts.Cancel();
 
