@@ -101,6 +101,25 @@ namespace ElroVo.Tests
         }
 
         [Fact]
+        public void News_opened_offline_lists_the_news_cached_online()
+        {
+            _app.Dashboard();
+            var news = Open<NewsStreamPageModel>(d => d.OpenNewsStreamCommand);
+            Assert.True(AppSession.WaitFor(() => news.HasData), HeadlessHost.Screen.Text);
+            HeadlessHost.Run(() => AppSession.App.SwitchToAuthenticatedPage());
+            HeadlessHost.Run(() => Xamarin.Essentials.Connectivity.SetNetworkAccess(Xamarin.Essentials.NetworkAccess.None));
+            try
+            {
+                news = Open<NewsStreamPageModel>(d => d.OpenNewsStreamCommand);
+                Assert.True(AppSession.WaitFor(() => HeadlessHost.Screen.Text.Contains("New frozen fries supplier")), HeadlessHost.Screen.Text);
+            }
+            finally
+            {
+                HeadlessHost.Run(() => Xamarin.Essentials.Connectivity.SetNetworkAccess(Xamarin.Essentials.NetworkAccess.Internet));
+            }
+        }
+
+        [Fact]
         public void J25_calendar_selects_a_week_and_day_and_opens_the_order_of_an_event()
         {
             _app.Dashboard();

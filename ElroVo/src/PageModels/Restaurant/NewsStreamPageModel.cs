@@ -258,8 +258,8 @@ namespace ElroVo.PageModels.Restaurant
         {
             base.Init(initData);
             // Exceptions are caught inside LoadItems, which keeps this async void from crashing
-            // the app.
-            await LoadItems(forceRefresh: true);
+            // the app. Offline, the load is not forced, so the cached news shows.
+            await LoadItems(forceRefresh: IsConnected);
         }
 
         public override async void ReverseInit(object returnedData)
