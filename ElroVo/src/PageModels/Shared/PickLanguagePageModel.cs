@@ -109,9 +109,10 @@ namespace ElroVo.PageModels.Shared
             }
             catch (Exception e)
             {
-                // Errors are only reported; the user stays on this page, and the finally block
-                // clears IsSaving.
+                // Errors are reported and shown; the user stays on this page, and the finally
+                // block clears IsSaving.
                 _errorReportingService.ReportError(e);
+                await ShowGenericErrorMessage();
             }
             finally
             {
